@@ -21,7 +21,7 @@ public class HudTimer : MonoBehaviour {
 		{
 			SetCurrentTimerValue(Constants.TotalTimeForEndlessMatch);	
 		}
-		else if(GameManager.instance.CurrentMode == GameManager.GameMode.Quick)
+		else if(GameManager.instance.CurrentMode == GameManager.GameMode.QuickMatch)
 		{
 			SetCurrentTimerValue(Constants.TotalTimeForQuickMatch);
 		}

@@ -126,4 +126,19 @@ public class Store : MonoBehaviour {
             Invoke("OnInstagram", 0.1f);
         }
     }
+
+    void OnFacebook()
+    {
+        ReferenceManager.instance.currencyManager.AddToCurrency(Constants.FacbookSharingCurrencyReward);
+    }
+
+    void OnRateUs()
+    {
+        ReferenceManager.instance.currencyManager.AddToCurrency(Constants.RateUsCurrencyReward);
+    }
+
+    void OnInstagram()
+    {
+        ReferenceManager.instance.currencyManager.AddToCurrency(Constants.InstagramSharingCurrenryReward);
+    }
 }

@@ -230,7 +230,7 @@ public class UIManager : MonoBehaviour
                 PanelsRerefences["LooseScreen"].GetComponent<LooseScreen>().ActivateBoostAndContinueButtons();
             }
         }
-        else if(GameManager.instance.CurrentMode == GameManager.GameMode.Level)
+        else if(GameManager.instance.CurrentMode == GameManager.GameMode.QuickMatch)
         {
             if (GameManager.currentTurnCount() % Constants.TurnsForAdsShow == 0)
             {
