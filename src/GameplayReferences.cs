@@ -41,6 +41,9 @@ public class GameplayReferences : MonoBehaviour
         obstaclemanager = GetComponent<ObstacleManager>();
 
         SetRandomRainParticle();
+        ReferenceManager.instance.uiManager.StartGame();
+        if (PreferenceManager.GetTutorialState == 0)
+            ReferenceManager.instance.uiManager.EnableTutorial();
     }
 
     void SetRandomRainParticle()
@@ -78,6 +81,7 @@ public class GameplayReferences : MonoBehaviour
 
     public void DeactivateGameplayAssestOnGameOver()
     {
+        GameManager.instance.isGameRunning = false;
 
         ReferenceManager.instance.uiManager.DeactivateAllPanel();
         ReferenceManager.instance.audioHandler.StopMusic();

@@ -117,6 +117,7 @@ public class GemController : MonoBehaviour
             // the pickup point.
             transform.localScale = Vector3.zero;
             StartToMove(temp);
+            ReferenceManager.instance.uiManager.OnEarnGem();
         }
     }
 }

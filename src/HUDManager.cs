@@ -94,6 +94,52 @@ public class HUDManager : MonoBehaviour
 
         Invoke("StartGame", 1.5f);
         ReferenceManager.instance.uiManager.hasShownAds = true;
+        GoalDetermine.EventFinishShoot += OnGoalEvent;
+    }
+
+    private void OnDisable()
+    {
+        GoalDetermine.EventFinishShoot -= OnGoalEvent;
+    }
+
+    /// <summary>
+    /// A goal counts, pays the streak and moves the bar (QuickMatch) or the clock (Endless); a miss
+    /// ends the streak. Either way the ball is placed for the next kick.
+    /// </summary>
+    void OnGoalEvent(bool isGoal, Area area)
+    {
+        if (isGoal)
+        {
+            SetGoalCounter();
+            UpdateGoalsCounterText();
+            SetCoinsCounter(GameplayReferences.instance.Ball.position);
+            UpdateCoinsText();
+            ShowGoalText();
+            GameplayReferences.instance.gamestatemanager.ActivateGoalSuccessParticles();
+            GameplayReferences.instance.fireBallHandler.ActivateFireBall();
+            ReferenceManager.instance.missionsScript.CheckScoreUpdate(_goalCounter);
+            if (GameManager.instance.CurrentMode == GameManager.GameMode.QuickMatch)
+                UpdateScoreBar();
+            else
+                AddTime(Constants.TimeToAddPerGaol);
+        }
+        else
+        {
+            ResetCoinsMultiplier();
+            GameplayReferences.instance.fireBallHandler.DeactivateFireBall();
+        }
+        Invoke("PlaceBallForNextKick", 1f);
+    }
+
+    void PlaceBallForNextKick()
+    {
+        GameManager.instance.hasPlayedAnimation = PreferenceManager.GetTutorialState == 1;
+        GameplayReferences.instance.ballRandomPositionManager.ballEffectAnimation.OnReset();
+        GameplayReferences.instance.Ball.position = GameplayReferences.instance.ballRandomPositionManager.GetRandomPosition().position;
+        OnNewPosition();
+        GameplayReferences.instance.obstaclemanager.SpawnObstacleBasedOnKick(_goalCounter);
+        if (GameplayReferences.instance.obstaclemanager.obstacle != null)
+            GameplayReferences.instance.obstaclemanager.obstacle.GetComponent<ObstacleScript>().ResetChilds();
     }
 
     void StartGame()
@@ -102,6 +148,7 @@ public class HUDManager : MonoBehaviour
         KickOffText.SetActive(true);
         // The clock runs only from kickoff, 1.5 s after the HUD is enabled.
         GameplayReferences.instance.isTimerRunning = true;
+        GameManager.instance.isGameRunning = true;
     }
 
 	private void OnEndlessMode()

@@ -142,6 +142,7 @@ public class Shop : MonoBehaviour
             // bought.
             checkRandomButtonState();
             CheckTotalBallsUnlock();
+            ReferenceManager.instance.missionsScript.CheckShurikenUnlockUpdate(totalUnlockedItems);
            
         }
         else
@@ -168,6 +169,7 @@ public class Shop : MonoBehaviour
             ReferenceManager.instance.currencyManager.RemoveFromCurrency(Constants.CoinPriceForDirectBuy);
             checkRandomButtonState();
             CheckTotalBallsUnlock();
+            ReferenceManager.instance.missionsScript.CheckShurikenUnlockUpdate(totalUnlockedItems);
             
         }
         else

@@ -104,6 +104,7 @@ public class Tutorial : MonoBehaviour
                              isFirstDone = true;
                          }else if (isSecondDone && isFirstDone) {
                                  PreferenceManager.GetTutorialState = 1;
+                                 ReferenceManager.instance.uiManager.DisableTutorial();
 
                              }
         
