@@ -1,0 +1,441 @@
+// The canvas's other panel prefabs, each tagged with its panel name: HUD, LooseScreen, Missions,
+// Settings, Shop, Store, Tutorial, Reward and MissionNotifier.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Example
+{
+    static class CanvasPanels
+    {
+        const int BallCount = 10;
+
+        /// <summary>The in-match HUD: the score, the gems picked up, the "GO!" text, coins and settings.</summary>
+        public static GameObject Hud()
+        {
+            var root = CanvasKit.Panel("HUD");
+            var hud = root.Add<HUD>();
+            var elements = root.Add<HudElements>();
+            var t = root.transform;
+            var filler = Build.Image("Filler", t);
+            var score = Build.Text("ScoreText", t, "0");
+            var gemBar = CanvasKit.Ui("GemBar", t);
+            Build.Image("GemIcon", gemBar.transform);
+            var gems = Build.Text("GemText", gemBar.transform, "0");
+            var coins = CanvasKit.Ui("CoinsBar", t);
+            CanvasKit.Coins(coins.transform, elements, "OnCoinsIcon");
+            CanvasKit.Button("SettingsButton", t, "Settings", elements, "OnSettingsButton");
+            // "GO!" and "Ready" pop in from nothing and shrink away again.
+            var go = Build.Text("GoText", t);
+            go.transform.localScale = Vector3.zero;
+            var goText = go.gameObject.Add<GoTextUi>(g =>
+            {
+                g.GoRectTransform = (RectTransform)go.transform;
+                g.MoveInValue = new Vector2(1, 1);
+                g.MoveOutValue = Vector2.zero;
+                g.Delay = 0.6f;
+                g.TweenTime = 0.3f;
+                g.GoTweenType = LeanTweenType.linear;
+            });
+            hud.goTextScript = goText;
+            hud.fillerImage = filler;
+            hud.gemText = gems;
+            hud.ScoreText = score;
+            return root;
+        }
+
+        /// <summary>The result screen: records, coins won, boost or continue, play again, the
+        /// player's character, the native ad and its no-coins popup.</summary>
+        public static GameObject LooseScreen()
+        {
+            var root = CanvasKit.Panel("LooseScreen");
+            var screen = root.Add<LooseScreen>();
+            var t = root.transform;
+
+            var bestTimeTitle = Build.Image("BestTimeTitle", t, false);
+            var bestGoalsTitle = Build.Image("BestGoalsTitle", t, false);
+            var totalTime = Build.Text("TotalTimePlayedPlaceHolder", t);
+            var bestTime = Build.Text("BestTimePlaceHolder", t);
+            var currentGoals = Build.Text("CurrentGoalsPlaceHolder", t);
+            var bestGoals = Build.Text("BestGoalsPlaceHolder", t);
+
+            var shirts = CanvasKit.Ui("Shirts", t);
+            var playerShirt = Build.Image("PlayerShirt", shirts.transform);
+            var opponentShirt = Build.Image("OpponentShirt", shirts.transform);
+
+            var coinsWon = CanvasKit.Ui("CoinsWon", t);
+            CanvasKit.Caption("CoinsWon", coinsWon.transform, "Coins won");
+            var coinsPlaceHolder = Build.Text("CoinsPlaceHolder", coinsWon.transform, "0");
+            var placeHolderImage = Build.Image("PlaceHolderImage", t).gameObject;
+            var doubleText = Build.Text("DoubleYourWiningText", t, "Double your winnings!").gameObject;
+            var boost = CanvasKit.Button("BoostButton", t, "x2", screen, "OnBoostButton");
+            var continueButton = CanvasKit.Button("ContinueButton", t, "Continue", screen, "OnContinue").gameObject;
+            CanvasKit.Button("PlayAgainButton", t, "Play again", screen, "PlayAgain");
+            CanvasKit.Button("OkayButton", t, "Menu", screen, "OnOkayButton");
+            CanvasKit.Button("MissionsButton", t, "Missions", screen, "OnMissionButton");
+            CanvasKit.Button("ShopButton", t, "Balls", screen, "OnItemStoreButton");
+            CanvasKit.Button("LeaderboardButton", t, "Leaderboard", screen, "OnLeaderboardButton");
+            CanvasKit.Button("FacebookButton", t, "Facebook", screen, "OnFacebookButton");
+            CanvasKit.Button("InstagramButton", t, "Instagram", screen, "OnInstagramButton");
+            CanvasKit.Button("RateButton", t, "Rate us", screen, "OnRateButton");
+            var coinsBar = CanvasKit.Ui("CoinsBar", t);
+            var totalCoins = CanvasKit.Coins(coinsBar.transform, screen, "OnCoinsIcon", "TotalCoinsPlaceHolder");
+
+            var player = CanvasKit.Character("PlayerCharacter", t, new Vector3(-300, 100, -300), 333, out _);
+            player.Add<MenuCharactersHandler>(m => { m.isOpponent = false; m.isMenuCharacter = true; m.availableSkins = CanvasKit.Skins; });
+            var anims = player.Add<LooseScreenCharacterAnimationsHandler>();
+
+            var nativeShare = Build.Image("NativeShareImage", t, false).gameObject;
+            var screenShot = CanvasKit.Ui("ScreenShotPanel", t, false);
+            Build.Image("ScreenShot", screenShot.transform);
+
+            var nativeAdParent = CanvasKit.Ui("NativeAdParent", t, false);
+            var nativeAdImage = Build.Image("NativeAdImage", nativeAdParent.transform);
+            CanvasKit.Button("NativeAdCloseButton", nativeAdParent.transform, "X", screen, "OnNativeAdCloseButton");
+
+            var coinsPop = CanvasKit.Ui("CoinsPop", t, false);
+            coinsPop.Add<NoCoinsScreen>();
+            Build.Text("NoCoinsMessage", coinsPop.transform, "Not enough coins!");
+            CanvasKit.Button("WatchAdButton", coinsPop.transform, "Watch a video for +" + Constants.CoinRewardForAds, screen, "OnWatchAd");
+            CanvasKit.Button("StoreButton", coinsPop.transform, "Get coins", screen, "OnCoinsIcon");
+
+            screen.WinScreenSfx = Build.Clip("WinScreen", 2f);
+            screen.DoubleYourWiningText = doubleText;
+            screen.PlayerShirt = playerShirt;
+            screen.OponentShirt = opponentShirt;
+            screen.BoostButon = boost;
+            screen.CoinsPlaceHolder = coinsPlaceHolder;
+            screen.TotalCoinsPlaceHolder = totalCoins;
+            screen.BoostButton = boost.gameObject;
+            screen.ContinueButton = continueButton;
+            screen.PlaceHolderImage = placeHolderImage;
+            screen.PlayerCharacter = player;
+            screen.NativeShareImage = nativeShare;
+            screen.NativeAdParent = nativeAdParent;
+            screen.NativeAdImage = nativeAdImage;
+            screen.ScreenShotPanel = screenShot;
+            screen.BestGoalsTitle = bestGoalsTitle;
+            screen.BestTimeTitle = bestTimeTitle;
+            screen.BestTimePlaceHolder = bestTime;
+            screen.TotalTimePlayedPlaceHolder = totalTime;
+            screen.BestGoalsPlaceHolder = bestGoals;
+            screen.CurrentGoalsPlaceHolder = currentGoals;
+            screen.WinMessage = Build.Sprite("YouWin");
+            screen.LoseMessage = Build.Sprite("YouLose");
+            screen.DrawMessage = Build.Sprite("Draw");
+            screen.BestGoals = Build.Sprite("BestGoals");
+            screen.BestTime = Build.Sprite("BestTime");
+            screen.CoinsPop = coinsPop;
+            screen.CharAnimHandler = anims;
+            return root;
+        }
+
+        /// <summary>The twelve missions: their rows, texts and thresholds.</summary>
+        public static GameObject Missions()
+        {
+            var root = CanvasKit.Panel("Missions");
+            var missions = root.Add<MissionsScript>();
+            // The bar's back button closes this panel (back to where it was opened from).
+            var bar = root.Add<HudElements>();
+            var t = root.transform;
+            CanvasKit.Caption("Missions", t, "Missions");
+            CanvasKit.Button("BackButton", t, "Back", bar, "OnBackButton");
+            var coinsBar = CanvasKit.Ui("CoinsBar", t);
+            CanvasKit.Coins(coinsBar.transform, missions, "OnCoinsIcon");
+
+            var data = new List<Mission>
+            {
+                new Mission { Description = "Hit 3 red targets", NumberOfGems = 10 },
+                new Mission { Description = "Hit 4 blue targets", NumberOfGems = 10 },
+                new Mission { Description = "Hit 5 green targets", NumberOfGems = 15 },
+                new Mission { Description = "Hit 6 yellow targets", NumberOfGems = 15 },
+                new Mission { Description = "Unlock 2 balls", NumberOfGems = 20 },
+                new Mission { Description = "Unlock 4 balls", NumberOfGems = 30 },
+                new Mission { Description = "Unlock 6 balls", NumberOfGems = 40 },
+                new Mission { Description = "Unlock 8 balls", NumberOfGems = 50 },
+                new Mission { Description = "Score 5 goals in a match", NumberOfGems = 10 },
+                new Mission { Description = "Score 10 goals in a match", NumberOfGems = 20 },
+                new Mission { Description = "Score 15 goals in a match", NumberOfGems = 30 },
+                new Mission { Description = "Score 20 goals in a match", NumberOfGems = 50 },
+            };
+            var list = CanvasKit.Ui("MissionList", t);
+            var rows = new MissionObject[data.Count];
+            var locked = Build.Sprite("MissionLocked");
+            var unlocked = Build.Sprite("MissionDone");
+            for (int i = 0; i < rows.Length; i++)
+            {
+                string name = "Mission" + (i + 1);
+                var image = Build.Image(name, list.transform);
+                var number = Build.Text(name + "Number", image.transform);
+                var description = Build.Text(name + "Description", image.transform);
+                var gems = Build.Text(name + "Gems", image.transform);
+                int n = i + 1;
+                rows[i] = image.gameObject.Add<MissionObject>(m =>
+                {
+                    m.MissionNumber = n;
+                    m.missionNumber = number;
+                    m.description = description;
+                    m.GemsCount = gems;
+                    m.MissionImage = image;
+                    m.MissionLockedSprite = locked;
+                    m.MissionUnlockedSprite = unlocked;
+                });
+            }
+            missions.missionObject = rows;
+            missions.Missions = data;
+            missions.DestroyRedValue = 3;
+            missions.DestroyBlueValue = 4;
+            missions.DestroyGreenValue = 5;
+            missions.DestroyYellowValue = 6;
+            // Balls unlocked in all (ball 1 is owned from the start).
+            missions.UnlockFiveShurikenValue = 2;
+            missions.UnlockTenShurikenValue = 4;
+            missions.UnlockFifteenShurikenValue = 6;
+            missions.UnlockTwentyShurikenValue = 8;
+            // Goals in one match.
+            missions.MissionNineScoreRewardValue = 5;
+            missions.MissionTenScoreRewardValue = 10;
+            missions.MissionElevenScoreRewardValue = 15;
+            missions.MissionTwelveScoreRewardValue = 20;
+            return root;
+        }
+
+        /// <summary>The settings opened from the HUD; its back button closes it over the match.</summary>
+        public static GameObject Settings()
+        {
+            var root = CanvasKit.Panel("Settings");
+            var settings = CanvasKit.Settings(root);
+            var bar = root.Add<HudElements>();
+            CanvasKit.Button("BackButton", root.transform, "Back", bar, "OnBackButton");
+            var coinsBar = CanvasKit.Ui("CoinsBar", root.transform);
+            CanvasKit.Coins(coinsBar.transform, settings, "OnCoinsIcon");
+            return root;
+        }
+
+        /// <summary>The ball shop: a scrolling grid of ball tiles, random and direct buys, coins for a
+        /// video, and the unlocked/total counter.</summary>
+        public static GameObject Shop()
+        {
+            var root = CanvasKit.Panel("Shop");
+            var shop = root.Add<Shop>();
+            var balls = root.Add<FootballsShopHandler>();
+            var source = root.Add<AudioSource>(s => s.playOnAwake = false);
+            var t = root.transform;
+            CanvasKit.Caption("Shop", t, "Balls");
+            CanvasKit.Button("BackButton", t, "Back", shop, "OnBackButton");
+            var coinsBar = CanvasKit.Ui("CoinsBar", t);
+            CanvasKit.Coins(coinsBar.transform, shop, "OnCoinsIcon");
+            var counter = Build.Text("UnlockedCount", t, "0/" + BallCount);
+
+            var scroll = CanvasKit.Ui("ScrollView", t);
+            var viewport = CanvasKit.Ui("Viewport", scroll.transform);
+            var content = CanvasKit.Ui("Content", viewport.transform);
+            var scroller = scroll.Add<ScrollRect>(s =>
+            {
+                s.viewport = (RectTransform)viewport.transform;
+                s.content = (RectTransform)content.transform;
+                s.verticalNormalizedPosition = 1;
+            });
+            var tiles = new List<ShopItem>();
+            for (int i = 0; i < BallCount; i++)
+            {
+                string name = "Ball" + (i + 1);
+                var tile = Build.Button(name, content.transform, name);
+                tile.transform.localPosition = new Vector3(-150 + 300 * (i % 2), -300 * (i / 2), 0);
+                var state = Build.Image(name + "State", tile.transform);
+                var item = Build.Image(name + "Image", tile.transform);
+                var selection = Build.Image(name + "Selection", tile.transform);
+                int index = i;
+                var shopItem = tile.gameObject.Add<ShopItem>(s =>
+                {
+                    s.shopPanel = balls;
+                    s.StateImage = state;
+                    s.ItemImage = item;
+                    s.ItemSelection = selection;
+                    s.myIndex = index;
+                    s.isWatchToUnlock = false;
+                });
+                tiles.Add(shopItem);
+            }
+
+            // Buying takes the "not enough coins" message as its argument; the message pops up and
+            // hides itself.
+            var random = Build.Button("BuyRandomButton", t, "Random ball");
+            var randomPrice = Build.Text("RandomBuyPrice", random.transform);
+            var direct = Build.Button("DirectBuyButton", t, "Buy ball", false);
+            var directPrice = Build.Text("DirectBuyPrice", direct.transform);
+            var watch = CanvasKit.Button("WatchVideoButton", t, "Watch a video", shop, "OnWatchAdForCoins");
+            var watchReward = Build.Text("WatchAdReward", watch.transform);
+            var notEnough = Build.Text("NotEnoughMessage", t, "Not enough coins!", false);
+            notEnough.gameObject.Add<ScaleTween>(s =>
+            {
+                s.target = notEnough.gameObject;
+                s.timeToScale = 1.5f;
+                s.SizeUp = Vector3.one;
+                s.SizeDown = new Vector3(0.5f, 0.5f, 0.5f);
+                s.shouldResetOnDone = true;
+                s.shouldPlayOnStart = true;
+                s.shouldDisableOnDone = true;
+            });
+
+            balls.LockedSprite = Build.Sprite("BallLocked");
+            balls.UnlockedSprite = Build.Sprite("BallUnlocked");
+            balls.ItemSelectionBorderSprite = Build.Sprite("BallSelectionBorder");
+            balls.CurrentBallSprite = Build.Sprite("BallCurrent");
+            balls.lockedColor = new Color(0.5f, 0.5f, 0.5f);
+            balls.UnlockedColor = new Color(0, 1, 0);
+            balls.watchAdButton = watch.gameObject;
+            balls.directBuyButton = direct.gameObject;
+            balls.DirectBuyButton = direct.gameObject;
+            balls.Balls = tiles;
+
+            shop.contentPanel = (RectTransform)content.transform;
+            shop.Scroller = scroller;
+            shop.footBallShopHandler = balls;
+            shop.footballSource = source;
+            shop.ItemUnlockedSfx = Build.Clip("ItemUnlocked", 0.5f);
+            shop.BuyRandomButton = random.gameObject;
+            shop.WatchVideoButton = watch.gameObject;
+            shop.totalUnlockedItemsText = counter;
+            shop.DirectBuyCurrencyText = directPrice;
+            shop.RandomBuyCurrencyText = randomPrice;
+            shop.WatchAdCurrencyText = watchReward;
+            return root;
+        }
+
+        /// <summary>The coin store: three coin bundles and remove-ads with their prices (in the
+        /// IAPManager's order), restore, free coins for the social links, and the success popup.</summary>
+        public static GameObject Store()
+        {
+            var root = CanvasKit.Panel("Store");
+            var store = root.Add<Store>();
+            var t = root.transform;
+            CanvasKit.Caption("Store", t, "Store");
+            CanvasKit.Button("BackButton", t, "Back", store, "OnBackButton");
+            var coinsBar = CanvasKit.Ui("CoinsBar", t);
+            CanvasKit.Coins(coinsBar.transform, store, "OnCoinsIcon");
+
+            // Each product is bought with Store.OnIAP(index), index in the IAPManager's list.
+            Text Product(string name, string label, string price, out Text amount)
+            {
+                var button = Build.Button(name, t, label);
+                amount = Build.Text(name + "Coins", button.transform);
+                return Build.Text(name + "Price", button.transform, price);
+            }
+            var price1 = Product("Bundle1", "Coins", "$0.99", out var coins1);
+            var price2 = Product("Bundle2", "Coins", "$1.99", out var coins2);
+            var price3 = Product("Bundle3", "Coins", "$3.99", out var coins3);
+            var removeAds = Build.Button("RemoveAds", t, "Remove ads");
+            var price4 = Build.Text("RemoveAdsPrice", removeAds.transform, "$2.99");
+            var restore = CanvasKit.Button("RestoreButton", t, "Restore purchases", store, "OnRestore").gameObject;
+
+            // Free coins: a video, and once each the social links.
+            var free = CanvasKit.Ui("FreeCoins", t);
+            var watch = CanvasKit.Button("WatchAdButton", free.transform, "Watch a video: +" + Constants.CoinRewardForAds);
+            var watcher = watch.gameObject.Add<WatchAdForCurrency>();
+            watch.onClick.AddPersistentListener(watcher, "OnWatchAdForCoins");
+            void Social(string name, string label, string method, int reward, System.Func<GameObject, Component> script)
+            {
+                var button = CanvasKit.Button(name, free.transform, label, store, method);
+                var gems = Build.Text(name + "Reward", button.transform, "+" + reward).gameObject;
+                var gem = Build.Image(name + "Coin", button.transform).gameObject;
+                var barImage = Build.Image(name + "Bar", button.transform).gameObject;
+                switch (script(button.gameObject))
+                {
+                    case FacebookButtonScript f: f.GemsText = gems; f.GemImage = gem; f.Bar = barImage; f.GemsValue = reward; break;
+                    case InstagramButtonScript i: i.GemsText = gems; i.GemImage = gem; i.Bar = barImage; i.GemsValue = reward; break;
+                    case RateUsButtonScript r: r.GemsText = gems; r.GemImage = gem; r.Bar = barImage; r.GemsValue = reward; break;
+                }
+            }
+            Social("FacebookButton", "Facebook", "OnFacebookButton", Constants.FacbookSharingCurrencyReward, g => g.Add<FacebookButtonScript>());
+            Social("InstagramButton", "Instagram", "OnInstagramButton", Constants.InstagramSharingCurrenryReward, g => g.Add<InstagramButtonScript>());
+            Social("RateUsButton", "Rate us", "OnRateButton", Constants.RateUsCurrencyReward, g => g.Add<RateUsButtonScript>());
+
+            var success = CanvasKit.Ui("SuccessPop", t, false);
+            var successText = Build.Text("CoinsSuccessDisplayText", success.transform);
+            CanvasKit.Button("OkayButton", success.transform, "OK", store, "OnOkayButton");
+
+            store.IOSRestoreButton = restore;
+            store.SuccessPop = success;
+            store.CoinsBundleOnePlaceHolder = coins1;
+            store.CoinsBundleTwoPlaceHolder = coins2;
+            store.CoinsBundleThreePlaceHolder = coins3;
+            store.CoinsSuccessDisplayText = successText;
+            store.pricesText = new[] { price1, price2, price3, price4 };
+            return root;
+        }
+
+        /// <summary>The first-match tutorial: the hand and the swipe trails it draws, straight then
+        /// curved.</summary>
+        public static GameObject Tutorial()
+        {
+            var root = CanvasKit.Panel("Tutorial");
+            var tutorial = root.Add<Tutorial>();
+            var t = root.transform;
+            var shoot = Build.Text("ShootImage", t, "Swipe to shoot!").gameObject;
+            var straight = Build.Image("StraightFlicker", t, false);
+            straight.fillAmount = 0;
+            var curve = Build.Image("CurveFlicker", t, false);
+            curve.fillAmount = 0;
+            var hand = Build.Image("Hand", t, false).gameObject;
+            hand.transform.localPosition = new Vector3(0, -600, 0);
+            Transform Target(string name, float x, float y)
+            {
+                var target = CanvasKit.Ui(name, t).transform;
+                target.localPosition = new Vector3(x, y, 0);
+                return target;
+            }
+            tutorial.shootImage = shoot;
+            tutorial.Hand = hand;
+            tutorial.straightFilcker = straight;
+            tutorial.curveFlicker = curve;
+            tutorial.FirstHandTarget = Target("FirstHandTarget", 0, 300);
+            tutorial.SecondHandTarget1 = Target("SecondHandTarget1", 0, -600);
+            tutorial.SecondHandTarget2 = Target("SecondHandTarget2", 350, -250);
+            tutorial.SecondHandTarget3 = Target("SecondHandTarget3", 350, 150);
+            tutorial.SecondHandTarget4 = Target("SecondHandTarget4", 100, 350);
+            tutorial.time = 1f;
+            tutorial.tweenType = LeanTweenType.linear;
+            return root;
+        }
+
+        /// <summary>The coin reward popup; its button closes it and brings the characters back.</summary>
+        public static GameObject Reward()
+        {
+            var root = CanvasKit.Panel("Reward");
+            var reward = root.Add<RewardScreen>();
+            var closer = root.Add<DisableObject>();
+            var t = root.transform;
+            CanvasKit.Caption("Reward", t, "Reward!");
+            Build.Image("CoinIcon", t);
+            var coins = Build.Text("CoinsText", t);
+            CanvasKit.Button("OkayButton", t, "OK", closer, "DisableThisObject");
+            reward.CoinsText = coins;
+            reward.sfx = Build.Clip("Reward", 1f);
+            reward.RewardValue = 200;
+            return root;
+        }
+
+        /// <summary>The banner that slides in when a mission is done.</summary>
+        public static GameObject MissionNotifier()
+        {
+            var root = CanvasKit.Panel("MissionNotifier");
+            var notifier = root.Add<MissionNotifier>();
+            var box = Build.Image("Notifier", root.transform);
+            box.transform.localPosition = new Vector3(0, 1200, 0);
+            CanvasKit.Caption("MissionDone", box.transform, "Mission complete!");
+            var description = Build.Text("Description", box.transform);
+            Build.Image("GemIcon", box.transform);
+            var gems = Build.Text("NoOfGemsText", box.transform);
+            notifier.NotifierTweenType = LeanTweenType.linear;
+            notifier.notifier = (RectTransform)box.transform;
+            notifier.MoveInValue = 800;
+            notifier.MoveOutValue = 1200;
+            notifier.Delay = 2f;
+            notifier.TweenTime = 0.5f;
+            notifier.NoOfGemsText = gems;
+            notifier.Description = description;
+            return root;
+        }
+    }
+}

@@ -1,0 +1,107 @@
+// The scenes the game loads by name, laid out as the editor would hold them: "Main" (the managers
+// and the menu camera; the canvas comes from ReferenceManager's canvas prefab) and "LoadingScene".
+// "ShootScene" is in ShootScene.cs, the canvas prefab in CanvasPrefab.cs.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+
+namespace Example
+{
+    public static partial class Scenes
+    {
+        public static void BuildMain()
+        {
+            var managers = Build.Go("Managers");
+            var audio = Build.Go("Audio", managers.transform);
+            var music = audio.Add<AudioSource>(s => s.loop = true);
+            var sfx = audio.Add<AudioSource>(s => s.playOnAwake = false);
+            var audioHandler = audio.Add<AudioHandler>(a =>
+            {
+                a.MusicAudioSource = music;
+                a.sfxAudioSource = sfx;
+                a.BgMusic = new[] { Build.Clip("MenuMusic1", 120), Build.Clip("MenuMusic2", 120) };
+                a.BgGamePlayMusic = Build.Clip("GamePlayMusic", 120);
+                a.BgGameLostMusic = Build.Clip("GameLostMusic", 30);
+                a.ButtonClickSfx = Build.Clip("ButtonClick", 0.2f);
+                a.EmptyTapSfx = Build.Clip("EmptyTap", 0.2f);
+                a.minRandomPitchVal = 0.01f;
+                a.maxRandomPitchVal = 0.02f;
+            });
+            managers.Add<GameManager>(g =>
+            {
+                g.shortsColor = new[] { new Color(1, 1, 1), new Color(0, 0, 0), new Color(0, 0, 1), new Color(1, 0, 0) };
+                g.ShirtsColor = new[] { new Color(1, 0, 0), new Color(0, 0, 1), new Color(1, 1, 0), new Color(0, 1, 0) };
+                g.availableSkins = new[] { Build.Texture("SkinLight"), Build.Texture("SkinTan"), Build.Texture("SkinDark") };
+                g.availableShirts = new[] { Build.Texture("ShirtPlain"), Build.Texture("ShirtStripes"), Build.Texture("ShirtHoops") };
+            });
+            managers.Add<GAManager>();
+            var currency = managers.Add<CurrencyManager>();
+            managers.Add<GameCentreManager>();
+            managers.Add<RemoteSettingManager>(r => r._RemoteSettings = new[]
+            {
+                new RemoteDataType { Key = "CrossPromo", isString = true, value = new[] { "False" } },
+                new RemoteDataType { Key = "CrossPromoVideo", isString = true, value = new[] { "Null" } },
+            });
+            var iapCallbacks = managers.Add<IapCallBakManager>();
+            managers.Add<IAPManager>(m => m.Iaps = new[]
+            {
+                Product("Coins200", "coins_200", ProductType.Consumable, iapCallbacks, "OnIAP_2"),
+                Product("Coins500", "coins_500", ProductType.Consumable, iapCallbacks, "OnIAP_3"),
+                Product("Coins1200", "coins_1200", ProductType.Consumable, iapCallbacks, "OnIAP_4"),
+                Product("RemoveAds", "remove_ads", ProductType.NonConsumable, iapCallbacks, "OnIAP_1"),
+            });
+            managers.Add<AdsManager>(a => a.AdPlacements = new[]
+            {
+                new AdPlacement { Name = "static" }, new AdPlacement { Name = "video" },
+                new AdPlacement { Name = "rewarded" }, new AdPlacement { Name = "cross" },
+            });
+            var menuCam = Build.Go("MenuCamera", managers.transform).Add<Camera>();
+            managers.Add<UtilityRefrences>(u => u.menuCam = menuCam);
+            var pool = Build.Go("ObstaclePool", managers.transform);
+            var obstaclePool = pool.Add<ObstaclePool>(p =>
+            {
+                p.parentObj = pool.transform;
+                p.totalObjectsToPool = 2;
+                p.typesToPool = new List<GameObject>(Prefabs.Obstacles);
+            });
+            var canvas = Prefabs.Canvas;
+            managers.Add<ReferenceManager>(r =>
+            {
+                r.canvasPrefab = canvas;
+                r.currencyManager = currency;
+                r.audioHandler = audioHandler;
+                r.missionsScript = canvas.GetComponent<UIManager>().Panels.Find(p => p.tag == "Missions").GetComponent<MissionsScript>();
+                r.obstaclePool = obstaclePool;
+            });
+            Build.Go("PrivacyConsent").Add<PrivacyConsent>();
+        }
+
+        static IAPData Product(string name, string key, ProductType type, Object target, string handler)
+        {
+            var data = new IAPData { Name = name, StoreKeyAndroid = key, StoreKeyIos = key, ProductType = type, SuccessEvent = new UnityEvent() };
+            data.SuccessEvent.AddPersistentListener(target, handler);
+            return data;
+        }
+
+        public static void BuildLoading()
+        {
+            var canvas = Build.Ui("LoadingCanvas", null).Add<Canvas>();
+            var filler = Build.Image("Filler", canvas.transform);
+            var stats = Build.Text("FootballStats", canvas.transform);
+            canvas.gameObject.Add<LoadingScene>(l =>
+            {
+                l.fillerImage = filler;
+                l.FootballStatsText = stats;
+                l.stats = new[]
+                {
+                    "A football match lasts 90 minutes, plus added time.",
+                    "The goal is 7.32 m wide and 2.44 m high.",
+                    "A penalty is taken from 11 m.",
+                    "The fastest recorded shots pass 200 km/h.",
+                };
+            });
+        }
+    }
+}

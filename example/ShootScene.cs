@@ -1,0 +1,422 @@
+// The match scene "ShootScene", laid out as the editor would hold it, and the prefabs the match uses
+// (obstacles, gem, goal animation, pole-hit particle). Art is blank placeholders.
+//
+// Layout (world units, +z from the ball towards the goal, y up):
+// - the goal line is at z = 20: GoalDetermine at (0, 0, 20), 7.32 wide and 2.44 high; posts tagged
+//   "Pole" at x = ±3.66, the crossbar (also "Pole") at y = 2.44, the "Net" behind the line, a "Wall"
+//   far behind;
+// - the ball's spots are on z = 0: x = -6, -3, 3, 6 and, at index 4, the centre spot (0, 0.11, 0),
+//   where the ball starts;
+// - obstacles (after the tutorial, one each kick) stand on one of three layers between ball and goal:
+//   (-1.5, 0, 10), (0, 0, 12), (1.5, 0, 10); their characters are 2 high, and each obstacle carries a gem
+//   1.5 to 2 units to its right at y = 1;
+// - the camera is behind the ball at (0, 1.2, -4), looking at the goal.
+// A swipe (x, y) aims at that point on the goal plane from the goal's centre: (0, 1) scores from the
+// centre spot when no obstacle stands in the way, (3.66, 1) hits the right post, (10, 1) is wide.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Example
+{
+    public static partial class Scenes
+    {
+        public static void BuildShoot()
+        {
+            // ---- camera ----
+            var camera = Build.Go("Main Camera", null, "MainCamera").Add<Camera>();
+            camera.transform.position = new Vector3(0, 1.2f, -4);
+
+            var gameplay = Build.Go("Gameplay");
+
+            // ---- environment: pitch, goal, stadium ----
+            var environment = Build.Go("Environment", gameplay.transform);
+            Build.Go("Pitch", environment.transform, "Ground").Add<MeshRenderer>(r => r.sharedMaterials = new[] { Build.Material("Grass") });
+            Build.Go("Stadium", environment.transform).Add<MeshRenderer>(r => r.sharedMaterials = new[] { Build.Material("Stands") });
+            var goalGo = Build.Go("Goal", environment.transform);
+            goalGo.transform.position = new Vector3(0, 0, 20);
+            var goal = goalGo.Add<GoalDetermine>(g => { g.width = 7.32f; g.height = 2.44f; });
+            Solid("LeftPost", goalGo.transform, "Pole", new Vector3(-3.66f, 1.22f, 0), new Vector3(0.2f, 2.44f, 0.2f));
+            Solid("RightPost", goalGo.transform, "Pole", new Vector3(3.66f, 1.22f, 0), new Vector3(0.2f, 2.44f, 0.2f));
+            Solid("Crossbar", goalGo.transform, "Pole", new Vector3(0, 2.44f, 0), new Vector3(7.52f, 0.2f, 0.2f));
+            Solid("Net", goalGo.transform, "Net", new Vector3(0, 1.22f, 1.2f), new Vector3(7.32f, 2.44f, 1.6f));
+            Solid("Wall", environment.transform, "Wall", new Vector3(0, 3, 32), new Vector3(60, 6, 1));
+            var goalSuccessParticles = Build.Go("GoalSuccessParticles", goalGo.transform);
+            goalSuccessParticles.transform.localPosition = new Vector3(0, 1.22f, 0.5f);
+            var rain = Build.Go("RainParticle", gameplay.transform, null, false);
+            rain.transform.position = new Vector3(0, 10, 10);
+
+            // ---- the ball and where it stands ----
+            var ballAssets = Build.Go("BallAssets", gameplay.transform);
+            var positionsGo = Build.Go("BallPositions", gameplay.transform);
+            var positions = new List<Transform>();
+            foreach (float x in new[] { -6f, -3f, 3f, 6f, 0f })
+            {
+                var spot = Build.Go(x == 0 ? "CentreSpot" : "Spot" + positions.Count, positionsGo.transform);
+                spot.transform.position = new Vector3(x, 0.11f, 0);
+                positions.Add(spot.transform);
+            }
+
+            var ball = Build.Go("Ball", ballAssets.transform, "Player");
+            ball.transform.position = positions[4].position;
+            ball.Add<Collider>(c => c.size = new Vector3(0.3f, 0.3f, 0.3f));
+            ball.Add<Rigidbody>();
+            ball.Add<MeshRenderer>(r => r.sharedMaterials = new[] { Build.Material("Ball") });
+            var ballTextures = new Texture[12];
+            for (int i = 0; i < ballTextures.Length; i++) ballTextures[i] = Build.Texture("Ball" + i);
+            ball.Add<BallTexturesHandler>(b => { b.AvailableBalls = ballTextures; b.defaultTexture = ballTextures[0]; });
+            ball.Add<Shoot>(s => s.goal = goal);
+            var kickSource = ball.Add<AudioSource>(s => s.playOnAwake = false);
+            ball.Add<KickAudio>(k =>
+            {
+                k.kickSfx = new[] { Build.Clip("Kick1", 0.3f), Build.Clip("Kick2", 0.3f) };
+                k.GoalSuccessSfx = new[] { Build.Clip("GoalCheer1", 2), Build.Clip("GoalCheer2", 2) };
+                k.GoalFailSfx = new[] { Build.Clip("Miss1", 1.5f), Build.Clip("Miss2", 1.5f) };
+                k.PoleHitSfx = new[] { Build.Clip("PoleHit", 0.5f) };
+                k._audioSource = kickSource;
+                k.particleForPoleHit = Prefabs.PoleHitParticle;
+            });
+            var fireParticles = Build.Go("FireParticles", ball.transform);
+            fireParticles.Add<FireBallSoundEffect>(f => f.fireballsfx = Build.Clip("FireBall", 1));
+            var normalParticles = Build.Go("NormalParticles", ball.transform);
+            var ballEffectGo = Build.Go("BallEffect", ball.transform);
+            var ballEffectAnimator = ballEffectGo.Add<Animator>();
+            var ballEffect = ballEffectGo.Add<BallEffectAnimation>(b =>
+            {
+                b.anim = ballEffectAnimator;
+                b.ballAi = ball.transform;
+                b.scale = Vector3.one;
+            });
+
+            // ---- the HUD canvas (HUDManager starts inactive: GameplayReferences.Start turns it on) ----
+            var hudCanvas = Build.Ui("CanvasHUD", null).Add<Canvas>(c => c.worldCamera = camera);
+            var goalAnimations = Build.Ui("GoalAnimations", hudCanvas.transform);
+            var hudGo = Build.Ui("HUDManager", hudCanvas.transform, null, false);
+            var hud = hudGo.AddComponent<HUDManager>();
+
+            var timerText = Build.Text("Timer", hudGo.transform, "90");
+            var timerGo = timerText.gameObject;
+            var timerScale = timerGo.Add<ScaleSizeAnim>(s =>
+            {
+                s.targetTransform = (RectTransform)timerGo.transform;
+                s.scaleVectorUp = new Vector3(1.3f, 1.3f, 1.3f);
+                s.scaleVectorDown = Vector3.one;
+                s.timeToScale = 0.25f;
+                s.playOnstart = false;
+                s.ResetScaleOnDone = true;
+                s.delayForReset = 0.1f;
+            });
+            timerGo.Add<AudioSource>(s => { s.playOnAwake = false; s.loop = true; s.clip = Build.Clip("Countdown", 1); });
+            var timer = timerGo.Add<HudTimer>(t =>
+            {
+                t.InvertTimer = true;
+                t._timerText = timerText;
+                t.alertColor = new Color(1, 0, 0);
+                t.normalColor = Color.white;
+                t.timerAddColor = new Color(0, 1, 0);
+                t.scaleTween = timerScale;
+            });
+
+            var goalsText = Build.Text("GoalsCounter", hudGo.transform, "0");
+            goalsText.gameObject.Add<HudGoalsCounter>();
+            var coinsText = Build.Text("CoinsCounter", hudGo.transform, "0");
+            var coinIcon = Build.Image("CoinIcon", hudGo.transform);
+            coinIcon.transform.localPosition = new Vector3(-440, 860, 0);
+            var coinScale = coinIcon.gameObject.Add<ScaleSizeAnim>(s =>
+            {
+                s.targetTransform = (RectTransform)coinIcon.transform;
+                s.scaleVectorUp = new Vector3(1.2f, 1.2f, 1.2f);
+                s.scaleVectorDown = Vector3.one;
+                s.timeToScale = 0.2f;
+                s.playOnstart = false;
+                s.ResetScaleOnDone = true;
+                s.delayForReset = 0.1f;
+            });
+
+            var scoreBar = Build.Ui("ScoreBar", hudGo.transform);
+            var scoreBarImage = Build.Image("ScoreBarFill", scoreBar.transform);
+            scoreBarImage.fillAmount = 0;
+            var oneStar = Build.Image("OneStar", scoreBar.transform).gameObject.Add<Animator>();
+            var twoStar = Build.Image("TwoStar", scoreBar.transform).gameObject.Add<Animator>();
+            var threeStar = Build.Image("ThreeStar", scoreBar.transform).gameObject.Add<Animator>();
+
+            var multiplierGo = Build.Ui("MultiplierText", hudGo.transform, null, false);
+            var multiplierText = multiplierGo.Add<Text>(t => t.text = "+1");
+            var multiplier = multiplierGo.Add<MultiplierTweening>(m =>
+            {
+                m.PosiitionToMove = coinIcon.transform;
+                m.TimeToMove = 1f;
+                m.coinsTweenObject = coinScale;
+                m.MultiplierText = multiplierText;
+                m.cam = camera;
+            });
+
+            var goalText = PoppingText("GoalText", hudGo.transform, "GOAL!", 1f);
+            var kickOffText = PoppingText("KickOffText", hudGo.transform, "KICK OFF!", 1f);
+
+            // The hand over the ball, shown when the ball is placed for the next kick.
+            var hover = Build.Image("Hover", hudGo.transform, false).gameObject;
+            hover.Add<PositionInTwoD>(p => { p.cam = camera; p.ball = ball.transform; });
+            hover.Add<HandTaps>(h => h.handTweenTime = 0.5f);
+            hover.Add<ScaleSizeAnim>(s =>
+            {
+                s.isAttachedWithTarget = true;
+                s.scaleVectorUp = new Vector3(1.2f, 1.2f, 1.2f);
+                s.scaleVectorDown = Vector3.one;
+                s.timeToScale = 0.5f;
+                s.shouldDisable = true;
+                s.delayForReset = 1f;
+            });
+
+            var pauseButton = Build.Button("PauseButton", hudGo.transform, "Pause");
+            pauseButton.onClick.AddPersistentListener(hud, "OnPauseButton");
+            var pauseGo = Build.Ui("PauseScreen", hudGo.transform, null, false);
+            Build.Text("PauseTitle", pauseGo.transform, "Paused");
+            var resume = Build.Button("ResumeButton", pauseGo.transform, "Resume");
+            resume.onClick.AddPersistentListener(hud, "OnResumeButton");
+            var restart = Build.Button("RestartButton", pauseGo.transform, "Restart");
+            restart.onClick.AddPersistentListener(hud, "OnRestartButton");
+            var menu = Build.Button("MainMenuButton", pauseGo.transform, "Main menu");
+            menu.onClick.AddPersistentListener(hud, "OnMainMenuButton");
+            pauseGo.Add<PauseScreen>(p => p.RestartButton = restart);
+
+            hud.Timer = timer;
+            hud.SceneToLoadOnReplay = "ShootScene";
+            hud.GoalsCounterText = goalsText;
+            hud.CoinsCounterText = coinsText;
+            hud.PauseScreen = pauseGo;
+            hud.ScoreBarOneStar = oneStar;
+            hud.ScoreBarTwoStar = twoStar;
+            hud.ScoreBarThreeStar = threeStar;
+            hud.ScoreBar = scoreBar;
+            hud.ScoreBarImage = scoreBarImage;
+            hud.hover = hover;
+            hud.MultiplierTextTween = multiplier;
+            hud.GoalText = goalText;
+            hud.KickOffText = kickOffText;
+            hud.KickOffSfx = Build.Clip("KickOffWhistle", 1.5f);
+            hud.ExtraTimeSfx = Build.Clip("ExtraTime", 0.5f);
+            hud.BarValuePerGoal = 0.1f;
+            hud.MaxBarValue = 1f;
+
+            // ---- the kick kit's canvases ----
+            var canvasControl = Build.Ui("CanvasControl", null).Add<Canvas>(c => c.worldCamera = camera).gameObject;
+            Build.Image("SwipeArea", canvasControl.transform);
+            var canvasDebug = Build.Ui("CanvasDebug", null).Add<Canvas>(c => c.worldCamera = camera).gameObject;
+            Build.Text("DebugInfo", canvasDebug.transform);
+
+            // ---- fire ball effects, game state ----
+            var fireBall = ball.Add<BallFireParticlesHandler>(f =>
+            {
+                f.FireParticles = fireParticles;
+                f.NormalParticles = normalParticles;
+                f.goalAnimation = Prefabs.GoalAnimation;
+                f.canvasParent = goalAnimations.transform;
+            });
+            var gameStateGo = Build.Go("GameState", gameplay.transform);
+            var winParticles = Build.Go("WinScreenParticles", camera.transform);
+            winParticles.transform.localPosition = new Vector3(0, 0, 3);
+            var gameState = gameStateGo.Add<GameStateManager>(g =>
+            {
+                g.PercentageValueForLose = 0.3f;
+                g.PercentageValueForDraw = 0.6f;
+                g.PercentageValueForWin = 0.9f;
+                g.WinScreenParticles = winParticles;
+                g.GoalSuccessParticles = goalSuccessParticles;
+                g.DelayToShowLoseScreen = 2f;
+            });
+            var ballPositions = positionsGo.Add<BallRandomPositionsManager>(b =>
+            {
+                b.ballEffectAnimation = ballEffect;
+                b.Positions = positions;
+            });
+            Build.Go("KickKit", gameplay.transform).Add<DifficultyManager>();
+
+            // ---- audience ----
+            var audience = Build.Go("Audience", gameplay.transform);
+            var crowd = audience.Add<AudioSource>(s => { s.loop = true; s.playOnAwake = false; });
+            audience.Add<AudienceAudio>(a =>
+            {
+                a._audioSource = crowd;
+                a.audienceSounds = new[] { Build.Clip("Crowd1", 60), Build.Clip("Crowd2", 60) };
+            });
+            var fanSkins = new[] { Build.Texture("FanSkinLight"), Build.Texture("FanSkinTan"), Build.Texture("FanSkinDark") };
+            var fanShirts = new[] { Build.Texture("FanShirtPlain"), Build.Texture("FanShirtStripes") };
+            for (int i = 0; i < 6; i++)
+            {
+                bool away = i >= 3;
+                var fan = Character((away ? "AwayFan" : "HomeFan") + (i % 3 + 1), audience.transform, new Vector3(away ? 14 : -14, 2 + i % 3, 8 + 4 * (i % 3)));
+                fan.Add<AudienceHandler>(a => { a.isOpponent = away; a.availableSkins = fanSkins; a.availableShirts = fanShirts; });
+            }
+
+            // ---- players: the goalkeeper and both teams (decoration: no colliders) ----
+            var players = Build.Go("Players", gameplay.transform);
+            Character("GoalKeeper", players.transform, new Vector3(0, 0, 20.3f)).Add<GoalKeeperHandler>(g => g.isOpponent = true);
+            var kitSkins = new[] { Build.Texture("SkinLight"), Build.Texture("SkinTan"), Build.Texture("SkinDark") };
+            var kitShirts = new[] { Build.Texture("ShirtPlain"), Build.Texture("ShirtStripes"), Build.Texture("ShirtHoops") };
+            var spots = new[] { new Vector3(-9, 0, -1), new Vector3(9, 0, -1), new Vector3(-10, 0, 15), new Vector3(10, 0, 15) };
+            for (int i = 0; i < spots.Length; i++)
+            {
+                bool away = i >= 2;
+                Character((away ? "AwayPlayer" : "HomePlayer") + (i % 2 + 1), players.transform, spots[i])
+                    .Add<PlayerKitHandler>(p => { p.isOpponent = away; p.availableSkins = kitSkins; p.availableShirts = kitShirts; });
+            }
+
+            // ---- the match manager: GameplayReferences with ObstacleManager on the same object, a child of "Gameplay" ----
+            var manager = Build.Go("GameplayManager", gameplay.transform);
+            var layers = new List<Transform>();
+            foreach (var at in new[] { new Vector3(-1.5f, 0, 10), new Vector3(0, 0, 12), new Vector3(1.5f, 0, 10) })
+            {
+                var layer = Build.Go("ObstacleLayer" + (layers.Count + 1), manager.transform);
+                layer.transform.position = at;
+                layers.Add(layer.transform);
+            }
+            var references = manager.Add<GameplayReferences>();
+            var obstacles = manager.Add<ObstacleManager>(o =>
+            {
+                var list = new List<Obstacle>();
+                foreach (var prefab in Prefabs.Obstacles) list.Add(new Obstacle { prefab = prefab, canMove = true });
+                o.Obstacles = list.ToArray();
+                o.PositionsLayers = layers;
+            });
+            references.fireBallHandler = fireBall;
+            references.ballRandomPositionManager = ballPositions;
+            references.gamestatemanager = gameState;
+            references.hudmanager = hud;
+            references.obstaclemanager = obstacles;
+            references.Ball = ball.transform;
+            references.Environment = environment;
+            references.BallAssets = ballAssets;
+            references.Audience = audience;
+            references.Oponents = players;
+            references.CanvasControl = canvasControl;
+            references.CanvasDebug = canvasDebug;
+            references.RainParticle = rain;
+        }
+
+        /// <summary>A solid box the ball's path can hit.</summary>
+        static GameObject Solid(string name, Transform parent, string tag, Vector3 localPosition, Vector3 size)
+        {
+            var go = Build.Go(name, parent, tag);
+            go.transform.localPosition = localPosition;
+            go.Add<Collider>(c => c.size = size);
+            return go;
+        }
+
+        /// <summary>A text that pops up when turned on and turns itself off again after a while.</summary>
+        static GameObject PoppingText(string name, Transform parent, string text, float shownFor)
+        {
+            var go = Build.Text(name, parent, text, false).gameObject;
+            go.Add<ScaleSizeAnim>(s =>
+            {
+                s.isAttachedWithTarget = true;
+                s.scaleVectorUp = new Vector3(1.2f, 1.2f, 1.2f);
+                s.scaleVectorDown = Vector3.one;
+                s.timeToScale = 0.3f;
+                s.ResetScaleOnStart = true;
+                s.shouldDisable = true;
+                s.delayForReset = shownFor;
+            });
+            return go;
+        }
+
+        /// <summary>A person: a root for the script, and a model child with an Animator and the kit's body.</summary>
+        static GameObject Character(string name, Transform parent, Vector3 position)
+        {
+            var go = Build.Go(name, parent);
+            go.transform.position = position;
+            var model = Build.Go(name + "Model", go.transform);
+            model.Add<Animator>();
+            Build.Body(model);
+            return go;
+        }
+    }
+
+    public static partial class Prefabs
+    {
+        static GameObject[] obstacles;
+        static GameObject gem, goalAnimation, poleHitParticle;
+
+        /// <summary>The obstacle prefabs: one defender, a wall of two and a wall of three.</summary>
+        public static GameObject[] Obstacles => obstacles ?? (obstacles = new[]
+        {
+            Obstacle("ObstacleSingle", ObstacleScript.ObstacleType.SingleChar, new[] { 0f }, 1.5f),
+            Obstacle("ObstacleWallOfTwo", ObstacleScript.ObstacleType.MultiChar, new[] { -0.5f, 0.5f }, 1.8f),
+            Obstacle("ObstacleWallOfThree", ObstacleScript.ObstacleType.MultiChar, new[] { -0.8f, 0f, 0.8f }, 2f),
+        });
+
+        public static GameObject Gem => gem ?? (gem = BuildGem());
+        public static GameObject GoalAnimation => goalAnimation ?? (goalAnimation = BuildGoalAnimation());
+        public static GameObject PoleHitParticle => poleHitParticle ?? (poleHitParticle = Engine.Prefab("PoleHitParticle"));
+
+        /// <summary>
+        /// An obstacle: ObstacleScript on the root, characters tagged "Obstacle_Char" standing on the ground
+        /// (colliders 1 x 2 x 0.5), and a gem holder beside them at y = 1. A SingleChar obstacle animates
+        /// with the root's Animator; a MultiChar one with each direct child's, so the gem holder carries an
+        /// Animator too (ObstacleScript triggers every direct child of a MultiChar obstacle).
+        /// </summary>
+        static GameObject Obstacle(string name, ObstacleScript.ObstacleType type, float[] xs, float gemX)
+        {
+            var root = Engine.Prefab(name);
+            var rootAnimator = type == ObstacleScript.ObstacleType.SingleChar ? root.Add<Animator>() : null;
+            var skins = new[] { Build.Texture("DefenderSkinLight"), Build.Texture("DefenderSkinTan"), Build.Texture("DefenderSkinDark") };
+            var chars = new List<GameObject>();
+            foreach (float x in xs)
+            {
+                var c = Build.Go("Defender" + (chars.Count + 1), root.transform, "Obstacle_Char");
+                c.transform.localPosition = new Vector3(x, 1, 0);
+                var own = c.Add<Animator>();
+                Build.Body(c);
+                c.Add<Collider>(col => col.size = new Vector3(1, 2, 0.5f));
+                c.Add<AudioSource>(s => { s.playOnAwake = false; s.clip = Build.Clip("DefenderHit", 0.5f); });
+                c.Add<ObstacleHit>(h => h.ParentAnimator = rootAnimator ?? own);
+                c.Add<ObstacleLookAt>();
+                c.Add<MenuCharactersHandler>(m => { m.isObstacle = true; m.isMenuCharacter = false; m.isOpponent = true; m.availableSkins = skins; });
+                chars.Add(c);
+            }
+            var holder = Build.Go("GemHolder", root.transform);
+            holder.transform.localPosition = new Vector3(gemX, 1, 0);
+            if (type == ObstacleScript.ObstacleType.MultiChar) holder.Add<Animator>();
+            holder.Add<GemSpawner>(g => g.gemPrefab = Gem);
+            root.Add<ObstacleScript>(o =>
+            {
+                o.Type = type;
+                o.DistanceToMove = 2;
+                o.MoveSpeed = 3;
+                o.childsChar = chars;
+            });
+            return root;
+        }
+
+        static GameObject BuildGem()
+        {
+            var root = Engine.Prefab("Gem");
+            root.Add<MeshRenderer>(r => r.sharedMaterials = new[] { Build.Material("Gem") });
+            root.Add<Animator>();
+            root.Add<Rigidbody>();
+            root.Add<Collider>(c => { c.isTrigger = true; c.size = Vector3.one; });
+            root.Add<GemController>(g =>
+            {
+                g.gemTravelSpeed = 10;
+                g.scaleSpeed = 0.3f;
+                g.postScaleDelay = 0.2f;
+                g.maxRandomForce = 1;
+                g.minRandomForce = -1;
+                g.rotationSpeed = 1;
+                g.gemClip = Build.Clip("GemCollect", 0.5f);
+            });
+            return root;
+        }
+
+        static GameObject BuildGoalAnimation()
+        {
+            var root = Engine.Prefab("GoalAnimation");
+            var sfx = Build.Clip("GoalShout", 1.5f);
+            root.Add<Animator>();
+            root.Add<AudioSource>(s => { s.playOnAwake = false; s.clip = sfx; });
+            root.Add<GoalAnimationText>(g => g.GoalSfx = sfx);
+            Build.Text("GoalAnimationLabel", root.transform, "GOAL!");
+            return root;
+        }
+    }
+}
