@@ -99,6 +99,8 @@ namespace Example
                     sb.AppendLine("[" + (panel.tag == "Untagged" ? panel.name : panel.tag) + "]");
                     foreach (var text in panel.GetComponentsInChildren<Text>())
                         if (text.text.Length > 0 && !text.name.EndsWith("Label")) sb.AppendLine("  " + text.name + ": " + text.text);
+                    foreach (var body in panel.GetComponentsInChildren<SkinnedMeshRenderer>())
+                        sb.AppendLine("  " + body.name + ": " + string.Join(", ", body.materials.Select(m => m.name + " " + m.color + (m.mainTexture == null ? "" : " " + m.mainTexture.name))));
                     foreach (var button in panel.GetComponentsInChildren<Button>())
                         sb.AppendLine("  (" + button.name + (button.interactable ? "" : ", disabled") + ")");
                 }
