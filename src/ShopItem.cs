@@ -29,7 +29,7 @@ public class ShopItem : MonoBehaviour
     public bool isCurrent;
 
     // Use this for initialization
-    void Start()
+    void Awake()
     {
         GetComponent<Button>().onClick.AddListener(OnSelection);
         ItemSelection.enabled = false;
