@@ -45,10 +45,12 @@ public class Store : MonoBehaviour {
     }
     public void ShowCoinsSuccessPopUp(int coins) {
         CoinsSuccessDisplayText.text = "Congrats, You Purhcased " + coins + "Coins";
+        SuccessPop.SetActive(true);
     }
 
     public void ShowAdsRemovedSuccessPopUp() {
         CoinsSuccessDisplayText.text = "Congrats, Ads are removed";
+        SuccessPop.SetActive(true);
     }
 
     public void OnOkayButton() {
