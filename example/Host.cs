@@ -108,6 +108,8 @@ namespace Example
             if (timer != null) sb.AppendLine("Clock: " + timer._timerText.text);
             var hud = UnityEngine.Object.FindObjectOfType<HUDManager>();
             if (hud != null && hud.ScoreBar.activeInHierarchy) sb.AppendLine("Score bar: " + hud.ScoreBarImage.fillAmount.ToString("0.0", CultureInfo.InvariantCulture));
+            var music = ReferenceManager.instance?.audioHandler?.MusicAudioSource;
+            if (music != null) sb.AppendLine("Music: " + (music.isPlaying ? music.clip.name : "off"));
             if (MNPopup.Shown != null) sb.AppendLine("Popup: " + MNPopup.Shown.title + " [" + string.Join(", ", MNPopup.Shown.actions.Select(a => a.Key)) + "]");
             sb.AppendLine("Coins: " + PreferenceManager.GetCurrency);
             return sb.ToString();

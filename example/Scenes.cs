@@ -31,10 +31,10 @@ namespace Example
             });
             managers.Add<GameManager>(g =>
             {
-                g.shortsColor = new[] { new Color(1, 1, 1), new Color(0, 0, 0), new Color(0, 0, 1), new Color(1, 0, 0) };
-                g.ShirtsColor = new[] { new Color(1, 0, 0), new Color(0, 0, 1), new Color(1, 1, 0), new Color(0, 1, 0) };
-                g.availableSkins = new[] { Build.Texture("SkinLight"), Build.Texture("SkinTan"), Build.Texture("SkinDark") };
-                g.availableShirts = new[] { Build.Texture("ShirtPlain"), Build.Texture("ShirtStripes"), Build.Texture("ShirtHoops") };
+                g.shortsColor = CanvasKit.ShortsColors;
+                g.ShirtsColor = CanvasKit.ShirtsColors;
+                g.availableSkins = CanvasKit.Skins;
+                g.availableShirts = CanvasKit.Shirts;
             });
             managers.Add<GAManager>();
             var currency = managers.Add<CurrencyManager>();

@@ -252,8 +252,8 @@ namespace Example
             // ---- players: the goalkeeper and both teams (decoration: no colliders) ----
             var players = Build.Go("Players", gameplay.transform);
             Character("GoalKeeper", players.transform, new Vector3(0, 0, 20.3f)).Add<GoalKeeperHandler>(g => g.isOpponent = true);
-            var kitSkins = new[] { Build.Texture("SkinLight"), Build.Texture("SkinTan"), Build.Texture("SkinDark") };
-            var kitShirts = new[] { Build.Texture("ShirtPlain"), Build.Texture("ShirtStripes"), Build.Texture("ShirtHoops") };
+            var kitSkins = CanvasKit.Skins;
+            var kitShirts = CanvasKit.Shirts;
             var spots = new[] { new Vector3(-9, 0, -1), new Vector3(9, 0, -1), new Vector3(-10, 0, 15), new Vector3(10, 0, 15) };
             for (int i = 0; i < spots.Length; i++)
             {
