@@ -46,7 +46,9 @@ namespace Example
                 u.splash = splash;
                 u.AdPanelFull = CrossPromo;
                 u.UICamera = uiCamera;
-                u.LooseScreenDelayTime = 2f;
+                // Under the result character's 1.5 s animation delay: its panel must be up (and its
+                // Animator fetched in Awake) before the animation plays.
+                u.LooseScreenDelayTime = 1f;
                 u.Panels = panels;
             });
             return root;
