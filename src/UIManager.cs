@@ -121,8 +121,9 @@ public class UIManager : MonoBehaviour
     void spawnCrossAdPanel()
     {
         PanelsRerefences["MainMenu"].GetComponent<MainMenu>().ShowSmallCrossPromo();
-        Instantiate(AdPanelFull, UICanvas.transform);
+        // Raised before the panel wakes: on a "Null" address it closes at once and shows the characters again.
         OnAdShown?.Invoke();
+        Instantiate(AdPanelFull, UICanvas.transform);
 
     }
 
