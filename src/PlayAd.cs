@@ -67,6 +67,7 @@ public class PlayAd : MonoBehaviour
         {
             stopLoading();
             crossPromoButton.onClose(false);
+            return;
         }
 
         UnityEngine.Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
