@@ -46,9 +46,7 @@ namespace Example
                 u.splash = splash;
                 u.AdPanelFull = CrossPromo;
                 u.UICamera = uiCamera;
-                // Under the result character's 1.5 s animation delay: its panel must be up (and its
-                // Animator fetched in Awake) before the animation plays.
-                u.LooseScreenDelayTime = 1f;
+                u.LooseScreenDelayTime = 2f;
                 u.Panels = panels;
             });
             return root;

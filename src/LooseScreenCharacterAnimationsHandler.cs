@@ -2,16 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// Plays one result animation 1.5 seconds after the screen asks, cancelling any pending other
-/// result.
+/// result. The Animator is looked up when the animation plays: the screen may not have been shown
+/// (and woken) yet.
 /// </summary>
 public class LooseScreenCharacterAnimationsHandler : MonoBehaviour {
-
-	private Animator _charAnimator;
-	
-	
-	void Awake () {
-		_charAnimator = GetComponent<Animator>();
-	}
 
 	void OnEnable () {
 		
@@ -40,13 +34,13 @@ public class LooseScreenCharacterAnimationsHandler : MonoBehaviour {
 	
 
 	private void PlayWinAnimation(){
-		_charAnimator.SetTrigger("Win");
+		GetComponent<Animator>().SetTrigger("Win");
 	}
 	private void PlayDrawAnimation(){
-		_charAnimator.SetTrigger("Robot");
+		GetComponent<Animator>().SetTrigger("Robot");
 	}
 	private void PlayLoseAnimation(){
-		_charAnimator.SetTrigger("Lose");
+		GetComponent<Animator>().SetTrigger("Lose");
 	}
 	
 }
