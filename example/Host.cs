@@ -99,11 +99,15 @@ namespace Example
                     sb.AppendLine("[" + (panel.tag == "Untagged" ? panel.name : panel.tag) + "]");
                     foreach (var text in panel.GetComponentsInChildren<Text>())
                         if (text.text.Length > 0 && !text.name.EndsWith("Label")) sb.AppendLine("  " + text.name + ": " + text.text);
+                    foreach (var image in panel.GetComponentsInChildren<Image>())
+                        if (image.color != Color.white && image.color.a > 0) sb.AppendLine("  " + image.name + ": " + image.color);
                     foreach (var body in panel.GetComponentsInChildren<SkinnedMeshRenderer>())
                         sb.AppendLine("  " + body.name + ": " + string.Join(", ", body.materials.Select(m => m.name + " " + m.color + (m.mainTexture == null ? "" : " " + m.mainTexture.name))));
                     foreach (var button in panel.GetComponentsInChildren<Button>())
                         sb.AppendLine("  (" + button.name + (button.interactable ? "" : ", disabled") + ")");
                 }
+            var loading = UnityEngine.Object.FindObjectOfType<LoadingScene>();
+            if (loading != null) sb.AppendLine("[Loading] " + loading.FootballStatsText.text + " (" + loading.fillerImage.fillAmount.ToString("0.0", CultureInfo.InvariantCulture) + ")");
             var timer = UnityEngine.Object.FindObjectOfType<HudTimer>();
             if (timer != null) sb.AppendLine("Clock: " + timer._timerText.text);
             var hud = UnityEngine.Object.FindObjectOfType<HUDManager>();

@@ -128,7 +128,7 @@ public class HUDManager : MonoBehaviour
             ResetCoinsMultiplier();
             GameplayReferences.instance.fireBallHandler.DeactivateFireBall();
         }
-        Invoke("PlaceBallForNextKick", 1f);
+        Invoke("PlaceBallForNextKick", 2f);
     }
 
     void PlaceBallForNextKick()

@@ -7,22 +7,18 @@ using Xunit;
 public class AfterMatchTests
 {
     static UIManager Ui => ReferenceManager.instance.uiManager;
-    static GameObject Panel(string tag) => Ui.PanelsRerefences[tag];
+    static GameObject Panel(string tag) => Game.Panel(tag);
     static LooseScreen Result => Panel("LooseScreen").GetComponent<LooseScreen>();
     static MainMenu Menu => Panel("MainMenu").GetComponent<MainMenu>();
     static string Since(int start) => Game.Log.ToString().Substring(start);
 
-    static void StartMatch(string mode = "OnQuickMatch")
-    {
-        Game.Launch();
-        Game.Run("wait 3", "popup OK", "tap MainMenu " + mode, "tap MainMenu OnPlayButton", "wait 5");
-    }
+    static void StartMatch(string mode = "OnQuickMatch") => Game.StartMatch(mode);
 
     /// <summary>The first Quick Match, won by ten goals (no obstacles while the tutorial is on).</summary>
     static void FirstMatch()
     {
         StartMatch();
-        for (int i = 0; i < 10; i++) Game.Run("swipe 0 1", "wait 1.5");
+        for (int i = 0; i < 10; i++) Game.Kick();
         Game.Run("wait 6");
     }
 
@@ -85,7 +81,9 @@ public class AfterMatchTests
     public void ContinueInEndlessGoesOnWithThirtySecondsAndTheSameScore()
     {
         StartMatch("OnEndlessMatch");
-        Game.Run("swipe 0 1", "wait 1.5", "swipe 0 1", "wait 45");
+        Game.Kick();
+        Game.Kick();
+        Game.Run("wait 45");
         Assert.True(Result.ContinueButton.activeSelf);
 
         Game.Run("tap LooseScreen OnContinue", "wait 1");
@@ -93,7 +91,7 @@ public class AfterMatchTests
         Assert.False(Panel("LooseScreen").activeSelf);
         Assert.Equal(2, hud.GetGoalCounter());
         Assert.InRange(hud.Timer._currentTime, 28f, 30f);
-        Game.Run("swipe 0 1", "wait 1.5");
+        Game.Kick();
         Assert.Equal(3, hud.GetGoalCounter());
     }
 
@@ -174,7 +172,7 @@ public class AfterMatchTests
     {
         StartMatch();
         var notifier = Panel("MissionNotifier");
-        for (int i = 0; i < 5; i++) Game.Run("swipe 0 1", "wait 1.5");
+        for (int i = 0; i < 5; i++) Game.Kick();
         Assert.True(notifier.activeSelf);
         Assert.Equal("Score 5 goals in a match", notifier.GetComponent<MissionNotifier>().Description.text);
         Assert.Equal(35 + 15 + 10, PreferenceManager.GetCurrency);

@@ -56,4 +56,21 @@ public static class Game
     }
 
     public static string Show() => Host.Show();
+
+    public static UnityEngine.GameObject Panel(string tag) => ReferenceManager.instance.uiManager.PanelsRerefences[tag];
+
+    /// <summary>Waits for the ball to be placed, clears the way (obstacles and their gems) unless told not to, kicks and waits for the result.</summary>
+    public static void Kick(float x = 0, float y = 1, bool clearWay = true)
+    {
+        Run("wait 2");
+        if (clearWay) GameplayReferences.instance.obstaclemanager.DestroyALL();
+        Run(FormattableString.Invariant($"swipe {x} {y}"), "wait 0.7");
+    }
+
+    /// <summary>A fresh launch, then the mode's button and Play, until the match has kicked off.</summary>
+    public static void StartMatch(string mode = "OnQuickMatch")
+    {
+        Launch();
+        Run("wait 3", "popup OK", "tap MainMenu " + mode, "tap MainMenu OnPlayButton", "wait 5");
+    }
 }
