@@ -110,3 +110,116 @@ public class MatchTests
         Assert.True(gem == null);
     }
 }
+
+public class MatchEndTests
+{
+    static HUDManager Hud => GameplayReferences.instance.hudmanager;
+    static LooseScreen Result => Game.Panel("LooseScreen").GetComponent<LooseScreen>();
+    static void RunOutTheClock() => Game.Run("wait 3");
+
+    [Fact]
+    public void QuickMatchEndsAsLoseDrawOrWinByTheBarAndShowsTheResult()
+    {
+        foreach (var (fill, message, won) in new[] { (0.2f, "Lose", 0), (0.3f, "Draw", 0), (0.6f, "Win", 1) })
+        {
+            Game.StartMatch();
+            Game.Kick();
+            Hud.ScoreBarImage.fillAmount = fill;
+            Hud.Timer._currentTime = 0.5f;
+            RunOutTheClock();
+            Assert.Same(typeof(LooseScreen).GetField(message + "Message").GetValue(Result), Result.BestTimeTitle.sprite);
+            Assert.Equal(won, PreferenceManager.GetGamesWon);
+            Assert.False(Game.Panel("LooseScreen").activeSelf);
+            Game.Run("wait 2");
+            Assert.True(Game.Panel("LooseScreen").activeSelf);
+            Assert.Equal("1", Result.CoinsPlaceHolder.text);
+            Assert.Equal(GameManager.instance.OwnShirtColor, Result.PlayerShirt.color);
+            Assert.Equal(GameManager.instance.AwayShirtColor, Result.OponentShirt.color);
+        }
+    }
+
+    [Fact]
+    public void EndlessStoresAndReportsOnlyABetterBestScore()
+    {
+        Game.StartMatch("OnEndlessMatch");
+        Game.Kick();
+        Game.Kick();
+        Hud.Timer._currentTime = 0.5f;
+        RunOutTheClock();
+        Assert.Equal(2, PreferenceManager.GetScore);
+        Assert.Contains("Leaderboard endless_best_goals: reported 2", Game.Log.ToString());
+        Assert.Equal("2", Result.BestGoalsPlaceHolder.text);
+
+        Game.Launch();
+        PreferenceManager.GetScore = 5;
+        Game.Run("wait 3", "popup OK", "tap MainMenu OnEndlessMatch", "tap MainMenu OnPlayButton", "wait 5");
+        Game.Kick();
+        Hud.Timer._currentTime = 0.5f;
+        RunOutTheClock();
+        Assert.Equal(5, PreferenceManager.GetScore);
+        Assert.DoesNotContain("reported", Game.Log.ToString());
+    }
+
+    [Fact]
+    public void TenGoalsFillTheBarAndWinAtOnceStoringTheBestTime()
+    {
+        Game.StartMatch();
+        for (int i = 0; i < 10; i++) Game.Kick();
+        Assert.Equal(1f, Hud.ScoreBarImage.fillAmount);
+        Assert.True(GameplayReferences.instance.obstaclemanager.isGameOver);
+        Game.Run("wait 2");
+        Assert.Equal(1, PreferenceManager.GetGamesWon);
+        int played = (int)Hud.GetTotalTime();
+        Assert.Equal(played, PreferenceManager.GetBestTime);
+        Assert.Contains("Leaderboard quick_match_best_time: reported " + played, Game.Log.ToString());
+        Game.Run("wait 2");
+        Assert.True(Game.Panel("LooseScreen").activeSelf);
+
+        // Later completions store the time only when it is lower.
+        PreferenceManager.GetBestTime = played - 1;
+        Result.OnBarCompletionWin();
+        Assert.Equal(played - 1, PreferenceManager.GetBestTime);
+        PreferenceManager.GetBestTime = played + 1;
+        Result.OnBarCompletionWin();
+        Assert.Equal(played, PreferenceManager.GetBestTime);
+    }
+
+    [Fact]
+    public void PauseStopsTheClockAndResumeRestartAndMainMenuWork()
+    {
+        Game.StartMatch();
+        Game.Run("tap HUDManager OnPauseButton");
+        float clock = Hud.Timer._currentTime;
+        Assert.Contains("[Pause] (ResumeButton) (RestartButton) (MainMenuButton)", Game.Show());
+        Game.Run("wait 3");
+        Assert.Equal(clock, Hud.Timer._currentTime);
+        Game.Run("escape", "wait 1");
+        Assert.True(Hud.Timer._currentTime < clock);
+
+        PreferenceManager.GetCurrency = 10;
+        Game.Run("tap HUDManager OnPauseButton");
+        Assert.Contains("(RestartButton, disabled)", Game.Show());
+        Game.Run("tap HUDManager OnMainMenuButton", "wait 1");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Game.Panel("MainMenu").activeSelf);
+    }
+
+    [Fact]
+    public void ASecondMatchPlaysAndEndsLikeTheFirst()
+    {
+        Game.StartMatch();
+        var first = GameplayReferences.instance;
+        Game.Run("tap HUDManager OnPauseButton", "tap HUDManager OnMainMenuButton", "wait 1",
+                 "tap MainMenu OnQuickMatch", "tap MainMenu OnPlayButton", "wait 5");
+        Assert.True(first == null);
+        Assert.NotSame(first, GameplayReferences.instance);
+        Game.Kick();
+        Assert.Equal(1, Hud.GetGoalCounter());
+        Assert.Contains("ScoreText: 1", Game.Show());
+        Hud.Timer._currentTime = 0.5f;
+        RunOutTheClock();
+        Game.Run("wait 2");
+        Assert.True(Game.Panel("LooseScreen").activeSelf);
+        Assert.Equal("1", Result.CoinsPlaceHolder.text);
+    }
+}
