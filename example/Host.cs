@@ -111,7 +111,7 @@ namespace Example
             var timer = UnityEngine.Object.FindObjectOfType<HudTimer>();
             if (timer != null) sb.AppendLine("Clock: " + timer._timerText.text);
             var hud = UnityEngine.Object.FindObjectOfType<HUDManager>();
-            if (hud != null) sb.AppendLine("Goals: " + hud.GoalsCounterText.text + ", coins earned: " + hud.CoinsCounterText.text);
+            if (hud != null) sb.AppendLine("Goals: " + hud.GoalsCounterText.text + ", coins earned: " + hud.CoinsCounterText.text + (GameplayReferences.instance.RainParticle.activeSelf ? ", raining" : ""));
             if (hud != null && hud.PauseScreen.activeInHierarchy)
                 sb.AppendLine("[Pause] " + string.Join(" ", hud.PauseScreen.GetComponentsInChildren<Button>().Select(b => "(" + b.name + (b.interactable ? "" : ", disabled") + ")")));
             if (hud != null && hud.ScoreBar.activeInHierarchy) sb.AppendLine("Score bar: " + hud.ScoreBarImage.fillAmount.ToString("0.0", CultureInfo.InvariantCulture));

@@ -113,7 +113,6 @@ public class HUDManager : MonoBehaviour
             SetGoalCounter();
             UpdateGoalsCounterText();
             SetCoinsCounter(GameplayReferences.instance.Ball.position);
-            UpdateCoinsText();
             ShowGoalText();
             GameplayReferences.instance.gamestatemanager.ActivateGoalSuccessParticles();
             GameplayReferences.instance.fireBallHandler.ActivateFireBall();

@@ -56,6 +56,8 @@ public class MatchTests
         Kick();
         Assert.Equal(coins + 1 + 2 + 1, PreferenceManager.GetCurrency);
         Assert.Equal(4, Hud._coinsCounter);
+        Game.Run("wait 1");
+        Assert.Equal("4", Hud.CoinsCounterText.text);
         Assert.Equal(0.3f, Hud.ScoreBarImage.fillAmount, 3);
         Assert.True(Hud.ScoreBarOneStar.GetBool("OneStar"));
 
