@@ -97,11 +97,6 @@ public class LeanTween : MonoBehaviour
         var t = gameObject.transform;
         return Add(gameObject, time, () => t.localPosition, to, v => t.localPosition = v);
     }
-    public static LTDescr moveX(GameObject gameObject, float to, float time)
-    {
-        var t = gameObject.transform;
-        return Add(gameObject, time, () => t.position, new Vector3(to, 0, 0), v => t.position = new Vector3(v.x, t.position.y, t.position.z));
-    }
     public static LTDescr moveX(RectTransform rect, float to, float time) =>
         Add(rect.gameObject, time, () => rect.localPosition, new Vector3(to, 0, 0), v => rect.localPosition = new Vector3(v.x, rect.localPosition.y, rect.localPosition.z));
     public static LTDescr moveY(RectTransform rect, float to, float time) =>

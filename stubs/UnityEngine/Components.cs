@@ -7,7 +7,6 @@ using System.Linq;
 namespace UnityEngine
 {
     public class Texture : Object { }
-    public class Texture2D : Texture { public Texture2D(int width, int height) { } }
     public class Sprite : Object { }
     public class AudioClip : Object { public float length = 1f; }
 
@@ -31,7 +30,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, playOnAwake = true, mute;
+        public bool loop, playOnAwake = true;
         public float volume = 1f, pitch = 1f, spatialBlend, maxDistance = 500f;
         float endsAt = -1f;
         public bool isPlaying => enabled && gameObject.activeInHierarchy && (loop ? endsAt >= 0 : Time.time < endsAt);

@@ -200,7 +200,6 @@ namespace UnityEngine
             invokes.Add(new Invocation { target = target, method = method, due = Time.time + delay, repeat = repeat });
         internal static void CancelInvoke(MonoBehaviour target, string method) =>
             invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour target, string method) => invokes.Any(i => i.target == target && i.method == method);
 
         static void RunInvokes()
         {
@@ -224,16 +223,11 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.gameObject.name + "' is inactive!");
                 return null;
             }
-            var r = new Routine { handle = new Coroutine { routine = routine, owner = owner } };
+            var r = new Routine { handle = new Coroutine { owner = owner } };
             r.stack.Push(routine);
             routines.Add(r);
             Step(r);
             return r.handle;
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
-        {
-            foreach (var r in routines.Where(r => r.handle.owner == owner && which(r.handle)).ToList()) { r.handle.done = true; routines.Remove(r); }
         }
 
         static bool Ready(Routine r, bool endOfFrame)
