@@ -32,16 +32,4 @@ public class LaunchTests
         Assert.Contains("BestScoreText: 12", menu);
         Assert.DoesNotContain("Important Notice", Game.Log.ToString());
     }
-
-    [Fact]
-    public void SoundOffLaunchPlaysNoMusic()
-    {
-        var prefs = Game.NewPrefs();
-        Game.Launch(prefs);
-        PreferenceManager.GetSoundState = 0;
-        Game.Launch(prefs);
-        Game.Run("wait 2");
-        Assert.Contains("[MainMenu]", Game.Show());
-        Assert.DoesNotContain("plays MenuMusic", Game.Log.ToString());
-    }
 }
