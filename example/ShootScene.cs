@@ -96,16 +96,7 @@ namespace Example
 
             var timerText = Build.Text("Timer", hudGo.transform, "90");
             var timerGo = timerText.gameObject;
-            var timerScale = timerGo.Add<ScaleSizeAnim>(s =>
-            {
-                s.targetTransform = (RectTransform)timerGo.transform;
-                s.scaleVectorUp = new Vector3(1.3f, 1.3f, 1.3f);
-                s.scaleVectorDown = Vector3.one;
-                s.timeToScale = 0.25f;
-                s.playOnstart = false;
-                s.ResetScaleOnDone = true;
-                s.delayForReset = 0.1f;
-            });
+            var timerScale = Pulse(timerGo, 1.3f, 0.25f);
             timerGo.Add<AudioSource>(s => { s.playOnAwake = false; s.loop = true; s.clip = Build.Clip("Countdown", 1); });
             var timer = timerGo.Add<HudTimer>(t =>
             {
@@ -122,16 +113,7 @@ namespace Example
             var coinsText = Build.Text("CoinsCounter", hudGo.transform, "0");
             var coinIcon = Build.Image("CoinIcon", hudGo.transform);
             coinIcon.transform.localPosition = new Vector3(-440, 860, 0);
-            var coinScale = coinIcon.gameObject.Add<ScaleSizeAnim>(s =>
-            {
-                s.targetTransform = (RectTransform)coinIcon.transform;
-                s.scaleVectorUp = new Vector3(1.2f, 1.2f, 1.2f);
-                s.scaleVectorDown = Vector3.one;
-                s.timeToScale = 0.2f;
-                s.playOnstart = false;
-                s.ResetScaleOnDone = true;
-                s.delayForReset = 0.1f;
-            });
+            var coinScale = Pulse(coinIcon.gameObject, 1.2f, 0.2f);
 
             var scoreBar = Build.Ui("ScoreBar", hudGo.transform);
             var scoreBarImage = Build.Image("ScoreBarFill", scoreBar.transform);
@@ -168,16 +150,12 @@ namespace Example
                 s.delayForReset = 1f;
             });
 
-            var pauseButton = Build.Button("PauseButton", hudGo.transform, "Pause");
-            pauseButton.onClick.AddPersistentListener(hud, "OnPauseButton");
+            CanvasKit.Button("PauseButton", hudGo.transform, "Pause", hud, "OnPauseButton");
             var pauseGo = Build.Ui("PauseScreen", hudGo.transform, null, false);
             Build.Text("PauseTitle", pauseGo.transform, "Paused");
-            var resume = Build.Button("ResumeButton", pauseGo.transform, "Resume");
-            resume.onClick.AddPersistentListener(hud, "OnResumeButton");
-            var restart = Build.Button("RestartButton", pauseGo.transform, "Restart");
-            restart.onClick.AddPersistentListener(hud, "OnRestartButton");
-            var menu = Build.Button("MainMenuButton", pauseGo.transform, "Main menu");
-            menu.onClick.AddPersistentListener(hud, "OnMainMenuButton");
+            CanvasKit.Button("ResumeButton", pauseGo.transform, "Resume", hud, "OnResumeButton");
+            var restart = CanvasKit.Button("RestartButton", pauseGo.transform, "Restart", hud, "OnRestartButton");
+            CanvasKit.Button("MainMenuButton", pauseGo.transform, "Main menu", hud, "OnMainMenuButton");
             pauseGo.Add<PauseScreen>(p => p.RestartButton = restart);
 
             hud.Timer = timer;
@@ -302,6 +280,18 @@ namespace Example
             go.Add<Collider>(c => c.size = size);
             return go;
         }
+
+        /// <summary>A one-off pulse its owner plays (ScaleSizeAnim.playTween): it grows to the given size and settles back.</summary>
+        static ScaleSizeAnim Pulse(GameObject go, float up, float time) => go.Add<ScaleSizeAnim>(s =>
+        {
+            s.targetTransform = (RectTransform)go.transform;
+            s.scaleVectorUp = new Vector3(up, up, up);
+            s.scaleVectorDown = Vector3.one;
+            s.timeToScale = time;
+            s.playOnstart = false;
+            s.ResetScaleOnDone = true;
+            s.delayForReset = 0.1f;
+        });
 
         /// <summary>A text that pops up when turned on and turns itself off again after a while.</summary>
         static GameObject PoppingText(string name, Transform parent, string text, float shownFor)
