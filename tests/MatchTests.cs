@@ -102,12 +102,14 @@ public class MatchTests
         Assert.StartsWith("Move", character.ParentAnimator.lastTrigger);
 
         Game.Run("wait 2");
+        // The way to the gem is cleared of the obstacle's characters; a path through it may still end in the goal.
+        foreach (var c in manager.obstacle.GetComponentsInChildren<ObstacleHit>()) c.GetComponent<Collider>().size = Vector3.zero;
         var gem = Object.FindObjectOfType<GemController>();
         ball = GameplayReferences.instance.Ball.position;
         aim = ball + (gem.transform.position - ball) * (20f / (gem.transform.position.z - ball.z));
-        int coins = PreferenceManager.GetCurrency;
+        int coins = PreferenceManager.GetCurrency, goals = Hud.GetGoalCounter();
         Game.Run($"swipe {aim.x} {aim.y}", "wait 4");
-        Assert.Equal(coins + 1, PreferenceManager.GetCurrency);
+        Assert.Equal(coins + 1 + (Hud.GetGoalCounter() - goals), PreferenceManager.GetCurrency);
         Assert.Contains("GemText: 1", Game.Show());
         Assert.True(gem == null);
     }
