@@ -384,6 +384,8 @@ public class UIManager : MonoBehaviour
         GameplayReferences.instance.obstaclemanager.isGameOver = false;
         GameplayReferences.instance.obstaclemanager.isGameStarted = true;
         GameplayReferences.instance.ActivateGamePlayAssetsOnContinue();
+        GameManager.instance.isGameRunning = true;
+        ActivatePanel("HUD");
     }
 
     public void OnBackToMenu()

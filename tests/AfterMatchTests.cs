@@ -91,6 +91,8 @@ public class AfterMatchTests
         Assert.False(Panel("LooseScreen").activeSelf);
         Assert.Equal(2, hud.GetGoalCounter());
         Assert.InRange(hud.Timer._currentTime, 28f, 30f);
+        Assert.True(Panel("HUD").activeSelf);
+        Assert.Contains("GoText: Ready", Game.Show());
         Game.Kick();
         Assert.Equal(3, hud.GetGoalCounter());
     }
