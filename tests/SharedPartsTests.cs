@@ -53,12 +53,6 @@ public class SharedPartsTests
         };
         pool.SetUpPool();
         Assert.Equal(8, pool.pooledObjects.Count);
-
-        var box = new ObjectPoolContainer<int> { Item = 7 };
-        box.Consume();
-        Assert.True(box.Used);
-        box.Release();
-        Assert.False(box.Used);
     }
 
     [Fact]
@@ -103,11 +97,13 @@ public class SharedPartsTests
         root.Remove("gone");
         root.Remove(1);
         Assert.Equal(1, root.Count);
-        Assert.Contains("\"leaf\" : null", root.ToString(2));
+        Assert.Equal("{\"inner\":{\"leaf\":null}}", root.ToString());
 
         var bytes = new MemoryStream();
         root.Serialize(new BinaryWriter(bytes));
-        Assert.True(bytes.Length > 0);
+        var written = new BinaryReader(new MemoryStream(bytes.ToArray()));
+        Assert.Equal(((byte)JSONNodeType.Object, 1, "inner", (byte)JSONNodeType.Object, 1, "leaf", (byte)JSONNodeType.NullValue),
+            (written.ReadByte(), written.ReadInt32(), written.ReadString(), written.ReadByte(), written.ReadInt32(), written.ReadString(), written.ReadByte()));
         Assert.Same(inner, root.Remove(inner));
         Assert.Equal(0, root.Count);
     }

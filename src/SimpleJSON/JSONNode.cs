@@ -1,9 +1,3 @@
-// The missing SimpleJSON base (JSONNode, JSONNull, JSONLazyCreator, enums), written for this project from what JSONObject.cs needs.
-using System;
-using System.IO;
-using System.Text;
-using System.Collections.Generic;
-
 namespace SimpleJSON
 {
     public enum JSONNodeType
@@ -104,16 +98,6 @@ namespace SimpleJSON
         }
 
         /// <summary>
-        /// Indented text; aIndent is the number of spaces added per nesting level.
-        /// </summary>
-        public virtual string ToString(int aIndent)
-        {
-            System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            this.WriteToStringBuilder(sb, 0, aIndent, SimpleJSON.JSONTextMode.Indent);
-            return sb.ToString();
-        }
-
-        /// <summary>
         /// Escapes a string for use between double quotes in JSON text.
         /// </summary>
         internal static string Escape(string aText)
@@ -189,10 +173,6 @@ namespace SimpleJSON
 
     public class JSONNull : JSONNode
     {
-        public JSONNull()
-        {
-        }
-
         public override SimpleJSON.JSONNodeType Tag
         {
             get
@@ -213,15 +193,12 @@ namespace SimpleJSON
     }
 
     /// <summary>
-    /// Placeholder returned for a missing key. It reads as null; assigning through it (a key set or
-    /// Add) creates a JSONObject and stores it under m_Key in m_Node, which may itself be a
-    /// JSONLazyCreator, so a["x"]["y"] = v builds the whole chain.
+    /// Placeholder returned for a missing key. It reads as null.
     /// </summary>
     public class JSONLazyCreator : JSONNode
     {
         private SimpleJSON.JSONNode m_Node;
         private string m_Key;
-        private SimpleJSON.JSONObject m_Created;
 
         public JSONLazyCreator(SimpleJSON.JSONNode aNode, string aKey)
         {
@@ -235,37 +212,6 @@ namespace SimpleJSON
             {
                 return SimpleJSON.JSONNodeType.None;
             }
-        }
-
-        private SimpleJSON.JSONObject Attach()
-        {
-            if (this.m_Created == null)
-            {
-                this.m_Created = new SimpleJSON.JSONObject();
-                this.m_Node[this.m_Key] = this.m_Created;
-            }
-            return this.m_Created;
-        }
-
-        public override SimpleJSON.JSONNode this[string aKey]
-        {
-            get
-            {
-                if (this.m_Created != null)
-                {
-                    return this.m_Created[aKey];
-                }
-                return new JSONLazyCreator(this, aKey);
-            }
-            set
-            {
-                this.Attach()[aKey] = value;
-            }
-        }
-
-        public override void Add(string aKey, SimpleJSON.JSONNode aItem)
-        {
-            this.Attach().Add(aKey, aItem);
         }
 
         // JSONObject stores JSONNull in place of anything == null, so this is written as null if
