@@ -200,6 +200,14 @@ public class MatchEndTests
         Game.Run("escape", "wait 1");
         Assert.True(Hud.Timer._currentTime < clock);
 
+        Game.Kick();
+        Game.Run("wait 10");
+        int played = PreferenceManager.GetGamesPlayed;
+        Game.Run("tap HUDManager OnPauseButton", "tap HUDManager OnRestartButton", "wait 5");
+        Assert.Equal(played + 1, PreferenceManager.GetGamesPlayed);
+        Assert.Equal(0, Hud.GetGoalCounter());
+        Assert.InRange(Hud.Timer._currentTime, 85f, 90f);
+
         PreferenceManager.GetCurrency = 10;
         Game.Run("tap HUDManager OnPauseButton");
         Assert.Contains("(RestartButton, disabled)", Game.Show());
