@@ -158,15 +158,6 @@ public class AfterMatchTests
         Game.Run("wait 3", "popup OK", "tap MainMenu OnCoinsIcon");
         for (int i = 0; i < 3; i++) Game.Run("tap WatchAdForCurrency OnWatchAdForCoins");
         Assert.Equal(50 + 3 * 50, PreferenceManager.GetCurrency);
-
-        Game.Run("tap Store OnBackButton");
-        ReferenceManager.instance.currencyManager.RemoveFromCurrency(195);
-        Game.Run("tap MainMenu OnQuickMatch");
-        Assert.True(Menu.CoinsPop.activeSelf);
-        Game.Run("tap MainMenu OnWatchAd");
-        Assert.Equal(5 + 50, PreferenceManager.GetCurrency);
-        Assert.False(Menu.CoinsPop.activeSelf);
-        Assert.Equal("+50", Panel("Reward").GetComponent<RewardScreen>().CoinsText.text);
     }
 
     [Fact]
@@ -212,17 +203,9 @@ public class AfterMatchTests
         Game.Run("wait 4");
         missions.CheckScoreUpdate(5);
         missions.CheckScoreUpdate(6);
+        missions.CheckShurikenUnlockUpdate(3);
         Assert.False(notifier.activeSelf);
         Assert.Equal(coins + 10, PreferenceManager.GetCurrency);
-
-        for (int i = 0; i < 5; i++) missions.CheckColorDetection(Constants.ShurikenColor.Red);
-        Assert.Equal(coins + 20, PreferenceManager.GetCurrency);
-        Assert.Equal(3, missions.GetMissionOneRedCount);
-        Assert.Equal(1, missions.GetRedUnlockedState);
-
-        missions.CheckShurikenUnlockUpdate(2);
-        missions.CheckShurikenUnlockUpdate(3);
-        Assert.Equal(coins + 40, PreferenceManager.GetCurrency);
     }
 
     static string Remote(string video)

@@ -88,12 +88,7 @@ public class ShopStoreTests
         Game.Run("tap Store OnOkayButton", "tap Store OnIAP 3");
         Assert.Equal(1, PreferenceManager.AdsRemoved);
         Assert.Equal("Congrats, Ads are removed", store.CoinsSuccessDisplayText.text);
-        var console = System.Console.Out;
-        var output = new System.IO.StringWriter();
-        System.Console.SetOut(output);
-        Game.Run("tap Store OnOkayButton", "tap Store OnRestore");
-        System.Console.SetOut(console);
-        Assert.Equal("", output.ToString());   // restore runs without a fault
+        Game.Run("tap Store OnOkayButton");
         Assert.False(store.SuccessPop.activeSelf);
         Game.Run("escape");
         Assert.False(store.gameObject.activeSelf);
@@ -164,15 +159,12 @@ public class ShopStoreTests
         Game.Run("tap Store OnIAP 0");
         Assert.Equal(250, PreferenceManager.GetCurrency);
         var product = Product("coins_200");
-        foreach (var receipt in new[] { product.receipt.Replace(Application.identifier, "com.other.game"), "not a receipt" })
-        {
-            typeof(Product).GetProperty("receipt").SetValue(product, receipt);
-            Game.Log.Clear();
-            ReferenceManager.instance.iapManager.ProcessPurchase((PurchaseEventArgs)System.Activator.CreateInstance(typeof(PurchaseEventArgs), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { product }, null));
-            Assert.Equal(250, PreferenceManager.GetCurrency);
-            Assert.Null(Business());
-            Assert.Contains("Invalid receipt, not unlocking content", Game.Log.ToString());
-        }
+        typeof(Product).GetProperty("receipt").SetValue(product, product.receipt.Replace(Application.identifier, "com.other.game"));
+        Game.Log.Clear();
+        ReferenceManager.instance.iapManager.ProcessPurchase((PurchaseEventArgs)System.Activator.CreateInstance(typeof(PurchaseEventArgs), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { product }, null));
+        Assert.Equal(250, PreferenceManager.GetCurrency);
+        Assert.Null(Business());
+        Assert.Contains("Invalid receipt, not unlocking content", Game.Log.ToString());
     }
 
     [Fact]

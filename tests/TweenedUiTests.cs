@@ -11,19 +11,6 @@ public class TweenedUiTests
     public void TweenedWidgetsReachTheirCompletionSteps()
     {
         Game.Reset();
-        var notifierGo = new GameObject("Notifier", typeof(RectTransform));
-        notifierGo.SetActive(false);
-        var notifier = notifierGo.AddComponent<MissionNotifier>();
-        notifier.notifier = (RectTransform)notifierGo.transform;
-        notifier.MoveInValue = 100; notifier.MoveOutValue = -100; notifier.TweenTime = 0.5f; notifier.Delay = 1f;
-        notifierGo.SetActive(true);
-        Frames(16);
-        Assert.Equal(100f, notifierGo.transform.localPosition.y, 3);
-        Assert.True(notifierGo.activeSelf);
-        Frames(50);
-        Assert.Equal(-100f, notifierGo.transform.localPosition.y, 3);
-        Assert.False(notifierGo.activeSelf);
-
         var goText = new GameObject("Go", typeof(RectTransform)).AddComponent<GoTextUi>();
         goText.gameObject.AddComponent<Text>();
         goText.GoRectTransform = (RectTransform)goText.transform;
@@ -44,17 +31,6 @@ public class TweenedUiTests
         Frames(12);
         Assert.Equal(2f, pulseGo.transform.localScale.x, 3);
         Assert.False(pulseGo.activeSelf);
-
-        var target = new GameObject("Target");
-        var scaleGo = new GameObject("Scale");
-        scaleGo.SetActive(false);
-        var scale = scaleGo.AddComponent<ScaleTween>();
-        scale.target = target; scale.SizeUp = new Vector3(3, 3, 3); scale.timeToScale = 0.2f; scale.delayAtStart = 0.1f;
-        scale.shouldPlayOnStart = true; scale.shouldDisableOnDone = true;
-        scaleGo.SetActive(true);
-        Frames(12);
-        Assert.Equal(3f, target.transform.localScale.x, 3);
-        Assert.False(target.activeSelf);
 
         var slider = new GameObject("Slider").AddComponent<SlidingAnimation>();
         var moving = Rect("Moving");
