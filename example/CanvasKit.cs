@@ -82,7 +82,6 @@ namespace Example
             Button("RateButton", buttons.transform, "Rate us", settings, "OnRateButton");
 
             var credits = Ui("CreditsPanel", panel.transform, false);
-            credits.Add<CreditsScreen>();
             Build.Text("CreditsText", credits.transform, "Game design, art, code and sound: the team. Thanks for playing!");
             Button("CreditsCloseButton", credits.transform, "X", settings, "OnCreditsCrossButton");
 

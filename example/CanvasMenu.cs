@@ -104,8 +104,6 @@ namespace Example
             CanvasKit.Button("StoreButton", coinsPop.transform, "Get coins", menu, "OnCoinsIcon");
             CanvasKit.Button("CloseButton", coinsPop.transform, "X", menu, "OnHomeButton");
 
-            var dailyReward = CanvasKit.Ui("DailyReward", t, false).Add<DailyRewardManager>();
-
             menu.BuyButton = buy;
             menu.CoinsPanel = coinsPanel;
             menu.Logo = logo;
@@ -119,7 +117,6 @@ namespace Example
             menu.GamesWonText = gamesWonText;
             menu.BestScoreText = bestScoreText;
             menu.BestTimeext = bestTimeText;
-            menu.dailyRewardMainMenu = dailyReward;
             menu.PlayerCharacter = player;
             menu.OpponentCharacter = opponent;
             menu.CharactersPanel = charactersPanel;

@@ -17,7 +17,6 @@ namespace Example
             var hud = root.Add<HUD>();
             var elements = root.Add<HudElements>();
             var t = root.transform;
-            var filler = Build.Image("Filler", t);
             var score = Build.Text("ScoreText", t, "0");
             var gemBar = CanvasKit.Ui("GemBar", t);
             Build.Image("GemIcon", gemBar.transform);
@@ -38,7 +37,6 @@ namespace Example
                 g.GoTweenType = LeanTweenType.linear;
             });
             hud.goTextScript = goText;
-            hud.fillerImage = filler;
             hud.gemText = gems;
             hud.ScoreText = score;
             return root;
@@ -79,7 +77,7 @@ namespace Example
             CanvasKit.Button("InstagramButton", t, "Instagram", screen, "OnInstagramButton");
             CanvasKit.Button("RateButton", t, "Rate us", screen, "OnRateButton");
             var coinsBar = CanvasKit.Ui("CoinsBar", t);
-            var totalCoins = CanvasKit.Coins(coinsBar.transform, screen, "OnCoinsIcon", "TotalCoinsPlaceHolder");
+            CanvasKit.Coins(coinsBar.transform, screen, "OnCoinsIcon", "TotalCoinsPlaceHolder");
 
             var player = CanvasKit.Character("PlayerCharacter", t, new Vector3(-300, 100, -300), 333, out _);
             player.Add<MenuCharactersHandler>(m => { m.isOpponent = false; m.isMenuCharacter = true; m.availableSkins = CanvasKit.Skins; });
@@ -105,7 +103,6 @@ namespace Example
             screen.OponentShirt = opponentShirt;
             screen.BoostButon = boost;
             screen.CoinsPlaceHolder = coinsPlaceHolder;
-            screen.TotalCoinsPlaceHolder = totalCoins;
             screen.BoostButton = boost.gameObject;
             screen.ContinueButton = continueButton;
             screen.PlaceHolderImage = placeHolderImage;
@@ -123,7 +120,6 @@ namespace Example
             screen.WinMessage = Build.Sprite("YouWin");
             screen.LoseMessage = Build.Sprite("YouLose");
             screen.DrawMessage = Build.Sprite("Draw");
-            screen.BestGoals = Build.Sprite("BestGoals");
             screen.BestTime = Build.Sprite("BestTime");
             screen.CoinsPop = coinsPop;
             screen.CharAnimHandler = anims;
@@ -243,14 +239,12 @@ namespace Example
                 var tile = Build.Button(name, content.transform, name);
                 tile.transform.localPosition = new Vector3(-150 + 300 * (i % 2), -300 * (i / 2), 0);
                 var state = Build.Image(name + "State", tile.transform);
-                var item = Build.Image(name + "Image", tile.transform);
                 var selection = Build.Image(name + "Selection", tile.transform);
                 int index = i;
                 var shopItem = tile.gameObject.Add<ShopItem>(s =>
                 {
                     s.shopPanel = balls;
                     s.StateImage = state;
-                    s.ItemImage = item;
                     s.ItemSelection = selection;
                     s.myIndex = index;
                     s.isWatchToUnlock = false;
@@ -280,22 +274,16 @@ namespace Example
 
             balls.LockedSprite = Build.Sprite("BallLocked");
             balls.UnlockedSprite = Build.Sprite("BallUnlocked");
-            balls.ItemSelectionBorderSprite = Build.Sprite("BallSelectionBorder");
-            balls.CurrentBallSprite = Build.Sprite("BallCurrent");
             balls.lockedColor = new Color(0.5f, 0.5f, 0.5f);
             balls.UnlockedColor = new Color(0, 1, 0);
-            balls.watchAdButton = watch.gameObject;
             balls.directBuyButton = direct.gameObject;
-            balls.DirectBuyButton = direct.gameObject;
             balls.Balls = tiles;
 
-            shop.contentPanel = (RectTransform)content.transform;
             shop.Scroller = scroller;
             shop.footBallShopHandler = balls;
             shop.footballSource = source;
             shop.ItemUnlockedSfx = Build.Clip("ItemUnlocked", 0.5f);
             shop.BuyRandomButton = random.gameObject;
-            shop.WatchVideoButton = watch.gameObject;
             shop.totalUnlockedItemsText = counter;
             shop.DirectBuyCurrencyText = directPrice;
             shop.RandomBuyCurrencyText = randomPrice;
@@ -339,12 +327,11 @@ namespace Example
                 var button = CanvasKit.Button(name, free.transform, label, store, method);
                 var gems = Build.Text(name + "Reward", button.transform, "+" + reward).gameObject;
                 var gem = Build.Image(name + "Coin", button.transform).gameObject;
-                var barImage = Build.Image(name + "Bar", button.transform).gameObject;
                 switch (script(button.gameObject))
                 {
-                    case FacebookButtonScript f: f.GemsText = gems; f.GemImage = gem; f.Bar = barImage; f.GemsValue = reward; break;
-                    case InstagramButtonScript i: i.GemsText = gems; i.GemImage = gem; i.Bar = barImage; i.GemsValue = reward; break;
-                    case RateUsButtonScript r: r.GemsText = gems; r.GemImage = gem; r.Bar = barImage; r.GemsValue = reward; break;
+                    case FacebookButtonScript f: f.GemsText = gems; f.GemImage = gem; break;
+                    case InstagramButtonScript i: i.GemsText = gems; i.GemImage = gem; break;
+                    case RateUsButtonScript r: r.GemsText = gems; r.GemImage = gem; break;
                 }
             }
             Social("FacebookButton", "Facebook", "OnFacebookButton", Constants.FacbookSharingCurrencyReward, g => g.Add<FacebookButtonScript>());
@@ -411,8 +398,6 @@ namespace Example
             var coins = Build.Text("CoinsText", t);
             CanvasKit.Button("OkayButton", t, "OK", closer, "DisableThisObject");
             reward.CoinsText = coins;
-            reward.sfx = Build.Clip("Reward", 1f);
-            reward.RewardValue = 200;
             return root;
         }
 

@@ -1,7 +1,6 @@
 // The scenes the game loads by name, laid out as the editor would hold them: "Main" (the managers
 // and the menu camera; the canvas comes from ReferenceManager's canvas prefab) and "LoadingScene".
 // "ShootScene" is in ShootScene.cs, the canvas prefab in CanvasPrefab.cs.
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Purchasing;
@@ -23,9 +22,6 @@ namespace Example
                 a.sfxAudioSource = sfx;
                 a.BgMusic = new[] { Build.Clip("MenuMusic1", 120), Build.Clip("MenuMusic2", 120) };
                 a.BgGamePlayMusic = Build.Clip("GamePlayMusic", 120);
-                a.BgGameLostMusic = Build.Clip("GameLostMusic", 30);
-                a.ButtonClickSfx = Build.Clip("ButtonClick", 0.2f);
-                a.EmptyTapSfx = Build.Clip("EmptyTap", 0.2f);
                 a.minRandomPitchVal = 0.01f;
                 a.maxRandomPitchVal = 0.02f;
             });
@@ -55,17 +51,10 @@ namespace Example
             managers.Add<AdsManager>(a => a.AdPlacements = new[]
             {
                 new AdPlacement { Name = "static" }, new AdPlacement { Name = "video" },
-                new AdPlacement { Name = "rewarded" }, new AdPlacement { Name = "cross" },
+                new AdPlacement { Name = "rewarded" },
             });
             var menuCam = Build.Go("MenuCamera", managers.transform).Add<Camera>();
             managers.Add<UtilityRefrences>(u => u.menuCam = menuCam);
-            var pool = Build.Go("ObstaclePool", managers.transform);
-            var obstaclePool = pool.Add<ObstaclePool>(p =>
-            {
-                p.parentObj = pool.transform;
-                p.totalObjectsToPool = 2;
-                p.typesToPool = new List<GameObject>(Prefabs.Obstacles);
-            });
             var canvas = Prefabs.Canvas;
             managers.Add<ReferenceManager>(r =>
             {
@@ -73,7 +62,6 @@ namespace Example
                 r.currencyManager = currency;
                 r.audioHandler = audioHandler;
                 r.missionsScript = canvas.GetComponent<UIManager>().Panels.Find(p => p.tag == "Missions").GetComponent<MissionsScript>();
-                r.obstaclePool = obstaclePool;
             });
             Build.Go("PrivacyConsent").Add<PrivacyConsent>();
         }

@@ -62,9 +62,9 @@ namespace Example
             ball.Add<Collider>(c => c.size = new Vector3(0.3f, 0.3f, 0.3f));
             ball.Add<Rigidbody>();
             ball.Add<MeshRenderer>(r => r.sharedMaterials = new[] { Build.Material("Ball") });
-            var ballTextures = new Texture[12];
+            var ballTextures = new Texture[10];
             for (int i = 0; i < ballTextures.Length; i++) ballTextures[i] = Build.Texture("Ball" + i);
-            ball.Add<BallTexturesHandler>(b => { b.AvailableBalls = ballTextures; b.defaultTexture = ballTextures[0]; });
+            ball.Add<BallTexturesHandler>(b => b.AvailableBalls = ballTextures);
             ball.Add<Shoot>(s => s.goal = goal);
             var kickSource = ball.Add<AudioSource>(s => s.playOnAwake = false);
             ball.Add<KickAudio>(k =>
@@ -77,7 +77,6 @@ namespace Example
                 k.particleForPoleHit = Prefabs.PoleHitParticle;
             });
             var fireParticles = Build.Go("FireParticles", ball.transform);
-            fireParticles.Add<FireBallSoundEffect>(f => f.fireballsfx = Build.Clip("FireBall", 1));
             var normalParticles = Build.Go("NormalParticles", ball.transform);
             var ballEffectGo = Build.Go("BallEffect", ball.transform);
             var ballEffectAnimator = ballEffectGo.Add<Animator>();
@@ -109,7 +108,6 @@ namespace Example
             });
 
             var goalsText = Build.Text("GoalsCounter", hudGo.transform, "0");
-            goalsText.gameObject.Add<HudGoalsCounter>();
             var coinsText = Build.Text("CoinsCounter", hudGo.transform, "0");
             var coinIcon = Build.Image("CoinIcon", hudGo.transform);
             coinIcon.transform.localPosition = new Vector3(-440, 860, 0);
@@ -139,7 +137,6 @@ namespace Example
             // The hand over the ball, shown when the ball is placed for the next kick.
             var hover = Build.Image("Hover", hudGo.transform, false).gameObject;
             hover.Add<PositionInTwoD>(p => { p.cam = camera; p.ball = ball.transform; });
-            hover.Add<HandTaps>(h => h.handTweenTime = 0.5f);
             hover.Add<ScaleSizeAnim>(s =>
             {
                 s.isAttachedWithTarget = true;
@@ -159,7 +156,6 @@ namespace Example
             pauseGo.Add<PauseScreen>(p => p.RestartButton = restart);
 
             hud.Timer = timer;
-            hud.SceneToLoadOnReplay = "ShootScene";
             hud.GoalsCounterText = goalsText;
             hud.CoinsCounterText = coinsText;
             hud.PauseScreen = pauseGo;
@@ -230,14 +226,12 @@ namespace Example
             // ---- players: the goalkeeper and both teams (decoration: no colliders) ----
             var players = Build.Go("Players", gameplay.transform);
             Character("GoalKeeper", players.transform, new Vector3(0, 0, 20.3f)).Add<GoalKeeperHandler>(g => g.isOpponent = true);
-            var kitSkins = CanvasKit.Skins;
-            var kitShirts = CanvasKit.Shirts;
             var spots = new[] { new Vector3(-9, 0, -1), new Vector3(9, 0, -1), new Vector3(-10, 0, 15), new Vector3(10, 0, 15) };
             for (int i = 0; i < spots.Length; i++)
             {
                 bool away = i >= 2;
                 Character((away ? "AwayPlayer" : "HomePlayer") + (i % 2 + 1), players.transform, spots[i])
-                    .Add<PlayerKitHandler>(p => { p.isOpponent = away; p.availableSkins = kitSkins; p.availableShirts = kitShirts; });
+                    .Add<PlayerKitHandler>(p => p.isOpponent = away);
             }
 
             // ---- the match manager: GameplayReferences with ObstacleManager on the same object, a child of "Gameplay" ----
@@ -253,7 +247,7 @@ namespace Example
             var obstacles = manager.Add<ObstacleManager>(o =>
             {
                 var list = new List<Obstacle>();
-                foreach (var prefab in Prefabs.Obstacles) list.Add(new Obstacle { prefab = prefab, canMove = true });
+                foreach (var prefab in Prefabs.Obstacles) list.Add(new Obstacle { prefab = prefab });
                 o.Obstacles = list.ToArray();
                 o.PositionsLayers = layers;
             });
@@ -404,7 +398,7 @@ namespace Example
             var sfx = Build.Clip("GoalShout", 1.5f);
             root.Add<Animator>();
             root.Add<AudioSource>(s => { s.playOnAwake = false; s.clip = sfx; });
-            root.Add<GoalAnimationText>(g => g.GoalSfx = sfx);
+            root.Add<GoalAnimationText>();
             Build.Text("GoalAnimationLabel", root.transform, "GOAL!");
             return root;
         }
