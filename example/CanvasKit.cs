@@ -41,21 +41,18 @@ namespace Example
 
         /// <summary>The coin display: the coin icon (opens the store through target.method) and the
         /// total, kept by CurrenyUi.</summary>
-        public static Text Coins(Transform parent, Object target, string method, string textName = "CoinsText")
+        public static void Coins(Transform parent, Object target, string method, string textName = "CoinsText")
         {
             Button("CoinsButton", parent, "+", target, method);
-            var text = Build.Text(textName, parent, "0");
-            text.gameObject.Add<CurrenyUi>(c => { c.currencyText = text; c.shouldUseAbbrevation = true; });
-            return text;
+            var text = Build.Text(textName, parent);
+            text.gameObject.Add<CurrenyUi>(c => c.currencyText = text);
         }
 
         /// <summary>A 3D character on the canvas: an Animator on the root, the body (shorts, skin,
         /// shirt materials) on a child.</summary>
-        public static GameObject Character(string name, Transform parent, Vector3 position, float scale, out SkinnedMeshRenderer body)
+        public static GameObject Character(string name, Transform parent, out SkinnedMeshRenderer body)
         {
             var go = Build.Go(name, parent);
-            go.transform.localPosition = position;
-            go.transform.localScale = new Vector3(scale, scale, scale);
             go.Add<Animator>();
             body = Build.Body(Build.Go(name + "Body", go.transform));
             return go;
@@ -73,9 +70,9 @@ namespace Example
             Caption("Settings", panel.transform, "Settings");
             var buttons = Ui("ButtonsPanel", panel.transform);
             var sound = Button("SoundButton", buttons.transform, "Sound", settings, "OnSoundButton");
-            var soundText = Build.Text("SoundState", sound.transform, "ON");
+            var soundText = Build.Text("SoundState", sound.transform);
             var vibrate = Button("VibrateButton", buttons.transform, "Vibration", settings, "OnVibrateButton");
-            var vibrateText = Build.Text("VibrationState", vibrate.transform, "ON");
+            var vibrateText = Build.Text("VibrationState", vibrate.transform);
             Button("CreditsButton", buttons.transform, "Credits", settings, "OnCreditsButton");
             Button("FacebookButton", buttons.transform, "Facebook", settings, "OnFacebookButton");
             Button("InstagramButton", buttons.transform, "Instagram", settings, "OnInstagramButton");

@@ -39,16 +39,14 @@ namespace Example
             var endlessPrice = Build.Text("EndlessPrice", endless.transform);
             endless.gameObject.Add<GetPriceForButton>(g => { g.PriceText = endlessPrice; g.isEndless = true; });
 
-            // The characters: the player on the left, the opponent on the right, in the resting
-            // preview pose MainMenu.ResetCharacters uses.
-            var player = CanvasKit.Character("PlayerCharacter", t, new Vector3(-445, 100, -300), 333, out var playerBody);
-            player.Add<MenuCharactersHandler>(m => { m.isOpponent = false; m.isMenuCharacter = true; m.availableSkins = CanvasKit.Skins; });
+            // The characters: the player (MainMenu.ResetCharacters puts it in its preview pose) and the opponent.
+            var player = CanvasKit.Character("PlayerCharacter", t, out var playerBody);
+            player.Add<MenuCharactersHandler>(m => m.isOpponent = false);
             player.Add<DisplayCharacterHandler>(d => { d.StartTime = 2f; d.RepeatingTime = 6f; d.TotalNumberOFClips = 3; });
             player.Add<AdEventReciever>(a => a.mesh = playerBody);
 
-            var opponent = CanvasKit.Character("OpponentCharacter", t, new Vector3(445, 100, -300), 333, out var opponentBody);
-            opponent.transform.localRotation = Quaternion.Euler(0, 180, 0);
-            opponent.Add<MenuCharactersHandler>(m => { m.isOpponent = true; m.isObstacle = true; m.isMenuCharacter = true; m.availableSkins = CanvasKit.Skins; });
+            var opponent = CanvasKit.Character("OpponentCharacter", t, out var opponentBody);
+            opponent.Add<MenuCharactersHandler>(m => { m.isObstacle = true; m.isMenuCharacter = true; });
             opponent.Add<MenuOpponentCharacterHandler>(m => { m.availableSkins = CanvasKit.Skins; m.OpponentRenderer = opponentBody; });
             opponent.Add<DisplayCharacterHandler>(d => { d.StartTime = 3f; d.RepeatingTime = 6f; d.TotalNumberOFClips = 3; });
             opponent.Add<AdEventReciever>(a => a.mesh = opponentBody);

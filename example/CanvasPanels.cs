@@ -17,7 +17,7 @@ namespace Example
             var hud = root.Add<HUD>();
             var elements = root.Add<HudElements>();
             var t = root.transform;
-            var score = Build.Text("ScoreText", t, "0");
+            var score = Build.Text("ScoreText", t);
             var gemBar = CanvasKit.Ui("GemBar", t);
             Build.Image("GemIcon", gemBar.transform);
             var gems = Build.Text("GemText", gemBar.transform, "0");
@@ -31,10 +31,8 @@ namespace Example
             {
                 g.GoRectTransform = (RectTransform)go.transform;
                 g.MoveInValue = new Vector2(1, 1);
-                g.MoveOutValue = Vector2.zero;
                 g.Delay = 0.6f;
                 g.TweenTime = 0.3f;
-                g.GoTweenType = LeanTweenType.linear;
             });
             hud.goTextScript = goText;
             hud.gemText = gems;
@@ -63,7 +61,7 @@ namespace Example
 
             var coinsWon = CanvasKit.Ui("CoinsWon", t);
             CanvasKit.Caption("CoinsWon", coinsWon.transform, "Coins won");
-            var coinsPlaceHolder = Build.Text("CoinsPlaceHolder", coinsWon.transform, "0");
+            var coinsPlaceHolder = Build.Text("CoinsPlaceHolder", coinsWon.transform);
             var placeHolderImage = Build.Image("PlaceHolderImage", t).gameObject;
             var doubleText = Build.Text("DoubleYourWiningText", t, "Double your winnings!").gameObject;
             var boost = CanvasKit.Button("BoostButton", t, "x2", screen, "OnBoostButton");
@@ -79,8 +77,8 @@ namespace Example
             var coinsBar = CanvasKit.Ui("CoinsBar", t);
             CanvasKit.Coins(coinsBar.transform, screen, "OnCoinsIcon", "TotalCoinsPlaceHolder");
 
-            var player = CanvasKit.Character("PlayerCharacter", t, new Vector3(-300, 100, -300), 333, out _);
-            player.Add<MenuCharactersHandler>(m => { m.isOpponent = false; m.isMenuCharacter = true; m.availableSkins = CanvasKit.Skins; });
+            var player = CanvasKit.Character("PlayerCharacter", t, out _);
+            player.Add<MenuCharactersHandler>(m => m.isOpponent = false);
             var anims = player.Add<LooseScreenCharacterAnimationsHandler>();
 
             var nativeShare = Build.Image("NativeShareImage", t, false).gameObject;
@@ -215,13 +213,13 @@ namespace Example
             var root = CanvasKit.Panel("Shop");
             var shop = root.Add<Shop>();
             var balls = root.Add<FootballsShopHandler>();
-            var source = root.Add<AudioSource>(s => s.playOnAwake = false);
+            var source = root.Add<AudioSource>();
             var t = root.transform;
             CanvasKit.Caption("Shop", t, "Balls");
             CanvasKit.Button("BackButton", t, "Back", shop, "OnBackButton");
             var coinsBar = CanvasKit.Ui("CoinsBar", t);
             CanvasKit.Coins(coinsBar.transform, shop, "OnCoinsIcon");
-            var counter = Build.Text("UnlockedCount", t, "0/" + BallCount);
+            var counter = Build.Text("UnlockedCount", t);
 
             var scroll = CanvasKit.Ui("ScrollView", t);
             var viewport = CanvasKit.Ui("Viewport", scroll.transform);
@@ -230,7 +228,6 @@ namespace Example
             {
                 s.viewport = (RectTransform)viewport.transform;
                 s.content = (RectTransform)content.transform;
-                s.verticalNormalizedPosition = 1;
             });
             var tiles = new List<ShopItem>();
             for (int i = 0; i < BallCount; i++)
@@ -247,7 +244,6 @@ namespace Example
                     s.StateImage = state;
                     s.ItemSelection = selection;
                     s.myIndex = index;
-                    s.isWatchToUnlock = false;
                 });
                 tiles.Add(shopItem);
             }
@@ -361,9 +357,7 @@ namespace Example
             var t = root.transform;
             var shoot = Build.Text("ShootImage", t, "Swipe to shoot!").gameObject;
             var straight = Build.Image("StraightFlicker", t, false);
-            straight.fillAmount = 0;
             var curve = Build.Image("CurveFlicker", t, false);
-            curve.fillAmount = 0;
             var hand = Build.Image("Hand", t, false).gameObject;
             hand.transform.localPosition = new Vector3(0, -600, 0);
             Transform Target(string name, float x, float y)
@@ -412,7 +406,6 @@ namespace Example
             var description = Build.Text("Description", box.transform);
             Build.Image("GemIcon", box.transform);
             var gems = Build.Text("NoOfGemsText", box.transform);
-            notifier.NotifierTweenType = LeanTweenType.linear;
             notifier.notifier = (RectTransform)box.transform;
             notifier.MoveInValue = 800;
             notifier.MoveOutValue = 1200;

@@ -46,7 +46,6 @@ namespace Example
                 u.splash = splash;
                 u.AdPanelFull = CrossPromo;
                 u.UICamera = uiCamera;
-                u.LooseScreenDelayTime = 2f;
                 u.Panels = panels;
             });
             return root;
@@ -55,7 +54,7 @@ namespace Example
         static GameObject BuildCrossPromo()
         {
             var root = Engine.Prefab("CrossPromo");
-            var video = Build.Ui("Video", root.transform).Add<RawImage>(r => r.texture = Build.Texture("CrossPromoPoster"));
+            var video = Build.Ui("Video", root.transform).Add<RawImage>();
             var close = Build.Button("CloseButton", root.transform, "X");
             // onClose takes a bool, which a persistent call here cannot carry, so the button's
             // inspector call is left to the person: tap CrossPromoButton onClose false.
@@ -64,8 +63,6 @@ namespace Example
             {
                 p.video = video;
                 p.shouldPlayOnStart = true;
-                p.shouldLoop = false;
-                p.shouldShowLoading = true;
                 p.crossPromoButton = closer;
                 p.onDoneEvent = new UnityEvent();
             });

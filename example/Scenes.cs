@@ -14,11 +14,11 @@ namespace Example
         {
             var managers = Build.Go("Managers");
             var audio = Build.Go("Audio", managers.transform);
-            var music = audio.Add<AudioSource>(s => s.loop = true);
-            var sfx = audio.Add<AudioSource>(s => s.playOnAwake = false);
+            // The music source comes first: AudioHandler.Start takes the first AudioSource as its music source.
+            audio.Add<AudioSource>(s => s.loop = true);
+            var sfx = audio.Add<AudioSource>();
             var audioHandler = audio.Add<AudioHandler>(a =>
             {
-                a.MusicAudioSource = music;
                 a.sfxAudioSource = sfx;
                 a.BgMusic = new[] { Build.Clip("MenuMusic1", 120), Build.Clip("MenuMusic2", 120) };
                 a.BgGamePlayMusic = Build.Clip("GamePlayMusic", 120);
@@ -37,8 +37,8 @@ namespace Example
             managers.Add<GameCentreManager>();
             managers.Add<RemoteSettingManager>(r => r._RemoteSettings = new[]
             {
-                new RemoteDataType { Key = "CrossPromo", isString = true, value = new[] { "False" } },
-                new RemoteDataType { Key = "CrossPromoVideo", isString = true, value = new[] { "Null" } },
+                new RemoteDataType { Key = "CrossPromo", isString = true },
+                new RemoteDataType { Key = "CrossPromoVideo", isString = true },
             });
             var iapCallbacks = managers.Add<IapCallBakManager>();
             managers.Add<IAPManager>(m => m.Iaps = new[]
@@ -68,17 +68,17 @@ namespace Example
 
         static IAPData Product(string name, string key, ProductType type, Object target, string handler)
         {
-            var data = new IAPData { Name = name, StoreKeyAndroid = key, StoreKeyIos = key, ProductType = type, SuccessEvent = new UnityEvent() };
+            var data = new IAPData { Name = name, StoreKeyIos = key, ProductType = type, SuccessEvent = new UnityEvent() };
             data.SuccessEvent.AddPersistentListener(target, handler);
             return data;
         }
 
         public static void BuildLoading()
         {
-            var canvas = Build.Ui("LoadingCanvas", null).Add<Canvas>();
+            var canvas = Build.Ui("LoadingCanvas", null);
             var filler = Build.Image("Filler", canvas.transform);
             var stats = Build.Text("FootballStats", canvas.transform);
-            canvas.gameObject.Add<LoadingScene>(l =>
+            canvas.Add<LoadingScene>(l =>
             {
                 l.fillerImage = filler;
                 l.FootballStatsText = stats;

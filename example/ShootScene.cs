@@ -24,27 +24,23 @@ namespace Example
         public static void BuildShoot()
         {
             // ---- camera ----
-            var camera = Build.Go("Main Camera", null, "MainCamera").Add<Camera>();
+            var camera = Build.Go("Main Camera").Add<Camera>();
             camera.transform.position = new Vector3(0, 1.2f, -4);
 
             var gameplay = Build.Go("Gameplay");
 
-            // ---- environment: pitch, goal, stadium ----
+            // ---- environment: the goal (GoalDetermine's frame is 7.32 x 2.44 by default) ----
             var environment = Build.Go("Environment", gameplay.transform);
-            Build.Go("Pitch", environment.transform, "Ground").Add<MeshRenderer>(r => r.sharedMaterials = new[] { Build.Material("Grass") });
-            Build.Go("Stadium", environment.transform).Add<MeshRenderer>(r => r.sharedMaterials = new[] { Build.Material("Stands") });
             var goalGo = Build.Go("Goal", environment.transform);
             goalGo.transform.position = new Vector3(0, 0, 20);
-            var goal = goalGo.Add<GoalDetermine>(g => { g.width = 7.32f; g.height = 2.44f; });
+            var goal = goalGo.Add<GoalDetermine>();
             Solid("LeftPost", goalGo.transform, "Pole", new Vector3(-3.66f, 1.22f, 0), new Vector3(0.2f, 2.44f, 0.2f));
             Solid("RightPost", goalGo.transform, "Pole", new Vector3(3.66f, 1.22f, 0), new Vector3(0.2f, 2.44f, 0.2f));
             Solid("Crossbar", goalGo.transform, "Pole", new Vector3(0, 2.44f, 0), new Vector3(7.52f, 0.2f, 0.2f));
             Solid("Net", goalGo.transform, "Net", new Vector3(0, 1.22f, 1.2f), new Vector3(7.32f, 2.44f, 1.6f));
             Solid("Wall", environment.transform, "Wall", new Vector3(0, 3, 32), new Vector3(60, 6, 1));
             var goalSuccessParticles = Build.Go("GoalSuccessParticles", goalGo.transform);
-            goalSuccessParticles.transform.localPosition = new Vector3(0, 1.22f, 0.5f);
             var rain = Build.Go("RainParticle", gameplay.transform, null, false);
-            rain.transform.position = new Vector3(0, 10, 10);
 
             // ---- the ball and where it stands ----
             var ballAssets = Build.Go("BallAssets", gameplay.transform);
@@ -60,13 +56,12 @@ namespace Example
             var ball = Build.Go("Ball", ballAssets.transform, "Player");
             ball.transform.position = positions[4].position;
             ball.Add<Collider>(c => c.size = new Vector3(0.3f, 0.3f, 0.3f));
-            ball.Add<Rigidbody>();
             ball.Add<MeshRenderer>(r => r.sharedMaterials = new[] { Build.Material("Ball") });
             var ballTextures = new Texture[10];
             for (int i = 0; i < ballTextures.Length; i++) ballTextures[i] = Build.Texture("Ball" + i);
             ball.Add<BallTexturesHandler>(b => b.AvailableBalls = ballTextures);
             ball.Add<Shoot>(s => s.goal = goal);
-            var kickSource = ball.Add<AudioSource>(s => s.playOnAwake = false);
+            var kickSource = ball.Add<AudioSource>();
             ball.Add<KickAudio>(k =>
             {
                 k.kickSfx = new[] { Build.Clip("Kick1", 0.3f), Build.Clip("Kick2", 0.3f) };
@@ -88,15 +83,15 @@ namespace Example
             });
 
             // ---- the HUD canvas (HUDManager starts inactive: GameplayReferences.Start turns it on) ----
-            var hudCanvas = Build.Ui("CanvasHUD", null).Add<Canvas>(c => c.worldCamera = camera);
+            var hudCanvas = Build.Ui("CanvasHUD", null);
             var goalAnimations = Build.Ui("GoalAnimations", hudCanvas.transform);
             var hudGo = Build.Ui("HUDManager", hudCanvas.transform, null, false);
             var hud = hudGo.AddComponent<HUDManager>();
 
-            var timerText = Build.Text("Timer", hudGo.transform, "90");
+            var timerText = Build.Text("Timer", hudGo.transform);
             var timerGo = timerText.gameObject;
             var timerScale = Pulse(timerGo, 1.3f, 0.25f);
-            timerGo.Add<AudioSource>(s => { s.playOnAwake = false; s.loop = true; s.clip = Build.Clip("Countdown", 1); });
+            timerGo.Add<AudioSource>(s => { s.loop = true; s.clip = Build.Clip("Countdown", 1); });
             var timer = timerGo.Add<HudTimer>(t =>
             {
                 t.InvertTimer = true;
@@ -121,11 +116,10 @@ namespace Example
             var threeStar = Build.Image("ThreeStar", scoreBar.transform).gameObject.Add<Animator>();
 
             var multiplierGo = Build.Ui("MultiplierText", hudGo.transform, null, false);
-            var multiplierText = multiplierGo.Add<Text>(t => t.text = "+1");
+            var multiplierText = multiplierGo.Add<Text>();
             var multiplier = multiplierGo.Add<MultiplierTweening>(m =>
             {
                 m.PosiitionToMove = coinIcon.transform;
-                m.TimeToMove = 1f;
                 m.coinsTweenObject = coinScale;
                 m.MultiplierText = multiplierText;
                 m.cam = camera;
@@ -142,7 +136,6 @@ namespace Example
                 s.isAttachedWithTarget = true;
                 s.scaleVectorUp = new Vector3(1.2f, 1.2f, 1.2f);
                 s.scaleVectorDown = Vector3.one;
-                s.timeToScale = 0.5f;
                 s.shouldDisable = true;
                 s.delayForReset = 1f;
             });
@@ -170,14 +163,10 @@ namespace Example
             hud.KickOffText = kickOffText;
             hud.KickOffSfx = Build.Clip("KickOffWhistle", 1.5f);
             hud.ExtraTimeSfx = Build.Clip("ExtraTime", 0.5f);
-            hud.BarValuePerGoal = 0.1f;
-            hud.MaxBarValue = 1f;
 
             // ---- the kick kit's canvases ----
-            var canvasControl = Build.Ui("CanvasControl", null).Add<Canvas>(c => c.worldCamera = camera).gameObject;
-            Build.Image("SwipeArea", canvasControl.transform);
-            var canvasDebug = Build.Ui("CanvasDebug", null).Add<Canvas>(c => c.worldCamera = camera).gameObject;
-            Build.Text("DebugInfo", canvasDebug.transform);
+            var canvasControl = Build.Ui("CanvasControl", null);
+            var canvasDebug = Build.Ui("CanvasDebug", null);
 
             // ---- fire ball effects, game state ----
             var fireBall = ball.Add<BallFireParticlesHandler>(f =>
@@ -189,7 +178,6 @@ namespace Example
             });
             var gameStateGo = Build.Go("GameState", gameplay.transform);
             var winParticles = Build.Go("WinScreenParticles", camera.transform);
-            winParticles.transform.localPosition = new Vector3(0, 0, 3);
             var gameState = gameStateGo.Add<GameStateManager>(g =>
             {
                 g.PercentageValueForLose = 0.3f;
@@ -197,7 +185,6 @@ namespace Example
                 g.PercentageValueForWin = 0.9f;
                 g.WinScreenParticles = winParticles;
                 g.GoalSuccessParticles = goalSuccessParticles;
-                g.DelayToShowLoseScreen = 2f;
             });
             var ballPositions = positionsGo.Add<BallRandomPositionsManager>(b =>
             {
@@ -208,7 +195,7 @@ namespace Example
 
             // ---- audience ----
             var audience = Build.Go("Audience", gameplay.transform);
-            var crowd = audience.Add<AudioSource>(s => { s.loop = true; s.playOnAwake = false; });
+            var crowd = audience.Add<AudioSource>(s => s.loop = true);
             audience.Add<AudienceAudio>(a =>
             {
                 a._audioSource = crowd;
@@ -219,18 +206,17 @@ namespace Example
             for (int i = 0; i < 6; i++)
             {
                 bool away = i >= 3;
-                var fan = Character((away ? "AwayFan" : "HomeFan") + (i % 3 + 1), audience.transform, new Vector3(away ? 14 : -14, 2 + i % 3, 8 + 4 * (i % 3)));
+                var fan = Character((away ? "AwayFan" : "HomeFan") + (i % 3 + 1), audience.transform);
                 fan.Add<AudienceHandler>(a => { a.isOpponent = away; a.availableSkins = fanSkins; a.availableShirts = fanShirts; });
             }
 
             // ---- players: the goalkeeper and both teams (decoration: no colliders) ----
             var players = Build.Go("Players", gameplay.transform);
-            Character("GoalKeeper", players.transform, new Vector3(0, 0, 20.3f)).Add<GoalKeeperHandler>(g => g.isOpponent = true);
-            var spots = new[] { new Vector3(-9, 0, -1), new Vector3(9, 0, -1), new Vector3(-10, 0, 15), new Vector3(10, 0, 15) };
-            for (int i = 0; i < spots.Length; i++)
+            Character("GoalKeeper", players.transform).Add<GoalKeeperHandler>();
+            for (int i = 0; i < 4; i++)
             {
                 bool away = i >= 2;
-                Character((away ? "AwayPlayer" : "HomePlayer") + (i % 2 + 1), players.transform, spots[i])
+                Character((away ? "AwayPlayer" : "HomePlayer") + (i % 2 + 1), players.transform)
                     .Add<PlayerKitHandler>(p => p.isOpponent = away);
             }
 
@@ -244,7 +230,7 @@ namespace Example
                 layers.Add(layer.transform);
             }
             var references = manager.Add<GameplayReferences>();
-            var obstacles = manager.Add<ObstacleManager>(o =>
+            manager.Add<ObstacleManager>(o =>
             {
                 var list = new List<Obstacle>();
                 foreach (var prefab in Prefabs.Obstacles) list.Add(new Obstacle { prefab = prefab });
@@ -255,7 +241,6 @@ namespace Example
             references.ballRandomPositionManager = ballPositions;
             references.gamestatemanager = gameState;
             references.hudmanager = hud;
-            references.obstaclemanager = obstacles;
             references.Ball = ball.transform;
             references.Environment = environment;
             references.BallAssets = ballAssets;
@@ -305,10 +290,9 @@ namespace Example
         }
 
         /// <summary>A person: a root for the script, and a model child with an Animator and the kit's body.</summary>
-        static GameObject Character(string name, Transform parent, Vector3 position)
+        static GameObject Character(string name, Transform parent)
         {
             var go = Build.Go(name, parent);
-            go.transform.position = position;
             var model = Build.Go(name + "Model", go.transform);
             model.Add<Animator>();
             Build.Body(model);
@@ -352,10 +336,10 @@ namespace Example
                 var own = c.Add<Animator>();
                 Build.Body(c);
                 c.Add<Collider>(col => col.size = new Vector3(1, 2, 0.5f));
-                c.Add<AudioSource>(s => { s.playOnAwake = false; s.clip = Build.Clip("DefenderHit", 0.5f); });
+                c.Add<AudioSource>(s => s.clip = Build.Clip("DefenderHit", 0.5f));
                 c.Add<ObstacleHit>(h => h.ParentAnimator = rootAnimator ?? own);
                 c.Add<ObstacleLookAt>();
-                c.Add<MenuCharactersHandler>(m => { m.isObstacle = true; m.isMenuCharacter = false; m.isOpponent = true; m.availableSkins = skins; });
+                c.Add<MenuCharactersHandler>(m => { m.isObstacle = true; m.availableSkins = skins; });
                 chars.Add(c);
             }
             var holder = Build.Go("GemHolder", root.transform);
@@ -365,8 +349,6 @@ namespace Example
             root.Add<ObstacleScript>(o =>
             {
                 o.Type = type;
-                o.DistanceToMove = 2;
-                o.MoveSpeed = 3;
                 o.childsChar = chars;
             });
             return root;
@@ -375,7 +357,6 @@ namespace Example
         static GameObject BuildGem()
         {
             var root = Engine.Prefab("Gem");
-            root.Add<MeshRenderer>(r => r.sharedMaterials = new[] { Build.Material("Gem") });
             root.Add<Animator>();
             root.Add<Rigidbody>();
             root.Add<Collider>(c => { c.isTrigger = true; c.size = Vector3.one; });
@@ -395,9 +376,8 @@ namespace Example
         static GameObject BuildGoalAnimation()
         {
             var root = Engine.Prefab("GoalAnimation");
-            var sfx = Build.Clip("GoalShout", 1.5f);
             root.Add<Animator>();
-            root.Add<AudioSource>(s => { s.playOnAwake = false; s.clip = sfx; });
+            root.Add<AudioSource>(s => s.clip = Build.Clip("GoalShout", 1.5f));
             root.Add<GoalAnimationText>();
             Build.Text("GoalAnimationLabel", root.transform, "GOAL!");
             return root;
