@@ -42,12 +42,11 @@ namespace Example
         public static Image Image(string name, Transform parent, bool active = true) =>
             Ui(name, parent, null, active).Add<Image>(i => i.sprite = Sprite(name));
 
-        /// <summary>A button: an Image, a Button and a Text child with its label.</summary>
-        public static Button Button(string name, Transform parent, string label = null, bool active = true)
+        /// <summary>A button: an Image and a Button.</summary>
+        public static Button Button(string name, Transform parent, bool active = true)
         {
             var go = Ui(name, parent, null, active);
             go.Add<Image>();
-            Text(name + "Label", go.transform, label ?? name);
             return go.Add<Button>();
         }
 

@@ -27,14 +27,11 @@ namespace Example
 
         public static GameObject Ui(string name, Transform parent, bool active = true) => Build.Ui(name, parent, null, active);
 
-        /// <summary>A static caption; named *Label like the button labels.</summary>
-        public static Text Caption(string name, Transform parent, string text) => Build.Text(name + "Label", parent, text);
-
         /// <summary>A button whose click calls target.method, as wired in the inspector (handlers
         /// without parameters only: a persistent call here carries no argument).</summary>
-        public static Button Button(string name, Transform parent, string label, Object target = null, string method = null, bool active = true)
+        public static Button Button(string name, Transform parent, Object target = null, string method = null, bool active = true)
         {
-            var button = Build.Button(name, parent, label, active);
+            var button = Build.Button(name, parent, active);
             if (target != null && method != null) button.onClick.AddPersistentListener(target, method);
             return button;
         }
@@ -43,7 +40,7 @@ namespace Example
         /// total, kept by CurrenyUi.</summary>
         public static void Coins(Transform parent, Object target, string method, string textName = "CoinsText")
         {
-            Button("CoinsButton", parent, "+", target, method);
+            Button("CoinsButton", parent, target, method);
             var text = Build.Text(textName, parent);
             text.gameObject.Add<CurrenyUi>(c => c.currencyText = text);
         }
@@ -67,20 +64,19 @@ namespace Example
         public static SettingsScript Settings(GameObject panel)
         {
             var settings = panel.Add<SettingsScript>();
-            Caption("Settings", panel.transform, "Settings");
             var buttons = Ui("ButtonsPanel", panel.transform);
-            var sound = Button("SoundButton", buttons.transform, "Sound", settings, "OnSoundButton");
+            var sound = Button("SoundButton", buttons.transform, settings, "OnSoundButton");
             var soundText = Build.Text("SoundState", sound.transform);
-            var vibrate = Button("VibrateButton", buttons.transform, "Vibration", settings, "OnVibrateButton");
+            var vibrate = Button("VibrateButton", buttons.transform, settings, "OnVibrateButton");
             var vibrateText = Build.Text("VibrationState", vibrate.transform);
-            Button("CreditsButton", buttons.transform, "Credits", settings, "OnCreditsButton");
-            Button("FacebookButton", buttons.transform, "Facebook", settings, "OnFacebookButton");
-            Button("InstagramButton", buttons.transform, "Instagram", settings, "OnInstagramButton");
-            Button("RateButton", buttons.transform, "Rate us", settings, "OnRateButton");
+            Button("CreditsButton", buttons.transform, settings, "OnCreditsButton");
+            Button("FacebookButton", buttons.transform, settings, "OnFacebookButton");
+            Button("InstagramButton", buttons.transform, settings, "OnInstagramButton");
+            Button("RateButton", buttons.transform, settings, "OnRateButton");
 
             var credits = Ui("CreditsPanel", panel.transform, false);
             Build.Text("CreditsText", credits.transform, "Game design, art, code and sound: the team. Thanks for playing!");
-            Button("CreditsCloseButton", credits.transform, "X", settings, "OnCreditsCrossButton");
+            Button("CreditsCloseButton", credits.transform, settings, "OnCreditsCrossButton");
 
             settings.CreditsPanel = credits;
             settings.ButtonsPanel = buttons;

@@ -19,23 +19,22 @@ namespace Example
             var coinsPanel = CanvasKit.Ui("CoinsPanel", t);
             CanvasKit.Coins(coinsPanel.transform, menu, "OnCoinsIcon");
 
-            // The stats rows: a caption and the value MainMenu writes on each enable.
-            Text Stat(string name, string caption, out GameObject row)
+            // The stats rows: each holds the value MainMenu writes on each enable.
+            Text Stat(string name, out GameObject row)
             {
                 row = CanvasKit.Ui(name, t);
-                CanvasKit.Caption(name, row.transform, caption);
                 return Build.Text(name + "Text", row.transform, "0");
             }
-            var gamesPlayedText = Stat("GamesPlayed", "Games played", out var gamesPlayed);
-            var gamesWonText = Stat("GamesWon", "Games won", out var gamesWon);
-            var bestTimeText = Stat("BestTime", "Best time", out var bestTime);
-            var bestScoreText = Stat("BestScore", "Best score", out var bestScore);
+            var gamesPlayedText = Stat("GamesPlayed", out var gamesPlayed);
+            var gamesWonText = Stat("GamesWon", out var gamesWon);
+            var bestTimeText = Stat("BestTime", out var bestTime);
+            var bestScoreText = Stat("BestScore", out var bestScore);
 
             // The mode buttons show their entry price.
-            var quickMatch = CanvasKit.Button("QuickMatchButton", t, "Quick Match", menu, "OnQuickMatch");
+            var quickMatch = CanvasKit.Button("QuickMatchButton", t, menu, "OnQuickMatch");
             var quickPrice = Build.Text("QuickMatchPrice", quickMatch.transform);
             quickMatch.gameObject.Add<GetPriceForButton>(g => { g.PriceText = quickPrice; g.isQuick = true; });
-            var endless = CanvasKit.Button("EndlessButton", t, "Endless", menu, "OnEndlessMatch");
+            var endless = CanvasKit.Button("EndlessButton", t, menu, "OnEndlessMatch");
             var endlessPrice = Build.Text("EndlessPrice", endless.transform);
             endless.gameObject.Add<GetPriceForButton>(g => { g.PriceText = endlessPrice; g.isEndless = true; });
 
@@ -59,14 +58,14 @@ namespace Example
             var playerText = Build.Text("PlayerText", c, "You").gameObject;
             var vsText = Build.Text("VsText", c, "VS").gameObject;
             var opponentText = Build.Text("OpponentText", c, "Opponent").gameObject;
-            var select = CanvasKit.Button("SelectButton", c, "Select", menu, "OnSelectButton").gameObject;
-            var buy = CanvasKit.Button("BuyButton", c, "Balls", menu, "OnMissionButton").gameObject;
-            var leftArrow = CanvasKit.Button("LeftArrow", c, "<", kit, "OnLeftArrowButton", false).gameObject;
-            var rightArrow = CanvasKit.Button("RightArrow", c, ">", kit, "OnRightArrowButton", false).gameObject;
-            var skin = CanvasKit.Button("SkinButton", c, "Skin", kit, "OnSkinButton", false);
-            var shirt = CanvasKit.Button("ShirtButton", c, "Shirt", kit, "OnShirtButton", false);
-            var shorts = CanvasKit.Button("ShortButton", c, "Shorts", kit, "OnShortButton", false);
-            var back = CanvasKit.Button("BackButton", c, "Back", menu, "OnBackButton", false).gameObject;
+            var select = CanvasKit.Button("SelectButton", c, menu, "OnSelectButton").gameObject;
+            var buy = CanvasKit.Button("BuyButton", c, menu, "OnMissionButton").gameObject;
+            var leftArrow = CanvasKit.Button("LeftArrow", c, kit, "OnLeftArrowButton", false).gameObject;
+            var rightArrow = CanvasKit.Button("RightArrow", c, kit, "OnRightArrowButton", false).gameObject;
+            var skin = CanvasKit.Button("SkinButton", c, kit, "OnSkinButton", false);
+            var shirt = CanvasKit.Button("ShirtButton", c, kit, "OnShirtButton", false);
+            var shorts = CanvasKit.Button("ShortButton", c, kit, "OnShortButton", false);
+            var back = CanvasKit.Button("BackButton", c, menu, "OnBackButton", false).gameObject;
             kit.shortsColor = CanvasKit.ShortsColors;
             kit.ShirtsColor = CanvasKit.ShirtsColors;
             kit.availableSkins = CanvasKit.Skins;
@@ -76,31 +75,31 @@ namespace Example
             kit.ShirtButton = shirt;
             kit.ShortButton = shorts;
 
-            var play = CanvasKit.Button("PlayButton", t, "Play", menu, "OnPlayButton", false).gameObject;
-            var home = CanvasKit.Button("HomeButton", t, "Home", menu, "OnHomeButton", false).gameObject;
-            var settingsButton = CanvasKit.Button("SettingsButton", t, "Settings", menu, "OnSettingsButton", false).gameObject;
+            var play = CanvasKit.Button("PlayButton", t, menu, "OnPlayButton", false).gameObject;
+            var home = CanvasKit.Button("HomeButton", t, menu, "OnHomeButton", false).gameObject;
+            var settingsButton = CanvasKit.Button("SettingsButton", t, menu, "OnSettingsButton", false).gameObject;
             var settingsPanel = CanvasKit.Ui("SettingsPanel", t, false);
             CanvasKit.Settings(settingsPanel);
             // The settings icon on the open settings panel: it closes the panel.
-            var settingsPanelButton = CanvasKit.Button("SettingsPanelSettingBtn", settingsPanel.transform, "Settings", menu, "OnHomeButton", false).gameObject;
+            var settingsPanelButton = CanvasKit.Button("SettingsPanelSettingBtn", settingsPanel.transform, menu, "OnHomeButton", false).gameObject;
             var more = CanvasKit.Ui("MoreButtons", settingsPanel.transform);
-            CanvasKit.Button("MoreGamesButton", more.transform, "More games", menu, "OnMoreGames");
-            CanvasKit.Button("PrivacyPolicyButton", more.transform, "Privacy policy", menu, "OnPrivacyPolicy");
+            CanvasKit.Button("MoreGamesButton", more.transform, menu, "OnMoreGames");
+            CanvasKit.Button("PrivacyPolicyButton", more.transform, menu, "OnPrivacyPolicy");
 
             var bottom = CanvasKit.Ui("BottomButtonsPanel", t);
-            CanvasKit.Button("LeaderboardButton", bottom.transform, "Leaderboard", menu, "OnLeaderboardButton");
-            CanvasKit.Button("ShopButton", bottom.transform, "Balls", menu, "OnItemStoreButton");
-            CanvasKit.Button("FacebookButton", bottom.transform, "Facebook", menu, "OnFacebookButton");
-            CanvasKit.Button("InstagramButton", bottom.transform, "Instagram", menu, "OnInstagramButton");
-            CanvasKit.Button("RateButton", bottom.transform, "Rate us", menu, "OnRateButton");
+            CanvasKit.Button("LeaderboardButton", bottom.transform, menu, "OnLeaderboardButton");
+            CanvasKit.Button("ShopButton", bottom.transform, menu, "OnItemStoreButton");
+            CanvasKit.Button("FacebookButton", bottom.transform, menu, "OnFacebookButton");
+            CanvasKit.Button("InstagramButton", bottom.transform, menu, "OnInstagramButton");
+            CanvasKit.Button("RateButton", bottom.transform, menu, "OnRateButton");
 
             // The no-coins popup: watch a video for coins, or close it.
             var coinsPop = CanvasKit.Ui("CoinsPop", t, false);
             coinsPop.Add<NoCoinsScreen>();
             Build.Text("NoCoinsMessage", coinsPop.transform, "Not enough coins!");
-            CanvasKit.Button("WatchAdButton", coinsPop.transform, "Watch a video for +" + Constants.CoinRewardForAds, menu, "OnWatchAd");
-            CanvasKit.Button("StoreButton", coinsPop.transform, "Get coins", menu, "OnCoinsIcon");
-            CanvasKit.Button("CloseButton", coinsPop.transform, "X", menu, "OnHomeButton");
+            CanvasKit.Button("WatchAdButton", coinsPop.transform, menu, "OnWatchAd");
+            CanvasKit.Button("StoreButton", coinsPop.transform, menu, "OnCoinsIcon");
+            CanvasKit.Button("CloseButton", coinsPop.transform, menu, "OnHomeButton");
 
             menu.BuyButton = buy;
             menu.CoinsPanel = coinsPanel;

@@ -18,12 +18,10 @@ namespace Example
             var elements = root.Add<HudElements>();
             var t = root.transform;
             var score = Build.Text("ScoreText", t);
-            var gemBar = CanvasKit.Ui("GemBar", t);
-            Build.Image("GemIcon", gemBar.transform);
-            var gems = Build.Text("GemText", gemBar.transform, "0");
+            var gems = Build.Text("GemText", t, "0");
             var coins = CanvasKit.Ui("CoinsBar", t);
             CanvasKit.Coins(coins.transform, elements, "OnCoinsIcon");
-            CanvasKit.Button("SettingsButton", t, "Settings", elements, "OnSettingsButton");
+            CanvasKit.Button("SettingsButton", t, elements, "OnSettingsButton");
             // "GO!" and "Ready" pop in from nothing and shrink away again.
             var go = Build.Text("GoText", t);
             go.transform.localScale = Vector3.zero;
@@ -59,21 +57,18 @@ namespace Example
             var playerShirt = Build.Image("PlayerShirt", shirts.transform);
             var opponentShirt = Build.Image("OpponentShirt", shirts.transform);
 
-            var coinsWon = CanvasKit.Ui("CoinsWon", t);
-            CanvasKit.Caption("CoinsWon", coinsWon.transform, "Coins won");
-            var coinsPlaceHolder = Build.Text("CoinsPlaceHolder", coinsWon.transform);
+            var coinsPlaceHolder = Build.Text("CoinsPlaceHolder", t);
             var placeHolderImage = Build.Image("PlaceHolderImage", t).gameObject;
             var doubleText = Build.Text("DoubleYourWiningText", t, "Double your winnings!").gameObject;
-            var boost = CanvasKit.Button("BoostButton", t, "x2", screen, "OnBoostButton");
-            var continueButton = CanvasKit.Button("ContinueButton", t, "Continue", screen, "OnContinue").gameObject;
-            CanvasKit.Button("PlayAgainButton", t, "Play again", screen, "PlayAgain");
-            CanvasKit.Button("OkayButton", t, "Menu", screen, "OnOkayButton");
-            CanvasKit.Button("MissionsButton", t, "Missions", screen, "OnMissionButton");
-            CanvasKit.Button("ShopButton", t, "Balls", screen, "OnItemStoreButton");
-            CanvasKit.Button("LeaderboardButton", t, "Leaderboard", screen, "OnLeaderboardButton");
-            CanvasKit.Button("FacebookButton", t, "Facebook", screen, "OnFacebookButton");
-            CanvasKit.Button("InstagramButton", t, "Instagram", screen, "OnInstagramButton");
-            CanvasKit.Button("RateButton", t, "Rate us", screen, "OnRateButton");
+            var boost = CanvasKit.Button("BoostButton", t, screen, "OnBoostButton");
+            var continueButton = CanvasKit.Button("ContinueButton", t, screen, "OnContinue").gameObject;
+            CanvasKit.Button("PlayAgainButton", t, screen, "PlayAgain");
+            CanvasKit.Button("OkayButton", t, screen, "OnOkayButton");
+            CanvasKit.Button("MissionsButton", t, screen, "OnMissionButton");
+            CanvasKit.Button("ShopButton", t, screen, "OnItemStoreButton");
+            CanvasKit.Button("FacebookButton", t, screen, "OnFacebookButton");
+            CanvasKit.Button("InstagramButton", t, screen, "OnInstagramButton");
+            CanvasKit.Button("RateButton", t, screen, "OnRateButton");
             var coinsBar = CanvasKit.Ui("CoinsBar", t);
             CanvasKit.Coins(coinsBar.transform, screen, "OnCoinsIcon", "TotalCoinsPlaceHolder");
 
@@ -83,17 +78,16 @@ namespace Example
 
             var nativeShare = Build.Image("NativeShareImage", t, false).gameObject;
             var screenShot = CanvasKit.Ui("ScreenShotPanel", t, false);
-            Build.Image("ScreenShot", screenShot.transform);
 
             var nativeAdParent = CanvasKit.Ui("NativeAdParent", t, false);
             var nativeAdImage = Build.Image("NativeAdImage", nativeAdParent.transform);
-            CanvasKit.Button("NativeAdCloseButton", nativeAdParent.transform, "X", screen, "OnNativeAdCloseButton");
+            CanvasKit.Button("NativeAdCloseButton", nativeAdParent.transform, screen, "OnNativeAdCloseButton");
 
             var coinsPop = CanvasKit.Ui("CoinsPop", t, false);
             coinsPop.Add<NoCoinsScreen>();
             Build.Text("NoCoinsMessage", coinsPop.transform, "Not enough coins!");
-            CanvasKit.Button("WatchAdButton", coinsPop.transform, "Watch a video for +" + Constants.CoinRewardForAds, screen, "OnWatchAd");
-            CanvasKit.Button("StoreButton", coinsPop.transform, "Get coins", screen, "OnCoinsIcon");
+            CanvasKit.Button("WatchAdButton", coinsPop.transform, screen, "OnWatchAd");
+            CanvasKit.Button("StoreButton", coinsPop.transform, screen, "OnCoinsIcon");
 
             screen.WinScreenSfx = Build.Clip("WinScreen", 2f);
             screen.DoubleYourWiningText = doubleText;
@@ -132,8 +126,7 @@ namespace Example
             // The bar's back button closes this panel (back to where it was opened from).
             var bar = root.Add<HudElements>();
             var t = root.transform;
-            CanvasKit.Caption("Missions", t, "Missions");
-            CanvasKit.Button("BackButton", t, "Back", bar, "OnBackButton");
+            CanvasKit.Button("BackButton", t, bar, "OnBackButton");
             var coinsBar = CanvasKit.Ui("CoinsBar", t);
             CanvasKit.Coins(coinsBar.transform, missions, "OnCoinsIcon");
 
@@ -200,7 +193,7 @@ namespace Example
             var root = CanvasKit.Panel("Settings");
             var settings = CanvasKit.Settings(root);
             var bar = root.Add<HudElements>();
-            CanvasKit.Button("BackButton", root.transform, "Back", bar, "OnBackButton");
+            CanvasKit.Button("BackButton", root.transform, bar, "OnBackButton");
             var coinsBar = CanvasKit.Ui("CoinsBar", root.transform);
             CanvasKit.Coins(coinsBar.transform, settings, "OnCoinsIcon");
             return root;
@@ -215,8 +208,7 @@ namespace Example
             var balls = root.Add<FootballsShopHandler>();
             var source = root.Add<AudioSource>();
             var t = root.transform;
-            CanvasKit.Caption("Shop", t, "Balls");
-            CanvasKit.Button("BackButton", t, "Back", shop, "OnBackButton");
+            CanvasKit.Button("BackButton", t, shop, "OnBackButton");
             var coinsBar = CanvasKit.Ui("CoinsBar", t);
             CanvasKit.Coins(coinsBar.transform, shop, "OnCoinsIcon");
             var counter = Build.Text("UnlockedCount", t);
@@ -233,7 +225,7 @@ namespace Example
             for (int i = 0; i < BallCount; i++)
             {
                 string name = "Ball" + (i + 1);
-                var tile = Build.Button(name, content.transform, name);
+                var tile = Build.Button(name, content.transform);
                 tile.transform.localPosition = new Vector3(-150 + 300 * (i % 2), -300 * (i / 2), 0);
                 var state = Build.Image(name + "State", tile.transform);
                 var selection = Build.Image(name + "Selection", tile.transform);
@@ -250,11 +242,11 @@ namespace Example
 
             // Buying takes the "not enough coins" message as its argument; the message pops up and
             // hides itself.
-            var random = Build.Button("BuyRandomButton", t, "Random ball");
+            var random = Build.Button("BuyRandomButton", t);
             var randomPrice = Build.Text("RandomBuyPrice", random.transform);
-            var direct = Build.Button("DirectBuyButton", t, "Buy ball", false);
+            var direct = Build.Button("DirectBuyButton", t, false);
             var directPrice = Build.Text("DirectBuyPrice", direct.transform);
-            var watch = CanvasKit.Button("WatchVideoButton", t, "Watch a video", shop, "OnWatchAdForCoins");
+            var watch = CanvasKit.Button("WatchVideoButton", t, shop, "OnWatchAdForCoins");
             var watchReward = Build.Text("WatchAdReward", watch.transform);
             var notEnough = Build.Text("NotEnoughMessage", t, "Not enough coins!", false);
             notEnough.gameObject.Add<ScaleTween>(s =>
@@ -294,33 +286,32 @@ namespace Example
             var root = CanvasKit.Panel("Store");
             var store = root.Add<Store>();
             var t = root.transform;
-            CanvasKit.Caption("Store", t, "Store");
-            CanvasKit.Button("BackButton", t, "Back", store, "OnBackButton");
+            CanvasKit.Button("BackButton", t, store, "OnBackButton");
             var coinsBar = CanvasKit.Ui("CoinsBar", t);
             CanvasKit.Coins(coinsBar.transform, store, "OnCoinsIcon");
 
             // Each product is bought with Store.OnIAP(index), index in the IAPManager's list.
-            Text Product(string name, string label, string price, out Text amount)
+            Text Product(string name, string price, out Text amount)
             {
-                var button = Build.Button(name, t, label);
+                var button = Build.Button(name, t);
                 amount = Build.Text(name + "Coins", button.transform);
                 return Build.Text(name + "Price", button.transform, price);
             }
-            var price1 = Product("Bundle1", "Coins", "$0.99", out var coins1);
-            var price2 = Product("Bundle2", "Coins", "$1.99", out var coins2);
-            var price3 = Product("Bundle3", "Coins", "$3.99", out var coins3);
-            var removeAds = Build.Button("RemoveAds", t, "Remove ads");
+            var price1 = Product("Bundle1", "$0.99", out var coins1);
+            var price2 = Product("Bundle2", "$1.99", out var coins2);
+            var price3 = Product("Bundle3", "$3.99", out var coins3);
+            var removeAds = Build.Button("RemoveAds", t);
             var price4 = Build.Text("RemoveAdsPrice", removeAds.transform, "$2.99");
-            var restore = CanvasKit.Button("RestoreButton", t, "Restore purchases", store, "OnRestore").gameObject;
+            var restore = CanvasKit.Button("RestoreButton", t, store, "OnRestore").gameObject;
 
             // Free coins: a video, and once each the social links.
             var free = CanvasKit.Ui("FreeCoins", t);
-            var watch = CanvasKit.Button("WatchAdButton", free.transform, "Watch a video: +" + Constants.CoinRewardForAds);
+            var watch = CanvasKit.Button("WatchAdButton", free.transform);
             var watcher = watch.gameObject.Add<WatchAdForCurrency>();
             watch.onClick.AddPersistentListener(watcher, "OnWatchAdForCoins");
-            void Social(string name, string label, string method, int reward, System.Func<GameObject, Component> script)
+            void Social(string name, string method, int reward, System.Func<GameObject, Component> script)
             {
-                var button = CanvasKit.Button(name, free.transform, label, store, method);
+                var button = CanvasKit.Button(name, free.transform, store, method);
                 var gems = Build.Text(name + "Reward", button.transform, "+" + reward).gameObject;
                 var gem = Build.Image(name + "Coin", button.transform).gameObject;
                 switch (script(button.gameObject))
@@ -330,13 +321,13 @@ namespace Example
                     case RateUsButtonScript r: r.GemsText = gems; r.GemImage = gem; break;
                 }
             }
-            Social("FacebookButton", "Facebook", "OnFacebookButton", Constants.FacbookSharingCurrencyReward, g => g.Add<FacebookButtonScript>());
-            Social("InstagramButton", "Instagram", "OnInstagramButton", Constants.InstagramSharingCurrenryReward, g => g.Add<InstagramButtonScript>());
-            Social("RateUsButton", "Rate us", "OnRateButton", Constants.RateUsCurrencyReward, g => g.Add<RateUsButtonScript>());
+            Social("FacebookButton", "OnFacebookButton", Constants.FacbookSharingCurrencyReward, g => g.Add<FacebookButtonScript>());
+            Social("InstagramButton", "OnInstagramButton", Constants.InstagramSharingCurrenryReward, g => g.Add<InstagramButtonScript>());
+            Social("RateUsButton", "OnRateButton", Constants.RateUsCurrencyReward, g => g.Add<RateUsButtonScript>());
 
             var success = CanvasKit.Ui("SuccessPop", t, false);
             var successText = Build.Text("CoinsSuccessDisplayText", success.transform);
-            CanvasKit.Button("OkayButton", success.transform, "OK", store, "OnOkayButton");
+            CanvasKit.Button("OkayButton", success.transform, store, "OnOkayButton");
 
             store.IOSRestoreButton = restore;
             store.SuccessPop = success;
@@ -387,10 +378,8 @@ namespace Example
             var reward = root.Add<RewardScreen>();
             var closer = root.Add<DisableObject>();
             var t = root.transform;
-            CanvasKit.Caption("Reward", t, "Reward!");
-            Build.Image("CoinIcon", t);
             var coins = Build.Text("CoinsText", t);
-            CanvasKit.Button("OkayButton", t, "OK", closer, "DisableThisObject");
+            CanvasKit.Button("OkayButton", t, closer, "DisableThisObject");
             reward.CoinsText = coins;
             return root;
         }
@@ -402,9 +391,7 @@ namespace Example
             var notifier = root.Add<MissionNotifier>();
             var box = Build.Image("Notifier", root.transform);
             box.transform.localPosition = new Vector3(0, 1200, 0);
-            CanvasKit.Caption("MissionDone", box.transform, "Mission complete!");
             var description = Build.Text("Description", box.transform);
-            Build.Image("GemIcon", box.transform);
             var gems = Build.Text("NoOfGemsText", box.transform);
             notifier.notifier = (RectTransform)box.transform;
             notifier.MoveInValue = 800;

@@ -55,7 +55,7 @@ namespace Example
         {
             var root = Engine.Prefab("CrossPromo");
             var video = Build.Ui("Video", root.transform).Add<RawImage>();
-            var close = Build.Button("CloseButton", root.transform, "X");
+            var close = Build.Button("CloseButton", root.transform);
             // onClose takes a bool, which a persistent call here cannot carry, so the button's
             // inspector call is left to the person: tap CrossPromoButton onClose false.
             var closer = close.gameObject.Add<CrossPromoButton>(c => c.panel = root);

@@ -98,7 +98,7 @@ namespace Example
                     if (!panel.gameObject.activeInHierarchy) continue;
                     sb.AppendLine("[" + (panel.tag == "Untagged" ? panel.name : panel.tag) + "]");
                     foreach (var text in panel.GetComponentsInChildren<Text>())
-                        if (text.text.Length > 0 && !text.name.EndsWith("Label")) sb.AppendLine("  " + text.name + ": " + text.text);
+                        if (text.text.Length > 0) sb.AppendLine("  " + text.name + ": " + text.text);
                     foreach (var image in panel.GetComponentsInChildren<Image>())
                         if (image.color != Color.white && image.color.a > 0) sb.AppendLine("  " + image.name + ": " + image.color);
                     foreach (var body in panel.GetComponentsInChildren<SkinnedMeshRenderer>())

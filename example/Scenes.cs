@@ -82,13 +82,7 @@ namespace Example
             {
                 l.fillerImage = filler;
                 l.FootballStatsText = stats;
-                l.stats = new[]
-                {
-                    "A football match lasts 90 minutes, plus added time.",
-                    "The goal is 7.32 m wide and 2.44 m high.",
-                    "A penalty is taken from 11 m.",
-                    "The fastest recorded shots pass 200 km/h.",
-                };
+                l.stats = new[] { "A football match lasts 90 minutes, plus added time." };
             });
         }
     }

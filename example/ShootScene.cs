@@ -140,12 +140,11 @@ namespace Example
                 s.delayForReset = 1f;
             });
 
-            CanvasKit.Button("PauseButton", hudGo.transform, "Pause", hud, "OnPauseButton");
+            CanvasKit.Button("PauseButton", hudGo.transform, hud, "OnPauseButton");
             var pauseGo = Build.Ui("PauseScreen", hudGo.transform, null, false);
-            Build.Text("PauseTitle", pauseGo.transform, "Paused");
-            CanvasKit.Button("ResumeButton", pauseGo.transform, "Resume", hud, "OnResumeButton");
-            var restart = CanvasKit.Button("RestartButton", pauseGo.transform, "Restart", hud, "OnRestartButton");
-            CanvasKit.Button("MainMenuButton", pauseGo.transform, "Main menu", hud, "OnMainMenuButton");
+            CanvasKit.Button("ResumeButton", pauseGo.transform, hud, "OnResumeButton");
+            var restart = CanvasKit.Button("RestartButton", pauseGo.transform, hud, "OnRestartButton");
+            CanvasKit.Button("MainMenuButton", pauseGo.transform, hud, "OnMainMenuButton");
             pauseGo.Add<PauseScreen>(p => p.RestartButton = restart);
 
             hud.Timer = timer;
@@ -379,7 +378,6 @@ namespace Example
             root.Add<Animator>();
             root.Add<AudioSource>(s => s.clip = Build.Clip("GoalShout", 1.5f));
             root.Add<GoalAnimationText>();
-            Build.Text("GoalAnimationLabel", root.transform, "GOAL!");
             return root;
         }
     }
