@@ -58,5 +58,14 @@ namespace Example
         /// <summary>A character's body: a skinned mesh with shorts, skin and shirt materials (0, 1, 2).</summary>
         public static SkinnedMeshRenderer Body(GameObject go) =>
             go.Add<SkinnedMeshRenderer>(r => r.sharedMaterials = new[] { Material("Shorts"), Material("Skin"), Material("Shirt") });
+
+        /// <summary>A character (on the canvas or in the match): an Animator on the root, the body on a child.</summary>
+        public static GameObject Character(string name, Transform parent)
+        {
+            var go = Go(name, parent);
+            go.Add<Animator>();
+            Body(Go(name + "Body", go.transform));
+            return go;
+        }
     }
 }

@@ -1,6 +1,7 @@
 // Parts the canvas's panel prefabs share: panel roots, buttons wired as the inspector would, coin
-// displays, menu characters, the settings content (the main menu's settings panel and the Settings
-// panel hold the same), and the kit palette (the same as the GameManager's in the Main scene).
+// displays, the social buttons, the no-coins popup, the settings content (the main menu's settings
+// panel and the Settings panel hold the same), and the kit palette (the same as the GameManager's in
+// the Main scene).
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -36,23 +37,35 @@ namespace Example
             return button;
         }
 
-        /// <summary>The coin display: the coin icon (opens the store through target.method) and the
-        /// total, kept by CurrenyUi.</summary>
-        public static void Coins(Transform parent, Object target, string method, string textName = "CoinsText")
+        /// <summary>The coin display: a bar with the coin icon (opens the store through
+        /// target.OnCoinsIcon) and the total, kept by CurrenyUi.</summary>
+        public static GameObject Coins(Transform parent, Object target, string name = "CoinsBar")
         {
-            Button("CoinsButton", parent, target, method);
-            var text = Build.Text(textName, parent);
+            var bar = Ui(name, parent);
+            Button("CoinsButton", bar.transform, target, "OnCoinsIcon");
+            var text = Build.Text("CoinsText", bar.transform);
             text.gameObject.Add<CurrenyUi>(c => c.currencyText = text);
+            return bar;
         }
 
-        /// <summary>A 3D character on the canvas: an Animator on the root, the body (shorts, skin,
-        /// shirt materials) on a child.</summary>
-        public static GameObject Character(string name, Transform parent, out SkinnedMeshRenderer body)
+        /// <summary>The Facebook, Instagram and Rate buttons, wired to target's handlers of those names.</summary>
+        public static void SocialButtons(Transform parent, Object target)
         {
-            var go = Build.Go(name, parent);
-            go.Add<Animator>();
-            body = Build.Body(Build.Go(name + "Body", go.transform));
-            return go;
+            Button("FacebookButton", parent, target, "OnFacebookButton");
+            Button("InstagramButton", parent, target, "OnInstagramButton");
+            Button("RateButton", parent, target, "OnRateButton");
+        }
+
+        /// <summary>The no-coins popup (inactive): watch a video for coins (target.OnWatchAd) or open
+        /// the store (target.OnCoinsIcon).</summary>
+        public static GameObject NoCoinsPopup(Transform parent, Object target)
+        {
+            var popup = Ui("CoinsPop", parent, false);
+            popup.Add<NoCoinsScreen>();
+            Build.Text("NoCoinsMessage", popup.transform, "Not enough coins!");
+            Button("WatchAdButton", popup.transform, target, "OnWatchAd");
+            Button("StoreButton", popup.transform, target, "OnCoinsIcon");
+            return popup;
         }
 
         /// <summary>Sets a private [SerializeField] field, as the inspector does.</summary>
@@ -70,9 +83,7 @@ namespace Example
             var vibrate = Button("VibrateButton", buttons.transform, settings, "OnVibrateButton");
             var vibrateText = Build.Text("VibrationState", vibrate.transform);
             Button("CreditsButton", buttons.transform, settings, "OnCreditsButton");
-            Button("FacebookButton", buttons.transform, settings, "OnFacebookButton");
-            Button("InstagramButton", buttons.transform, settings, "OnInstagramButton");
-            Button("RateButton", buttons.transform, settings, "OnRateButton");
+            SocialButtons(buttons.transform, settings);
 
             var credits = Ui("CreditsPanel", panel.transform, false);
             Build.Text("CreditsText", credits.transform, "Game design, art, code and sound: the team. Thanks for playing!");

@@ -16,8 +16,7 @@ namespace Example
 
             var logo = Build.Image("Logo", t).gameObject;
 
-            var coinsPanel = CanvasKit.Ui("CoinsPanel", t);
-            CanvasKit.Coins(coinsPanel.transform, menu, "OnCoinsIcon");
+            var coinsPanel = CanvasKit.Coins(t, menu, "CoinsPanel");
 
             // The stats rows: each holds the value MainMenu writes on each enable.
             Text Stat(string name, out GameObject row)
@@ -39,12 +38,14 @@ namespace Example
             endless.gameObject.Add<GetPriceForButton>(g => { g.PriceText = endlessPrice; g.isEndless = true; });
 
             // The characters: the player (MainMenu.ResetCharacters puts it in its preview pose) and the opponent.
-            var player = CanvasKit.Character("PlayerCharacter", t, out var playerBody);
+            var player = Build.Character("PlayerCharacter", t);
+            var playerBody = player.GetComponentInChildren<SkinnedMeshRenderer>(true);
             player.Add<MenuCharactersHandler>(m => m.isOpponent = false);
             player.Add<DisplayCharacterHandler>(d => { d.StartTime = 2f; d.RepeatingTime = 6f; d.TotalNumberOFClips = 3; });
             player.Add<AdEventReciever>(a => a.mesh = playerBody);
 
-            var opponent = CanvasKit.Character("OpponentCharacter", t, out var opponentBody);
+            var opponent = Build.Character("OpponentCharacter", t);
+            var opponentBody = opponent.GetComponentInChildren<SkinnedMeshRenderer>(true);
             opponent.Add<MenuCharactersHandler>(m => { m.isObstacle = true; m.isMenuCharacter = true; });
             opponent.Add<MenuOpponentCharacterHandler>(m => { m.availableSkins = CanvasKit.Skins; m.OpponentRenderer = opponentBody; });
             opponent.Add<DisplayCharacterHandler>(d => { d.StartTime = 3f; d.RepeatingTime = 6f; d.TotalNumberOFClips = 3; });
@@ -89,16 +90,10 @@ namespace Example
             var bottom = CanvasKit.Ui("BottomButtonsPanel", t);
             CanvasKit.Button("LeaderboardButton", bottom.transform, menu, "OnLeaderboardButton");
             CanvasKit.Button("ShopButton", bottom.transform, menu, "OnItemStoreButton");
-            CanvasKit.Button("FacebookButton", bottom.transform, menu, "OnFacebookButton");
-            CanvasKit.Button("InstagramButton", bottom.transform, menu, "OnInstagramButton");
-            CanvasKit.Button("RateButton", bottom.transform, menu, "OnRateButton");
+            CanvasKit.SocialButtons(bottom.transform, menu);
 
             // The no-coins popup: watch a video for coins, or close it.
-            var coinsPop = CanvasKit.Ui("CoinsPop", t, false);
-            coinsPop.Add<NoCoinsScreen>();
-            Build.Text("NoCoinsMessage", coinsPop.transform, "Not enough coins!");
-            CanvasKit.Button("WatchAdButton", coinsPop.transform, menu, "OnWatchAd");
-            CanvasKit.Button("StoreButton", coinsPop.transform, menu, "OnCoinsIcon");
+            var coinsPop = CanvasKit.NoCoinsPopup(t, menu);
             CanvasKit.Button("CloseButton", coinsPop.transform, menu, "OnHomeButton");
 
             menu.BuyButton = buy;

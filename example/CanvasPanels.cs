@@ -19,8 +19,7 @@ namespace Example
             var t = root.transform;
             var score = Build.Text("ScoreText", t);
             var gems = Build.Text("GemText", t, "0");
-            var coins = CanvasKit.Ui("CoinsBar", t);
-            CanvasKit.Coins(coins.transform, elements, "OnCoinsIcon");
+            CanvasKit.Coins(t, elements);
             CanvasKit.Button("SettingsButton", t, elements, "OnSettingsButton");
             // "GO!" and "Ready" pop in from nothing and shrink away again.
             var go = Build.Text("GoText", t);
@@ -66,13 +65,10 @@ namespace Example
             CanvasKit.Button("OkayButton", t, screen, "OnOkayButton");
             CanvasKit.Button("MissionsButton", t, screen, "OnMissionButton");
             CanvasKit.Button("ShopButton", t, screen, "OnItemStoreButton");
-            CanvasKit.Button("FacebookButton", t, screen, "OnFacebookButton");
-            CanvasKit.Button("InstagramButton", t, screen, "OnInstagramButton");
-            CanvasKit.Button("RateButton", t, screen, "OnRateButton");
-            var coinsBar = CanvasKit.Ui("CoinsBar", t);
-            CanvasKit.Coins(coinsBar.transform, screen, "OnCoinsIcon", "TotalCoinsPlaceHolder");
+            CanvasKit.SocialButtons(t, screen);
+            CanvasKit.Coins(t, screen);
 
-            var player = CanvasKit.Character("PlayerCharacter", t, out _);
+            var player = Build.Character("PlayerCharacter", t);
             player.Add<MenuCharactersHandler>(m => m.isOpponent = false);
             var anims = player.Add<LooseScreenCharacterAnimationsHandler>();
 
@@ -83,11 +79,7 @@ namespace Example
             var nativeAdImage = Build.Image("NativeAdImage", nativeAdParent.transform);
             CanvasKit.Button("NativeAdCloseButton", nativeAdParent.transform, screen, "OnNativeAdCloseButton");
 
-            var coinsPop = CanvasKit.Ui("CoinsPop", t, false);
-            coinsPop.Add<NoCoinsScreen>();
-            Build.Text("NoCoinsMessage", coinsPop.transform, "Not enough coins!");
-            CanvasKit.Button("WatchAdButton", coinsPop.transform, screen, "OnWatchAd");
-            CanvasKit.Button("StoreButton", coinsPop.transform, screen, "OnCoinsIcon");
+            var coinsPop = CanvasKit.NoCoinsPopup(t, screen);
 
             screen.WinScreenSfx = Build.Clip("WinScreen", 2f);
             screen.DoubleYourWiningText = doubleText;
@@ -127,8 +119,7 @@ namespace Example
             var bar = root.Add<HudElements>();
             var t = root.transform;
             CanvasKit.Button("BackButton", t, bar, "OnBackButton");
-            var coinsBar = CanvasKit.Ui("CoinsBar", t);
-            CanvasKit.Coins(coinsBar.transform, missions, "OnCoinsIcon");
+            CanvasKit.Coins(t, missions);
 
             var data = new List<Mission>
             {
@@ -194,8 +185,7 @@ namespace Example
             var settings = CanvasKit.Settings(root);
             var bar = root.Add<HudElements>();
             CanvasKit.Button("BackButton", root.transform, bar, "OnBackButton");
-            var coinsBar = CanvasKit.Ui("CoinsBar", root.transform);
-            CanvasKit.Coins(coinsBar.transform, settings, "OnCoinsIcon");
+            CanvasKit.Coins(root.transform, settings);
             return root;
         }
 
@@ -209,8 +199,7 @@ namespace Example
             var source = root.Add<AudioSource>();
             var t = root.transform;
             CanvasKit.Button("BackButton", t, shop, "OnBackButton");
-            var coinsBar = CanvasKit.Ui("CoinsBar", t);
-            CanvasKit.Coins(coinsBar.transform, shop, "OnCoinsIcon");
+            CanvasKit.Coins(t, shop);
             var counter = Build.Text("UnlockedCount", t);
 
             var scroll = CanvasKit.Ui("ScrollView", t);
@@ -287,8 +276,7 @@ namespace Example
             var store = root.Add<Store>();
             var t = root.transform;
             CanvasKit.Button("BackButton", t, store, "OnBackButton");
-            var coinsBar = CanvasKit.Ui("CoinsBar", t);
-            CanvasKit.Coins(coinsBar.transform, store, "OnCoinsIcon");
+            CanvasKit.Coins(t, store);
 
             // Each product is bought with Store.OnIAP(index), index in the IAPManager's list.
             Text Product(string name, string price, out Text amount)

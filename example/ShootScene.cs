@@ -125,20 +125,12 @@ namespace Example
                 m.cam = camera;
             });
 
-            var goalText = PoppingText("GoalText", hudGo.transform, "GOAL!", 1f);
-            var kickOffText = PoppingText("KickOffText", hudGo.transform, "KICK OFF!", 1f);
+            var goalText = Pop(Build.Text("GoalText", hudGo.transform, "GOAL!", false).gameObject, 0.3f);
+            var kickOffText = Pop(Build.Text("KickOffText", hudGo.transform, "KICK OFF!", false).gameObject, 0.3f);
 
             // The hand over the ball, shown when the ball is placed for the next kick.
-            var hover = Build.Image("Hover", hudGo.transform, false).gameObject;
+            var hover = Pop(Build.Image("Hover", hudGo.transform, false).gameObject, 0.5f);
             hover.Add<PositionInTwoD>(p => { p.cam = camera; p.ball = ball.transform; });
-            hover.Add<ScaleSizeAnim>(s =>
-            {
-                s.isAttachedWithTarget = true;
-                s.scaleVectorUp = new Vector3(1.2f, 1.2f, 1.2f);
-                s.scaleVectorDown = Vector3.one;
-                s.shouldDisable = true;
-                s.delayForReset = 1f;
-            });
 
             CanvasKit.Button("PauseButton", hudGo.transform, hud, "OnPauseButton");
             var pauseGo = Build.Ui("PauseScreen", hudGo.transform, null, false);
@@ -205,17 +197,17 @@ namespace Example
             for (int i = 0; i < 6; i++)
             {
                 bool away = i >= 3;
-                var fan = Character((away ? "AwayFan" : "HomeFan") + (i % 3 + 1), audience.transform);
+                var fan = Build.Character((away ? "AwayFan" : "HomeFan") + (i % 3 + 1), audience.transform);
                 fan.Add<AudienceHandler>(a => { a.isOpponent = away; a.availableSkins = fanSkins; a.availableShirts = fanShirts; });
             }
 
             // ---- players: the goalkeeper and both teams (decoration: no colliders) ----
             var players = Build.Go("Players", gameplay.transform);
-            Character("GoalKeeper", players.transform).Add<GoalKeeperHandler>();
+            Build.Character("GoalKeeper", players.transform).Add<GoalKeeperHandler>();
             for (int i = 0; i < 4; i++)
             {
                 bool away = i >= 2;
-                Character((away ? "AwayPlayer" : "HomePlayer") + (i % 2 + 1), players.transform)
+                Build.Character((away ? "AwayPlayer" : "HomePlayer") + (i % 2 + 1), players.transform)
                     .Add<PlayerKitHandler>(p => p.isOpponent = away);
             }
 
@@ -271,30 +263,20 @@ namespace Example
             s.delayForReset = 0.1f;
         });
 
-        /// <summary>A text that pops up when turned on and turns itself off again after a while.</summary>
-        static GameObject PoppingText(string name, Transform parent, string text, float shownFor)
+        /// <summary>A pop its object plays when turned on: it grows from its normal size over the given
+        /// time and turns itself off a second later.</summary>
+        static GameObject Pop(GameObject go, float time)
         {
-            var go = Build.Text(name, parent, text, false).gameObject;
             go.Add<ScaleSizeAnim>(s =>
             {
                 s.isAttachedWithTarget = true;
                 s.scaleVectorUp = new Vector3(1.2f, 1.2f, 1.2f);
                 s.scaleVectorDown = Vector3.one;
-                s.timeToScale = 0.3f;
+                s.timeToScale = time;
                 s.ResetScaleOnStart = true;
                 s.shouldDisable = true;
-                s.delayForReset = shownFor;
+                s.delayForReset = 1f;
             });
-            return go;
-        }
-
-        /// <summary>A person: a root for the script, and a model child with an Animator and the kit's body.</summary>
-        static GameObject Character(string name, Transform parent)
-        {
-            var go = Build.Go(name, parent);
-            var model = Build.Go(name + "Model", go.transform);
-            model.Add<Animator>();
-            Build.Body(model);
             return go;
         }
     }
@@ -326,7 +308,6 @@ namespace Example
         {
             var root = Engine.Prefab(name);
             var rootAnimator = type == ObstacleScript.ObstacleType.SingleChar ? root.Add<Animator>() : null;
-            var skins = new[] { Build.Texture("DefenderSkinLight"), Build.Texture("DefenderSkinTan"), Build.Texture("DefenderSkinDark") };
             var chars = new List<GameObject>();
             foreach (float x in xs)
             {
@@ -338,7 +319,7 @@ namespace Example
                 c.Add<AudioSource>(s => s.clip = Build.Clip("DefenderHit", 0.5f));
                 c.Add<ObstacleHit>(h => h.ParentAnimator = rootAnimator ?? own);
                 c.Add<ObstacleLookAt>();
-                c.Add<MenuCharactersHandler>(m => { m.isObstacle = true; m.availableSkins = skins; });
+                c.Add<MenuCharactersHandler>(m => { m.isObstacle = true; m.availableSkins = CanvasKit.Skins; });
                 chars.Add(c);
             }
             var holder = Build.Go("GemHolder", root.transform);
