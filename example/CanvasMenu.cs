@@ -22,7 +22,7 @@ namespace Example
             Text Stat(string name, out GameObject row)
             {
                 row = CanvasKit.Ui(name, t);
-                return Build.Text(name + "Text", row.transform, "0");
+                return Build.Text(name + "Text", row.transform);
             }
             var gamesPlayedText = Stat("GamesPlayed", out var gamesPlayed);
             var gamesWonText = Stat("GamesWon", out var gamesWon);
