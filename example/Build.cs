@@ -42,12 +42,11 @@ namespace Example
         public static Image Image(string name, Transform parent, bool active = true) =>
             Ui(name, parent, null, active).Add<Image>(i => i.sprite = Sprite(name));
 
-        /// <summary>A button: an Image, a Button and a Text child with its label.</summary>
-        public static Button Button(string name, Transform parent, string label = null, bool active = true)
+        /// <summary>A button: an Image and a Button.</summary>
+        public static Button Button(string name, Transform parent, bool active = true)
         {
             var go = Ui(name, parent, null, active);
             go.Add<Image>();
-            Text(name + "Label", go.transform, label ?? name);
             return go.Add<Button>();
         }
 
@@ -59,5 +58,14 @@ namespace Example
         /// <summary>A character's body: a skinned mesh with shorts, skin and shirt materials (0, 1, 2).</summary>
         public static SkinnedMeshRenderer Body(GameObject go) =>
             go.Add<SkinnedMeshRenderer>(r => r.sharedMaterials = new[] { Material("Shorts"), Material("Skin"), Material("Shirt") });
+
+        /// <summary>A character (on the canvas or in the match): an Animator on the root, the body on a child.</summary>
+        public static GameObject Character(string name, Transform parent)
+        {
+            var go = Go(name, parent);
+            go.Add<Animator>();
+            Body(Go(name + "Body", go.transform));
+            return go;
+        }
     }
 }

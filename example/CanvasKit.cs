@@ -1,6 +1,7 @@
 // Parts the canvas's panel prefabs share: panel roots, buttons wired as the inspector would, coin
-// displays, menu characters, the settings content (the main menu's settings panel and the Settings
-// panel hold the same), and the kit palette (the same as the GameManager's in the Main scene).
+// displays, the social buttons, the no-coins popup, the settings content (the main menu's settings
+// panel and the Settings panel hold the same), and the kit palette (the same as the GameManager's in
+// the Main scene).
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -27,38 +28,44 @@ namespace Example
 
         public static GameObject Ui(string name, Transform parent, bool active = true) => Build.Ui(name, parent, null, active);
 
-        /// <summary>A static caption; named *Label like the button labels.</summary>
-        public static Text Caption(string name, Transform parent, string text) => Build.Text(name + "Label", parent, text);
-
         /// <summary>A button whose click calls target.method, as wired in the inspector (handlers
         /// without parameters only: a persistent call here carries no argument).</summary>
-        public static Button Button(string name, Transform parent, string label, Object target = null, string method = null, bool active = true)
+        public static Button Button(string name, Transform parent, Object target = null, string method = null, bool active = true)
         {
-            var button = Build.Button(name, parent, label, active);
+            var button = Build.Button(name, parent, active);
             if (target != null && method != null) button.onClick.AddPersistentListener(target, method);
             return button;
         }
 
-        /// <summary>The coin display: the coin icon (opens the store through target.method) and the
-        /// total, kept by CurrenyUi.</summary>
-        public static Text Coins(Transform parent, Object target, string method, string textName = "CoinsText")
+        /// <summary>The coin display: a bar with the coin icon (opens the store through
+        /// target.OnCoinsIcon) and the total, kept by CurrenyUi.</summary>
+        public static GameObject Coins(Transform parent, Object target, string name = "CoinsBar")
         {
-            Button("CoinsButton", parent, "+", target, method);
-            var text = Build.Text(textName, parent, "0");
-            text.gameObject.Add<CurrenyUi>(c => { c.currencyText = text; c.shouldUseAbbrevation = true; });
-            return text;
+            var bar = Ui(name, parent);
+            Button("CoinsButton", bar.transform, target, "OnCoinsIcon");
+            var text = Build.Text("CoinsText", bar.transform);
+            text.gameObject.Add<CurrenyUi>(c => c.currencyText = text);
+            return bar;
         }
 
-        /// <summary>A 3D character on the canvas: an Animator on the root, the body (shorts, skin,
-        /// shirt materials) on a child.</summary>
-        public static GameObject Character(string name, Transform parent, Vector3 position, float scale, out SkinnedMeshRenderer body)
+        /// <summary>The Facebook, Instagram and Rate buttons, wired to target's handlers of those names.</summary>
+        public static void SocialButtons(Transform parent, Object target)
         {
-            var go = Build.Go(name, parent);
-            go.transform.localPosition = position;
-            go.transform.localScale = new Vector3(scale, scale, scale);
-            go.Add<Animator>();
-            body = Build.Body(Build.Go(name + "Body", go.transform));
-            return go;
+            Button("FacebookButton", parent, target, "OnFacebookButton");
+            Button("InstagramButton", parent, target, "OnInstagramButton");
+            Button("RateButton", parent, target, "OnRateButton");
+        }
+
+        /// <summary>The no-coins popup (inactive): watch a video for coins (target.OnWatchAd) or open
+        /// the store (target.OnCoinsIcon).</summary>
+        public static GameObject NoCoinsPopup(Transform parent, Object target)
+        {
+            var popup = Ui("CoinsPop", parent, false);
+            popup.Add<NoCoinsScreen>();
+            Build.Text("NoCoinsMessage", popup.transform, "Not enough coins!");
+            Button("WatchAdButton", popup.transform, target, "OnWatchAd");
+            Button("StoreButton", popup.transform, target, "OnCoinsIcon");
+            return popup;
         }
 
         /// <summary>Sets a private [SerializeField] field, as the inspector does.</summary>
@@ -70,21 +77,17 @@ namespace Example
         public static SettingsScript Settings(GameObject panel)
         {
             var settings = panel.Add<SettingsScript>();
-            Caption("Settings", panel.transform, "Settings");
             var buttons = Ui("ButtonsPanel", panel.transform);
-            var sound = Button("SoundButton", buttons.transform, "Sound", settings, "OnSoundButton");
-            var soundText = Build.Text("SoundState", sound.transform, "ON");
-            var vibrate = Button("VibrateButton", buttons.transform, "Vibration", settings, "OnVibrateButton");
-            var vibrateText = Build.Text("VibrationState", vibrate.transform, "ON");
-            Button("CreditsButton", buttons.transform, "Credits", settings, "OnCreditsButton");
-            Button("FacebookButton", buttons.transform, "Facebook", settings, "OnFacebookButton");
-            Button("InstagramButton", buttons.transform, "Instagram", settings, "OnInstagramButton");
-            Button("RateButton", buttons.transform, "Rate us", settings, "OnRateButton");
+            var sound = Button("SoundButton", buttons.transform, settings, "OnSoundButton");
+            var soundText = Build.Text("SoundState", sound.transform);
+            var vibrate = Button("VibrateButton", buttons.transform, settings, "OnVibrateButton");
+            var vibrateText = Build.Text("VibrationState", vibrate.transform);
+            Button("CreditsButton", buttons.transform, settings, "OnCreditsButton");
+            SocialButtons(buttons.transform, settings);
 
             var credits = Ui("CreditsPanel", panel.transform, false);
-            credits.Add<CreditsScreen>();
             Build.Text("CreditsText", credits.transform, "Game design, art, code and sound: the team. Thanks for playing!");
-            Button("CreditsCloseButton", credits.transform, "X", settings, "OnCreditsCrossButton");
+            Button("CreditsCloseButton", credits.transform, settings, "OnCreditsCrossButton");
 
             settings.CreditsPanel = credits;
             settings.ButtonsPanel = buttons;

@@ -17,14 +17,10 @@ namespace Example
             var hud = root.Add<HUD>();
             var elements = root.Add<HudElements>();
             var t = root.transform;
-            var filler = Build.Image("Filler", t);
-            var score = Build.Text("ScoreText", t, "0");
-            var gemBar = CanvasKit.Ui("GemBar", t);
-            Build.Image("GemIcon", gemBar.transform);
-            var gems = Build.Text("GemText", gemBar.transform, "0");
-            var coins = CanvasKit.Ui("CoinsBar", t);
-            CanvasKit.Coins(coins.transform, elements, "OnCoinsIcon");
-            CanvasKit.Button("SettingsButton", t, "Settings", elements, "OnSettingsButton");
+            var score = Build.Text("ScoreText", t);
+            var gems = Build.Text("GemText", t, "0");
+            CanvasKit.Coins(t, elements);
+            CanvasKit.Button("SettingsButton", t, elements, "OnSettingsButton");
             // "GO!" and "Ready" pop in from nothing and shrink away again.
             var go = Build.Text("GoText", t);
             go.transform.localScale = Vector3.zero;
@@ -32,13 +28,10 @@ namespace Example
             {
                 g.GoRectTransform = (RectTransform)go.transform;
                 g.MoveInValue = new Vector2(1, 1);
-                g.MoveOutValue = Vector2.zero;
                 g.Delay = 0.6f;
                 g.TweenTime = 0.3f;
-                g.GoTweenType = LeanTweenType.linear;
             });
             hud.goTextScript = goText;
-            hud.fillerImage = filler;
             hud.gemText = gems;
             hud.ScoreText = score;
             return root;
@@ -63,41 +56,30 @@ namespace Example
             var playerShirt = Build.Image("PlayerShirt", shirts.transform);
             var opponentShirt = Build.Image("OpponentShirt", shirts.transform);
 
-            var coinsWon = CanvasKit.Ui("CoinsWon", t);
-            CanvasKit.Caption("CoinsWon", coinsWon.transform, "Coins won");
-            var coinsPlaceHolder = Build.Text("CoinsPlaceHolder", coinsWon.transform, "0");
+            var coinsPlaceHolder = Build.Text("CoinsPlaceHolder", t);
             var placeHolderImage = Build.Image("PlaceHolderImage", t).gameObject;
             var doubleText = Build.Text("DoubleYourWiningText", t, "Double your winnings!").gameObject;
-            var boost = CanvasKit.Button("BoostButton", t, "x2", screen, "OnBoostButton");
-            var continueButton = CanvasKit.Button("ContinueButton", t, "Continue", screen, "OnContinue").gameObject;
-            CanvasKit.Button("PlayAgainButton", t, "Play again", screen, "PlayAgain");
-            CanvasKit.Button("OkayButton", t, "Menu", screen, "OnOkayButton");
-            CanvasKit.Button("MissionsButton", t, "Missions", screen, "OnMissionButton");
-            CanvasKit.Button("ShopButton", t, "Balls", screen, "OnItemStoreButton");
-            CanvasKit.Button("LeaderboardButton", t, "Leaderboard", screen, "OnLeaderboardButton");
-            CanvasKit.Button("FacebookButton", t, "Facebook", screen, "OnFacebookButton");
-            CanvasKit.Button("InstagramButton", t, "Instagram", screen, "OnInstagramButton");
-            CanvasKit.Button("RateButton", t, "Rate us", screen, "OnRateButton");
-            var coinsBar = CanvasKit.Ui("CoinsBar", t);
-            var totalCoins = CanvasKit.Coins(coinsBar.transform, screen, "OnCoinsIcon", "TotalCoinsPlaceHolder");
+            var boost = CanvasKit.Button("BoostButton", t, screen, "OnBoostButton");
+            var continueButton = CanvasKit.Button("ContinueButton", t, screen, "OnContinue").gameObject;
+            CanvasKit.Button("PlayAgainButton", t, screen, "PlayAgain");
+            CanvasKit.Button("OkayButton", t, screen, "OnOkayButton");
+            CanvasKit.Button("MissionsButton", t, screen, "OnMissionButton");
+            CanvasKit.Button("ShopButton", t, screen, "OnItemStoreButton");
+            CanvasKit.SocialButtons(t, screen);
+            CanvasKit.Coins(t, screen);
 
-            var player = CanvasKit.Character("PlayerCharacter", t, new Vector3(-300, 100, -300), 333, out _);
-            player.Add<MenuCharactersHandler>(m => { m.isOpponent = false; m.isMenuCharacter = true; m.availableSkins = CanvasKit.Skins; });
+            var player = Build.Character("PlayerCharacter", t);
+            player.Add<MenuCharactersHandler>(m => m.isOpponent = false);
             var anims = player.Add<LooseScreenCharacterAnimationsHandler>();
 
             var nativeShare = Build.Image("NativeShareImage", t, false).gameObject;
             var screenShot = CanvasKit.Ui("ScreenShotPanel", t, false);
-            Build.Image("ScreenShot", screenShot.transform);
 
             var nativeAdParent = CanvasKit.Ui("NativeAdParent", t, false);
             var nativeAdImage = Build.Image("NativeAdImage", nativeAdParent.transform);
-            CanvasKit.Button("NativeAdCloseButton", nativeAdParent.transform, "X", screen, "OnNativeAdCloseButton");
+            CanvasKit.Button("NativeAdCloseButton", nativeAdParent.transform, screen, "OnNativeAdCloseButton");
 
-            var coinsPop = CanvasKit.Ui("CoinsPop", t, false);
-            coinsPop.Add<NoCoinsScreen>();
-            Build.Text("NoCoinsMessage", coinsPop.transform, "Not enough coins!");
-            CanvasKit.Button("WatchAdButton", coinsPop.transform, "Watch a video for +" + Constants.CoinRewardForAds, screen, "OnWatchAd");
-            CanvasKit.Button("StoreButton", coinsPop.transform, "Get coins", screen, "OnCoinsIcon");
+            var coinsPop = CanvasKit.NoCoinsPopup(t, screen);
 
             screen.WinScreenSfx = Build.Clip("WinScreen", 2f);
             screen.DoubleYourWiningText = doubleText;
@@ -105,7 +87,6 @@ namespace Example
             screen.OponentShirt = opponentShirt;
             screen.BoostButon = boost;
             screen.CoinsPlaceHolder = coinsPlaceHolder;
-            screen.TotalCoinsPlaceHolder = totalCoins;
             screen.BoostButton = boost.gameObject;
             screen.ContinueButton = continueButton;
             screen.PlaceHolderImage = placeHolderImage;
@@ -123,7 +104,6 @@ namespace Example
             screen.WinMessage = Build.Sprite("YouWin");
             screen.LoseMessage = Build.Sprite("YouLose");
             screen.DrawMessage = Build.Sprite("Draw");
-            screen.BestGoals = Build.Sprite("BestGoals");
             screen.BestTime = Build.Sprite("BestTime");
             screen.CoinsPop = coinsPop;
             screen.CharAnimHandler = anims;
@@ -138,10 +118,8 @@ namespace Example
             // The bar's back button closes this panel (back to where it was opened from).
             var bar = root.Add<HudElements>();
             var t = root.transform;
-            CanvasKit.Caption("Missions", t, "Missions");
-            CanvasKit.Button("BackButton", t, "Back", bar, "OnBackButton");
-            var coinsBar = CanvasKit.Ui("CoinsBar", t);
-            CanvasKit.Coins(coinsBar.transform, missions, "OnCoinsIcon");
+            CanvasKit.Button("BackButton", t, bar, "OnBackButton");
+            CanvasKit.Coins(t, missions);
 
             var data = new List<Mission>
             {
@@ -206,9 +184,8 @@ namespace Example
             var root = CanvasKit.Panel("Settings");
             var settings = CanvasKit.Settings(root);
             var bar = root.Add<HudElements>();
-            CanvasKit.Button("BackButton", root.transform, "Back", bar, "OnBackButton");
-            var coinsBar = CanvasKit.Ui("CoinsBar", root.transform);
-            CanvasKit.Coins(coinsBar.transform, settings, "OnCoinsIcon");
+            CanvasKit.Button("BackButton", root.transform, bar, "OnBackButton");
+            CanvasKit.Coins(root.transform, settings);
             return root;
         }
 
@@ -219,13 +196,11 @@ namespace Example
             var root = CanvasKit.Panel("Shop");
             var shop = root.Add<Shop>();
             var balls = root.Add<FootballsShopHandler>();
-            var source = root.Add<AudioSource>(s => s.playOnAwake = false);
+            var source = root.Add<AudioSource>();
             var t = root.transform;
-            CanvasKit.Caption("Shop", t, "Balls");
-            CanvasKit.Button("BackButton", t, "Back", shop, "OnBackButton");
-            var coinsBar = CanvasKit.Ui("CoinsBar", t);
-            CanvasKit.Coins(coinsBar.transform, shop, "OnCoinsIcon");
-            var counter = Build.Text("UnlockedCount", t, "0/" + BallCount);
+            CanvasKit.Button("BackButton", t, shop, "OnBackButton");
+            CanvasKit.Coins(t, shop);
+            var counter = Build.Text("UnlockedCount", t);
 
             var scroll = CanvasKit.Ui("ScrollView", t);
             var viewport = CanvasKit.Ui("Viewport", scroll.transform);
@@ -234,37 +209,33 @@ namespace Example
             {
                 s.viewport = (RectTransform)viewport.transform;
                 s.content = (RectTransform)content.transform;
-                s.verticalNormalizedPosition = 1;
             });
             var tiles = new List<ShopItem>();
             for (int i = 0; i < BallCount; i++)
             {
                 string name = "Ball" + (i + 1);
-                var tile = Build.Button(name, content.transform, name);
+                var tile = Build.Button(name, content.transform);
                 tile.transform.localPosition = new Vector3(-150 + 300 * (i % 2), -300 * (i / 2), 0);
                 var state = Build.Image(name + "State", tile.transform);
-                var item = Build.Image(name + "Image", tile.transform);
                 var selection = Build.Image(name + "Selection", tile.transform);
                 int index = i;
                 var shopItem = tile.gameObject.Add<ShopItem>(s =>
                 {
                     s.shopPanel = balls;
                     s.StateImage = state;
-                    s.ItemImage = item;
                     s.ItemSelection = selection;
                     s.myIndex = index;
-                    s.isWatchToUnlock = false;
                 });
                 tiles.Add(shopItem);
             }
 
             // Buying takes the "not enough coins" message as its argument; the message pops up and
             // hides itself.
-            var random = Build.Button("BuyRandomButton", t, "Random ball");
+            var random = Build.Button("BuyRandomButton", t);
             var randomPrice = Build.Text("RandomBuyPrice", random.transform);
-            var direct = Build.Button("DirectBuyButton", t, "Buy ball", false);
+            var direct = Build.Button("DirectBuyButton", t, false);
             var directPrice = Build.Text("DirectBuyPrice", direct.transform);
-            var watch = CanvasKit.Button("WatchVideoButton", t, "Watch a video", shop, "OnWatchAdForCoins");
+            var watch = CanvasKit.Button("WatchVideoButton", t, shop, "OnWatchAdForCoins");
             var watchReward = Build.Text("WatchAdReward", watch.transform);
             var notEnough = Build.Text("NotEnoughMessage", t, "Not enough coins!", false);
             notEnough.gameObject.Add<ScaleTween>(s =>
@@ -280,22 +251,16 @@ namespace Example
 
             balls.LockedSprite = Build.Sprite("BallLocked");
             balls.UnlockedSprite = Build.Sprite("BallUnlocked");
-            balls.ItemSelectionBorderSprite = Build.Sprite("BallSelectionBorder");
-            balls.CurrentBallSprite = Build.Sprite("BallCurrent");
             balls.lockedColor = new Color(0.5f, 0.5f, 0.5f);
             balls.UnlockedColor = new Color(0, 1, 0);
-            balls.watchAdButton = watch.gameObject;
             balls.directBuyButton = direct.gameObject;
-            balls.DirectBuyButton = direct.gameObject;
             balls.Balls = tiles;
 
-            shop.contentPanel = (RectTransform)content.transform;
             shop.Scroller = scroller;
             shop.footBallShopHandler = balls;
             shop.footballSource = source;
             shop.ItemUnlockedSfx = Build.Clip("ItemUnlocked", 0.5f);
             shop.BuyRandomButton = random.gameObject;
-            shop.WatchVideoButton = watch.gameObject;
             shop.totalUnlockedItemsText = counter;
             shop.DirectBuyCurrencyText = directPrice;
             shop.RandomBuyCurrencyText = randomPrice;
@@ -310,50 +275,47 @@ namespace Example
             var root = CanvasKit.Panel("Store");
             var store = root.Add<Store>();
             var t = root.transform;
-            CanvasKit.Caption("Store", t, "Store");
-            CanvasKit.Button("BackButton", t, "Back", store, "OnBackButton");
-            var coinsBar = CanvasKit.Ui("CoinsBar", t);
-            CanvasKit.Coins(coinsBar.transform, store, "OnCoinsIcon");
+            CanvasKit.Button("BackButton", t, store, "OnBackButton");
+            CanvasKit.Coins(t, store);
 
             // Each product is bought with Store.OnIAP(index), index in the IAPManager's list.
-            Text Product(string name, string label, string price, out Text amount)
+            Text Product(string name, string price, out Text amount)
             {
-                var button = Build.Button(name, t, label);
+                var button = Build.Button(name, t);
                 amount = Build.Text(name + "Coins", button.transform);
                 return Build.Text(name + "Price", button.transform, price);
             }
-            var price1 = Product("Bundle1", "Coins", "$0.99", out var coins1);
-            var price2 = Product("Bundle2", "Coins", "$1.99", out var coins2);
-            var price3 = Product("Bundle3", "Coins", "$3.99", out var coins3);
-            var removeAds = Build.Button("RemoveAds", t, "Remove ads");
+            var price1 = Product("Bundle1", "$0.99", out var coins1);
+            var price2 = Product("Bundle2", "$1.99", out var coins2);
+            var price3 = Product("Bundle3", "$3.99", out var coins3);
+            var removeAds = Build.Button("RemoveAds", t);
             var price4 = Build.Text("RemoveAdsPrice", removeAds.transform, "$2.99");
-            var restore = CanvasKit.Button("RestoreButton", t, "Restore purchases", store, "OnRestore").gameObject;
+            var restore = CanvasKit.Button("RestoreButton", t, store, "OnRestore").gameObject;
 
             // Free coins: a video, and once each the social links.
             var free = CanvasKit.Ui("FreeCoins", t);
-            var watch = CanvasKit.Button("WatchAdButton", free.transform, "Watch a video: +" + Constants.CoinRewardForAds);
+            var watch = CanvasKit.Button("WatchAdButton", free.transform);
             var watcher = watch.gameObject.Add<WatchAdForCurrency>();
             watch.onClick.AddPersistentListener(watcher, "OnWatchAdForCoins");
-            void Social(string name, string label, string method, int reward, System.Func<GameObject, Component> script)
+            void Social(string name, string method, int reward, System.Func<GameObject, Component> script)
             {
-                var button = CanvasKit.Button(name, free.transform, label, store, method);
+                var button = CanvasKit.Button(name, free.transform, store, method);
                 var gems = Build.Text(name + "Reward", button.transform, "+" + reward).gameObject;
                 var gem = Build.Image(name + "Coin", button.transform).gameObject;
-                var barImage = Build.Image(name + "Bar", button.transform).gameObject;
                 switch (script(button.gameObject))
                 {
-                    case FacebookButtonScript f: f.GemsText = gems; f.GemImage = gem; f.Bar = barImage; f.GemsValue = reward; break;
-                    case InstagramButtonScript i: i.GemsText = gems; i.GemImage = gem; i.Bar = barImage; i.GemsValue = reward; break;
-                    case RateUsButtonScript r: r.GemsText = gems; r.GemImage = gem; r.Bar = barImage; r.GemsValue = reward; break;
+                    case FacebookButtonScript f: f.GemsText = gems; f.GemImage = gem; break;
+                    case InstagramButtonScript i: i.GemsText = gems; i.GemImage = gem; break;
+                    case RateUsButtonScript r: r.GemsText = gems; r.GemImage = gem; break;
                 }
             }
-            Social("FacebookButton", "Facebook", "OnFacebookButton", Constants.FacbookSharingCurrencyReward, g => g.Add<FacebookButtonScript>());
-            Social("InstagramButton", "Instagram", "OnInstagramButton", Constants.InstagramSharingCurrenryReward, g => g.Add<InstagramButtonScript>());
-            Social("RateUsButton", "Rate us", "OnRateButton", Constants.RateUsCurrencyReward, g => g.Add<RateUsButtonScript>());
+            Social("FacebookButton", "OnFacebookButton", Constants.FacbookSharingCurrencyReward, g => g.Add<FacebookButtonScript>());
+            Social("InstagramButton", "OnInstagramButton", Constants.InstagramSharingCurrenryReward, g => g.Add<InstagramButtonScript>());
+            Social("RateUsButton", "OnRateButton", Constants.RateUsCurrencyReward, g => g.Add<RateUsButtonScript>());
 
             var success = CanvasKit.Ui("SuccessPop", t, false);
             var successText = Build.Text("CoinsSuccessDisplayText", success.transform);
-            CanvasKit.Button("OkayButton", success.transform, "OK", store, "OnOkayButton");
+            CanvasKit.Button("OkayButton", success.transform, store, "OnOkayButton");
 
             store.IOSRestoreButton = restore;
             store.SuccessPop = success;
@@ -374,9 +336,7 @@ namespace Example
             var t = root.transform;
             var shoot = Build.Text("ShootImage", t, "Swipe to shoot!").gameObject;
             var straight = Build.Image("StraightFlicker", t, false);
-            straight.fillAmount = 0;
             var curve = Build.Image("CurveFlicker", t, false);
-            curve.fillAmount = 0;
             var hand = Build.Image("Hand", t, false).gameObject;
             hand.transform.localPosition = new Vector3(0, -600, 0);
             Transform Target(string name, float x, float y)
@@ -406,13 +366,9 @@ namespace Example
             var reward = root.Add<RewardScreen>();
             var closer = root.Add<DisableObject>();
             var t = root.transform;
-            CanvasKit.Caption("Reward", t, "Reward!");
-            Build.Image("CoinIcon", t);
             var coins = Build.Text("CoinsText", t);
-            CanvasKit.Button("OkayButton", t, "OK", closer, "DisableThisObject");
+            CanvasKit.Button("OkayButton", t, closer, "DisableThisObject");
             reward.CoinsText = coins;
-            reward.sfx = Build.Clip("Reward", 1f);
-            reward.RewardValue = 200;
             return root;
         }
 
@@ -423,11 +379,8 @@ namespace Example
             var notifier = root.Add<MissionNotifier>();
             var box = Build.Image("Notifier", root.transform);
             box.transform.localPosition = new Vector3(0, 1200, 0);
-            CanvasKit.Caption("MissionDone", box.transform, "Mission complete!");
             var description = Build.Text("Description", box.transform);
-            Build.Image("GemIcon", box.transform);
             var gems = Build.Text("NoOfGemsText", box.transform);
-            notifier.NotifierTweenType = LeanTweenType.linear;
             notifier.notifier = (RectTransform)box.transform;
             notifier.MoveInValue = 800;
             notifier.MoveOutValue = 1200;

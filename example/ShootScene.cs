@@ -24,27 +24,23 @@ namespace Example
         public static void BuildShoot()
         {
             // ---- camera ----
-            var camera = Build.Go("Main Camera", null, "MainCamera").Add<Camera>();
+            var camera = Build.Go("Main Camera").Add<Camera>();
             camera.transform.position = new Vector3(0, 1.2f, -4);
 
             var gameplay = Build.Go("Gameplay");
 
-            // ---- environment: pitch, goal, stadium ----
+            // ---- environment: the goal (GoalDetermine's frame is 7.32 x 2.44 by default) ----
             var environment = Build.Go("Environment", gameplay.transform);
-            Build.Go("Pitch", environment.transform, "Ground").Add<MeshRenderer>(r => r.sharedMaterials = new[] { Build.Material("Grass") });
-            Build.Go("Stadium", environment.transform).Add<MeshRenderer>(r => r.sharedMaterials = new[] { Build.Material("Stands") });
             var goalGo = Build.Go("Goal", environment.transform);
             goalGo.transform.position = new Vector3(0, 0, 20);
-            var goal = goalGo.Add<GoalDetermine>(g => { g.width = 7.32f; g.height = 2.44f; });
+            var goal = goalGo.Add<GoalDetermine>();
             Solid("LeftPost", goalGo.transform, "Pole", new Vector3(-3.66f, 1.22f, 0), new Vector3(0.2f, 2.44f, 0.2f));
             Solid("RightPost", goalGo.transform, "Pole", new Vector3(3.66f, 1.22f, 0), new Vector3(0.2f, 2.44f, 0.2f));
             Solid("Crossbar", goalGo.transform, "Pole", new Vector3(0, 2.44f, 0), new Vector3(7.52f, 0.2f, 0.2f));
             Solid("Net", goalGo.transform, "Net", new Vector3(0, 1.22f, 1.2f), new Vector3(7.32f, 2.44f, 1.6f));
             Solid("Wall", environment.transform, "Wall", new Vector3(0, 3, 32), new Vector3(60, 6, 1));
             var goalSuccessParticles = Build.Go("GoalSuccessParticles", goalGo.transform);
-            goalSuccessParticles.transform.localPosition = new Vector3(0, 1.22f, 0.5f);
             var rain = Build.Go("RainParticle", gameplay.transform, null, false);
-            rain.transform.position = new Vector3(0, 10, 10);
 
             // ---- the ball and where it stands ----
             var ballAssets = Build.Go("BallAssets", gameplay.transform);
@@ -60,13 +56,12 @@ namespace Example
             var ball = Build.Go("Ball", ballAssets.transform, "Player");
             ball.transform.position = positions[4].position;
             ball.Add<Collider>(c => c.size = new Vector3(0.3f, 0.3f, 0.3f));
-            ball.Add<Rigidbody>();
             ball.Add<MeshRenderer>(r => r.sharedMaterials = new[] { Build.Material("Ball") });
-            var ballTextures = new Texture[12];
+            var ballTextures = new Texture[10];
             for (int i = 0; i < ballTextures.Length; i++) ballTextures[i] = Build.Texture("Ball" + i);
-            ball.Add<BallTexturesHandler>(b => { b.AvailableBalls = ballTextures; b.defaultTexture = ballTextures[0]; });
+            ball.Add<BallTexturesHandler>(b => b.AvailableBalls = ballTextures);
             ball.Add<Shoot>(s => s.goal = goal);
-            var kickSource = ball.Add<AudioSource>(s => s.playOnAwake = false);
+            var kickSource = ball.Add<AudioSource>();
             ball.Add<KickAudio>(k =>
             {
                 k.kickSfx = new[] { Build.Clip("Kick1", 0.3f), Build.Clip("Kick2", 0.3f) };
@@ -77,7 +72,6 @@ namespace Example
                 k.particleForPoleHit = Prefabs.PoleHitParticle;
             });
             var fireParticles = Build.Go("FireParticles", ball.transform);
-            fireParticles.Add<FireBallSoundEffect>(f => f.fireballsfx = Build.Clip("FireBall", 1));
             var normalParticles = Build.Go("NormalParticles", ball.transform);
             var ballEffectGo = Build.Go("BallEffect", ball.transform);
             var ballEffectAnimator = ballEffectGo.Add<Animator>();
@@ -89,15 +83,15 @@ namespace Example
             });
 
             // ---- the HUD canvas (HUDManager starts inactive: GameplayReferences.Start turns it on) ----
-            var hudCanvas = Build.Ui("CanvasHUD", null).Add<Canvas>(c => c.worldCamera = camera);
+            var hudCanvas = Build.Ui("CanvasHUD", null);
             var goalAnimations = Build.Ui("GoalAnimations", hudCanvas.transform);
             var hudGo = Build.Ui("HUDManager", hudCanvas.transform, null, false);
             var hud = hudGo.AddComponent<HUDManager>();
 
-            var timerText = Build.Text("Timer", hudGo.transform, "90");
+            var timerText = Build.Text("Timer", hudGo.transform);
             var timerGo = timerText.gameObject;
             var timerScale = Pulse(timerGo, 1.3f, 0.25f);
-            timerGo.Add<AudioSource>(s => { s.playOnAwake = false; s.loop = true; s.clip = Build.Clip("Countdown", 1); });
+            timerGo.Add<AudioSource>(s => { s.loop = true; s.clip = Build.Clip("Countdown", 1); });
             var timer = timerGo.Add<HudTimer>(t =>
             {
                 t.InvertTimer = true;
@@ -109,7 +103,6 @@ namespace Example
             });
 
             var goalsText = Build.Text("GoalsCounter", hudGo.transform, "0");
-            goalsText.gameObject.Add<HudGoalsCounter>();
             var coinsText = Build.Text("CoinsCounter", hudGo.transform, "0");
             var coinIcon = Build.Image("CoinIcon", hudGo.transform);
             coinIcon.transform.localPosition = new Vector3(-440, 860, 0);
@@ -123,43 +116,30 @@ namespace Example
             var threeStar = Build.Image("ThreeStar", scoreBar.transform).gameObject.Add<Animator>();
 
             var multiplierGo = Build.Ui("MultiplierText", hudGo.transform, null, false);
-            var multiplierText = multiplierGo.Add<Text>(t => t.text = "+1");
+            var multiplierText = multiplierGo.Add<Text>();
             var multiplier = multiplierGo.Add<MultiplierTweening>(m =>
             {
                 m.PosiitionToMove = coinIcon.transform;
-                m.TimeToMove = 1f;
                 m.coinsTweenObject = coinScale;
                 m.MultiplierText = multiplierText;
                 m.cam = camera;
             });
 
-            var goalText = PoppingText("GoalText", hudGo.transform, "GOAL!", 1f);
-            var kickOffText = PoppingText("KickOffText", hudGo.transform, "KICK OFF!", 1f);
+            var goalText = Pop(Build.Text("GoalText", hudGo.transform, "GOAL!", false).gameObject, 0.3f);
+            var kickOffText = Pop(Build.Text("KickOffText", hudGo.transform, "KICK OFF!", false).gameObject, 0.3f);
 
             // The hand over the ball, shown when the ball is placed for the next kick.
-            var hover = Build.Image("Hover", hudGo.transform, false).gameObject;
+            var hover = Pop(Build.Image("Hover", hudGo.transform, false).gameObject, 0.5f);
             hover.Add<PositionInTwoD>(p => { p.cam = camera; p.ball = ball.transform; });
-            hover.Add<HandTaps>(h => h.handTweenTime = 0.5f);
-            hover.Add<ScaleSizeAnim>(s =>
-            {
-                s.isAttachedWithTarget = true;
-                s.scaleVectorUp = new Vector3(1.2f, 1.2f, 1.2f);
-                s.scaleVectorDown = Vector3.one;
-                s.timeToScale = 0.5f;
-                s.shouldDisable = true;
-                s.delayForReset = 1f;
-            });
 
-            CanvasKit.Button("PauseButton", hudGo.transform, "Pause", hud, "OnPauseButton");
+            CanvasKit.Button("PauseButton", hudGo.transform, hud, "OnPauseButton");
             var pauseGo = Build.Ui("PauseScreen", hudGo.transform, null, false);
-            Build.Text("PauseTitle", pauseGo.transform, "Paused");
-            CanvasKit.Button("ResumeButton", pauseGo.transform, "Resume", hud, "OnResumeButton");
-            var restart = CanvasKit.Button("RestartButton", pauseGo.transform, "Restart", hud, "OnRestartButton");
-            CanvasKit.Button("MainMenuButton", pauseGo.transform, "Main menu", hud, "OnMainMenuButton");
+            CanvasKit.Button("ResumeButton", pauseGo.transform, hud, "OnResumeButton");
+            var restart = CanvasKit.Button("RestartButton", pauseGo.transform, hud, "OnRestartButton");
+            CanvasKit.Button("MainMenuButton", pauseGo.transform, hud, "OnMainMenuButton");
             pauseGo.Add<PauseScreen>(p => p.RestartButton = restart);
 
             hud.Timer = timer;
-            hud.SceneToLoadOnReplay = "ShootScene";
             hud.GoalsCounterText = goalsText;
             hud.CoinsCounterText = coinsText;
             hud.PauseScreen = pauseGo;
@@ -174,14 +154,10 @@ namespace Example
             hud.KickOffText = kickOffText;
             hud.KickOffSfx = Build.Clip("KickOffWhistle", 1.5f);
             hud.ExtraTimeSfx = Build.Clip("ExtraTime", 0.5f);
-            hud.BarValuePerGoal = 0.1f;
-            hud.MaxBarValue = 1f;
 
             // ---- the kick kit's canvases ----
-            var canvasControl = Build.Ui("CanvasControl", null).Add<Canvas>(c => c.worldCamera = camera).gameObject;
-            Build.Image("SwipeArea", canvasControl.transform);
-            var canvasDebug = Build.Ui("CanvasDebug", null).Add<Canvas>(c => c.worldCamera = camera).gameObject;
-            Build.Text("DebugInfo", canvasDebug.transform);
+            var canvasControl = Build.Ui("CanvasControl", null);
+            var canvasDebug = Build.Ui("CanvasDebug", null);
 
             // ---- fire ball effects, game state ----
             var fireBall = ball.Add<BallFireParticlesHandler>(f =>
@@ -193,7 +169,6 @@ namespace Example
             });
             var gameStateGo = Build.Go("GameState", gameplay.transform);
             var winParticles = Build.Go("WinScreenParticles", camera.transform);
-            winParticles.transform.localPosition = new Vector3(0, 0, 3);
             var gameState = gameStateGo.Add<GameStateManager>(g =>
             {
                 g.PercentageValueForLose = 0.3f;
@@ -201,7 +176,6 @@ namespace Example
                 g.PercentageValueForWin = 0.9f;
                 g.WinScreenParticles = winParticles;
                 g.GoalSuccessParticles = goalSuccessParticles;
-                g.DelayToShowLoseScreen = 2f;
             });
             var ballPositions = positionsGo.Add<BallRandomPositionsManager>(b =>
             {
@@ -212,7 +186,7 @@ namespace Example
 
             // ---- audience ----
             var audience = Build.Go("Audience", gameplay.transform);
-            var crowd = audience.Add<AudioSource>(s => { s.loop = true; s.playOnAwake = false; });
+            var crowd = audience.Add<AudioSource>(s => s.loop = true);
             audience.Add<AudienceAudio>(a =>
             {
                 a._audioSource = crowd;
@@ -223,21 +197,18 @@ namespace Example
             for (int i = 0; i < 6; i++)
             {
                 bool away = i >= 3;
-                var fan = Character((away ? "AwayFan" : "HomeFan") + (i % 3 + 1), audience.transform, new Vector3(away ? 14 : -14, 2 + i % 3, 8 + 4 * (i % 3)));
+                var fan = Build.Character((away ? "AwayFan" : "HomeFan") + (i % 3 + 1), audience.transform);
                 fan.Add<AudienceHandler>(a => { a.isOpponent = away; a.availableSkins = fanSkins; a.availableShirts = fanShirts; });
             }
 
             // ---- players: the goalkeeper and both teams (decoration: no colliders) ----
             var players = Build.Go("Players", gameplay.transform);
-            Character("GoalKeeper", players.transform, new Vector3(0, 0, 20.3f)).Add<GoalKeeperHandler>(g => g.isOpponent = true);
-            var kitSkins = CanvasKit.Skins;
-            var kitShirts = CanvasKit.Shirts;
-            var spots = new[] { new Vector3(-9, 0, -1), new Vector3(9, 0, -1), new Vector3(-10, 0, 15), new Vector3(10, 0, 15) };
-            for (int i = 0; i < spots.Length; i++)
+            Build.Character("GoalKeeper", players.transform).Add<GoalKeeperHandler>();
+            for (int i = 0; i < 4; i++)
             {
                 bool away = i >= 2;
-                Character((away ? "AwayPlayer" : "HomePlayer") + (i % 2 + 1), players.transform, spots[i])
-                    .Add<PlayerKitHandler>(p => { p.isOpponent = away; p.availableSkins = kitSkins; p.availableShirts = kitShirts; });
+                Build.Character((away ? "AwayPlayer" : "HomePlayer") + (i % 2 + 1), players.transform)
+                    .Add<PlayerKitHandler>(p => p.isOpponent = away);
             }
 
             // ---- the match manager: GameplayReferences with ObstacleManager on the same object, a child of "Gameplay" ----
@@ -250,10 +221,10 @@ namespace Example
                 layers.Add(layer.transform);
             }
             var references = manager.Add<GameplayReferences>();
-            var obstacles = manager.Add<ObstacleManager>(o =>
+            manager.Add<ObstacleManager>(o =>
             {
                 var list = new List<Obstacle>();
-                foreach (var prefab in Prefabs.Obstacles) list.Add(new Obstacle { prefab = prefab, canMove = true });
+                foreach (var prefab in Prefabs.Obstacles) list.Add(new Obstacle { prefab = prefab });
                 o.Obstacles = list.ToArray();
                 o.PositionsLayers = layers;
             });
@@ -261,7 +232,6 @@ namespace Example
             references.ballRandomPositionManager = ballPositions;
             references.gamestatemanager = gameState;
             references.hudmanager = hud;
-            references.obstaclemanager = obstacles;
             references.Ball = ball.transform;
             references.Environment = environment;
             references.BallAssets = ballAssets;
@@ -293,31 +263,20 @@ namespace Example
             s.delayForReset = 0.1f;
         });
 
-        /// <summary>A text that pops up when turned on and turns itself off again after a while.</summary>
-        static GameObject PoppingText(string name, Transform parent, string text, float shownFor)
+        /// <summary>A pop its object plays when turned on: it grows from its normal size over the given
+        /// time and turns itself off a second later.</summary>
+        static GameObject Pop(GameObject go, float time)
         {
-            var go = Build.Text(name, parent, text, false).gameObject;
             go.Add<ScaleSizeAnim>(s =>
             {
                 s.isAttachedWithTarget = true;
                 s.scaleVectorUp = new Vector3(1.2f, 1.2f, 1.2f);
                 s.scaleVectorDown = Vector3.one;
-                s.timeToScale = 0.3f;
+                s.timeToScale = time;
                 s.ResetScaleOnStart = true;
                 s.shouldDisable = true;
-                s.delayForReset = shownFor;
+                s.delayForReset = 1f;
             });
-            return go;
-        }
-
-        /// <summary>A person: a root for the script, and a model child with an Animator and the kit's body.</summary>
-        static GameObject Character(string name, Transform parent, Vector3 position)
-        {
-            var go = Build.Go(name, parent);
-            go.transform.position = position;
-            var model = Build.Go(name + "Model", go.transform);
-            model.Add<Animator>();
-            Build.Body(model);
             return go;
         }
     }
@@ -349,7 +308,6 @@ namespace Example
         {
             var root = Engine.Prefab(name);
             var rootAnimator = type == ObstacleScript.ObstacleType.SingleChar ? root.Add<Animator>() : null;
-            var skins = new[] { Build.Texture("DefenderSkinLight"), Build.Texture("DefenderSkinTan"), Build.Texture("DefenderSkinDark") };
             var chars = new List<GameObject>();
             foreach (float x in xs)
             {
@@ -358,10 +316,10 @@ namespace Example
                 var own = c.Add<Animator>();
                 Build.Body(c);
                 c.Add<Collider>(col => col.size = new Vector3(1, 2, 0.5f));
-                c.Add<AudioSource>(s => { s.playOnAwake = false; s.clip = Build.Clip("DefenderHit", 0.5f); });
+                c.Add<AudioSource>(s => s.clip = Build.Clip("DefenderHit", 0.5f));
                 c.Add<ObstacleHit>(h => h.ParentAnimator = rootAnimator ?? own);
                 c.Add<ObstacleLookAt>();
-                c.Add<MenuCharactersHandler>(m => { m.isObstacle = true; m.isMenuCharacter = false; m.isOpponent = true; m.availableSkins = skins; });
+                c.Add<MenuCharactersHandler>(m => { m.isObstacle = true; m.availableSkins = CanvasKit.Skins; });
                 chars.Add(c);
             }
             var holder = Build.Go("GemHolder", root.transform);
@@ -371,8 +329,6 @@ namespace Example
             root.Add<ObstacleScript>(o =>
             {
                 o.Type = type;
-                o.DistanceToMove = 2;
-                o.MoveSpeed = 3;
                 o.childsChar = chars;
             });
             return root;
@@ -381,7 +337,6 @@ namespace Example
         static GameObject BuildGem()
         {
             var root = Engine.Prefab("Gem");
-            root.Add<MeshRenderer>(r => r.sharedMaterials = new[] { Build.Material("Gem") });
             root.Add<Animator>();
             root.Add<Rigidbody>();
             root.Add<Collider>(c => { c.isTrigger = true; c.size = Vector3.one; });
@@ -401,11 +356,9 @@ namespace Example
         static GameObject BuildGoalAnimation()
         {
             var root = Engine.Prefab("GoalAnimation");
-            var sfx = Build.Clip("GoalShout", 1.5f);
             root.Add<Animator>();
-            root.Add<AudioSource>(s => { s.playOnAwake = false; s.clip = sfx; });
-            root.Add<GoalAnimationText>(g => g.GoalSfx = sfx);
-            Build.Text("GoalAnimationLabel", root.transform, "GOAL!");
+            root.Add<AudioSource>(s => s.clip = Build.Clip("GoalShout", 1.5f));
+            root.Add<GoalAnimationText>();
             return root;
         }
     }
