@@ -318,7 +318,7 @@ namespace UnityEngine
         static GameObject CopyHierarchy(GameObject source, Dictionary<object, object> map)
         {
             var types = source.transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0];
-            var copy = new GameObject(source.name, types) { tag = source.tag, layer = source.layer };
+            var copy = new GameObject(source.name, types) { tag = source.tag };
             copy.activeSelfValue = false;
             map[source] = copy;
             map[source.transform] = copy.transform;
