@@ -16,23 +16,15 @@ namespace UnityEngine
         static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Routine> routines = new List<Routine>();
-        static readonly List<(Object obj, float time)> destroyQueue = new List<(Object, float)>();
+        static readonly List<Object> destroyQueue = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static (string name, AsyncOperation op)? pendingScene;
-        public static string ActiveScene { get; private set; } = "";
 
         class Invocation { public MonoBehaviour target; public string method; public float due, repeat; }
-        class Routine { public Coroutine handle; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public object wait; public float until; }
+        class Routine { public Coroutine handle; public IEnumerator body; public object wait; public float until; }
 
         /// <summary>The host registers how each scene is built; SceneManager loads by this name.</summary>
         public static void RegisterScene(string name, Action builder) => sceneBuilders[name] = builder;
-
-        /// <summary>Clears every object and pending call, for a fresh start in the same process.</summary>
-        public static void Reset()
-        {
-            objects.Clear(); invokes.Clear(); routines.Clear(); destroyQueue.Clear(); pendingScene = null;
-            Time.Reset(); Input.Reset();
-        }
 
         static bool building;
 
@@ -128,10 +120,10 @@ namespace UnityEngine
         }
 
         // ---- destroy and scenes ----
-        internal static void Destroy(Object obj, float delay)
+        internal static void Destroy(Object obj)
         {
             if (ReferenceEquals(obj, null)) return;
-            destroyQueue.Add((obj, Time.time + delay));
+            destroyQueue.Add(obj);
         }
 
         static void DestroyNow(Object obj)
@@ -148,19 +140,17 @@ namespace UnityEngine
                 go.transform.parent?.children.Remove(go.transform);
                 objects.RemoveAll(o => o.destroyed);
             }
-            else if (obj is Transform t) DestroyNow(t.gameObject);
-            else if (obj is Component c)
+            else
             {
+                var c = (Component)obj;
                 if (c is Behaviour b) Sleep(b);
                 DestroyComponent(c);
                 c.gameObject.components.Remove(c);
             }
-            else obj.destroyed = true;
         }
 
         static void DestroyComponent(Component c)
         {
-            if (c is Behaviour b && b.awoken) SendSafe(b, "OnDestroy");
             c.destroyed = true;
             invokes.RemoveAll(i => i.target == c);
             routines.RemoveAll(r => r.handle.owner == c);
@@ -169,7 +159,6 @@ namespace UnityEngine
         internal static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go == null) return;
             if (go.transform.parent != null) { Debug.Log("DontDestroyOnLoad only works for root GameObjects"); return; }
             go.keptOnLoad = true;
         }
@@ -189,7 +178,6 @@ namespace UnityEngine
             if (op.progress < 0.9f) { op.progress = Math.Min(0.9f, op.progress + 0.3f); return; }
             pendingScene = null;
             foreach (var go in RootObjects.Where(o => !o.keptOnLoad)) DestroyNow(go);
-            ActiveScene = name;
             Build(sceneBuilders[name]);
             op.progress = 1f;
             op.isDone = true;
@@ -199,7 +187,7 @@ namespace UnityEngine
         internal static void AddInvoke(MonoBehaviour target, string method, float delay, float repeat) =>
             invokes.Add(new Invocation { target = target, method = method, due = Time.time + delay, repeat = repeat });
         internal static void CancelInvoke(MonoBehaviour target, string method) =>
-            invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
+            invokes.RemoveAll(i => i.target == target && i.method == method);
 
         static void RunInvokes()
         {
@@ -217,14 +205,12 @@ namespace UnityEngine
         // ---- coroutines ----
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            if (routine == null) return null;
             if (!owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.gameObject.name + "' is inactive!");
                 return null;
             }
-            var r = new Routine { handle = new Coroutine { owner = owner } };
-            r.stack.Push(routine);
+            var r = new Routine { handle = new Coroutine { owner = owner }, body = routine };
             routines.Add(r);
             Step(r);
             return r.handle;
@@ -234,31 +220,21 @@ namespace UnityEngine
         {
             switch (r.wait)
             {
-                case null: return !endOfFrame;
                 case WaitForEndOfFrame _: return endOfFrame;
                 case WaitForSeconds w: return !endOfFrame && Time.time + 1e-4f >= r.until;
                 case AsyncOperation op: return !endOfFrame && op.isDone;
-                case Coroutine c: return !endOfFrame && c.done;
                 default: return !endOfFrame;
             }
         }
 
         static void Step(Routine r)
         {
-            while (r.stack.Count > 0)
-            {
-                bool more;
-                try { more = r.stack.Peek().MoveNext(); }
-                catch (Exception e) { Debug.LogException(e); more = false; r.stack.Clear(); }
-                if (!more) { r.stack.Pop(); continue; }
-                var y = r.stack.Peek().Current;
-                if (y is IEnumerator nested) { r.stack.Push(nested); continue; }
-                r.wait = y;
-                if (y is WaitForSeconds w) r.until = Time.time + w.seconds;
-                return;
-            }
-            r.handle.done = true;
-            routines.Remove(r);
+            bool more;
+            try { more = r.body.MoveNext(); }
+            catch (Exception e) { Debug.LogException(e); more = false; }
+            if (!more) { routines.Remove(r); return; }
+            r.wait = r.body.Current;
+            if (r.wait is WaitForSeconds w) r.until = Time.time + w.seconds;
         }
 
         static void RunCoroutines(bool endOfFrame)
@@ -268,7 +244,7 @@ namespace UnityEngine
         }
 
         // ---- the frame ----
-        /// <summary>Runs one frame: scene load, Start, Update, Invoke, coroutines, LateUpdate, destroys.</summary>
+        /// <summary>Runs one frame: scene load, Start, Update, Invoke, coroutines, destroys.</summary>
         public static void Frame()
         {
             Time.Advance(FrameTime);
@@ -279,9 +255,8 @@ namespace UnityEngine
             foreach (var b in Live().Where(b => b.started)) if (b.isActiveAndEnabled && !b.destroyed) SendSafe(b, "Update");
             RunInvokes();
             RunCoroutines(false);
-            foreach (var b in Live().Where(b => b.started)) if (b.isActiveAndEnabled && !b.destroyed) SendSafe(b, "LateUpdate");
             RunCoroutines(true);
-            foreach (var d in destroyQueue.Where(d => d.time <= Time.time + 1e-4f).ToList()) { destroyQueue.Remove(d); DestroyNow(d.obj); }
+            foreach (var d in destroyQueue.ToList()) { destroyQueue.Remove(d); DestroyNow(d); }
             Input.EndFrame();
         }
 
@@ -290,17 +265,12 @@ namespace UnityEngine
         // ---- Instantiate ----
         internal static Object Instantiate(Object original, Transform parent, bool placed, Vector3? position, Quaternion? rotation)
         {
-            if (original is Component comp && !(original is Transform))
+            if (original is Component comp)
             {
                 var copyGo = (GameObject)Instantiate(comp.gameObject, parent, placed, position, rotation);
                 return copyGo.components[comp.gameObject.components.IndexOf(comp)];
             }
-            if (original is Transform tr) return ((GameObject)Instantiate(tr.gameObject, parent, placed, position, rotation)).transform;
-            if (!(original is GameObject source))
-            {
-                var shallow = (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
-                return shallow;
-            }
+            var source = (GameObject)original;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var copy = CopyHierarchy(source, map);
             copy.name = source.name + "(Clone)";
@@ -339,7 +309,7 @@ namespace UnityEngine
         }
 
         static bool Serialized(FieldInfo f) =>
-            !f.IsStatic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && SerializableType(f.FieldType);
+            !f.IsStatic && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && SerializableType(f.FieldType);
 
         static bool SerializableType(Type t) =>
             t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
@@ -364,7 +334,6 @@ namespace UnityEngine
                 return;
             }
             foreach (var f in Fields(from.GetType())) f.SetValue(to, CopyValue(f.GetValue(from), map));
-            if (from is IAfterInstantiate after) after.CopyState(to);
         }
 
         static object CopyValue(object value, Dictionary<object, object> map)
@@ -390,7 +359,4 @@ namespace UnityEngine
             return copy;
         }
     }
-
-    /// <summary>Lets a stand-in component carry state that is not in serialized fields into its copy.</summary>
-    internal interface IAfterInstantiate { void CopyState(object copy); }
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
             time += deltaTime;
             realtimeSinceStartup += dt;
         }
-        internal static void Reset() { deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0; timeScale = 1; }
     }
 
     public enum RuntimePlatform { Android = 11, IPhonePlayer = 8, OSXPlayer = 1 }
@@ -84,7 +83,6 @@ namespace UnityEngine
         public static void Press(KeyCode key) => pressed.Add(key);
         public static bool GetKeyDown(KeyCode key) => pressed.Contains(key);
         internal static void EndFrame() => pressed.Clear();
-        internal static void Reset() => pressed.Clear();
     }
 
     public class YieldInstruction { }
