@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's plain components and assets (Animator, AudioSource, AudioClip, Renderer,
 // Material, Texture, Sprite, Camera, Canvas, Rigidbody, Collider, Collision). They draw and play nothing;
-// they keep what they were told (state, trigger, clip, playing, colour, texture) so it can be seen.
+// they keep what they were told (trigger, parameters, clip, playing, colour, texture) so it can be seen.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -19,12 +19,12 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public string lastTrigger, lastState;
+        public string lastTrigger;
         public void SetTrigger(string name) { lastTrigger = name; parameters[name] = true; }
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetInteger(string name, int value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
-        public void Play(string stateName) => lastState = stateName;
+        public void Play(string stateName) { }
     }
 
     public class AudioSource : Behaviour
@@ -54,12 +54,8 @@ namespace UnityEngine
         public bool enabled = true;
         public Material[] sharedMaterials = new Material[0];
         Material[] instanced;
-        public Material[] materials
-        {
-            get { return instanced ?? (instanced = sharedMaterials.Select(m => m == null ? new Material() : new Material { name = m.name, color = m.color, mainTexture = m.mainTexture }).ToArray()); }
-            set { instanced = value; }
-        }
-        public Material material { get => materials.Length > 0 ? materials[0] : null; set => materials = new[] { value }; }
+        public Material[] materials => instanced ?? (instanced = sharedMaterials.Select(m => m == null ? new Material() : new Material { name = m.name, color = m.color, mainTexture = m.mainTexture }).ToArray());
+        public Material material => materials[0];
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
@@ -82,8 +78,7 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity;
-        public void AddForce(Vector3 force) => velocity += force;
+        public void AddForce(Vector3 force) { }
     }
 
     /// <summary>A box of the given size around the object's position (the kick kit tests paths against it).</summary>
@@ -94,7 +89,6 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject { get; }
-        public Transform transform => gameObject.transform;
         public ContactPoint[] contacts { get; }
         public Collision(GameObject other, Vector3 point) { gameObject = other; contacts = new[] { new ContactPoint { point = point } }; }
     }

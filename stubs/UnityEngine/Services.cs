@@ -85,11 +85,10 @@ namespace UnityEngine
         internal static void EndFrame() => pressed.Clear();
     }
 
-    public class YieldInstruction { }
-    public class WaitForSeconds : YieldInstruction { internal readonly float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-    public class WaitForEndOfFrame : YieldInstruction { }
+    public class WaitForSeconds { internal readonly float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
+    public class WaitForEndOfFrame { }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
@@ -97,9 +96,8 @@ namespace UnityEngine
 
     public class WWW : AsyncOperation
     {
-        public string url { get; }
-        public string error => isDone ? "Cannot resolve destination host" : null;
-        public WWW(string url) { this.url = url; isDone = true; progress = 1f; }
+        public string error => "Cannot resolve destination host";
+        public WWW(string url) { isDone = true; }
     }
 
     public static class RemoteSettings
