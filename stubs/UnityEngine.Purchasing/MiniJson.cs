@@ -1,9 +1,6 @@
-// Stand-in for Unity IAP's MiniJson (small JSON reader/writer used on store receipts), handing on to
-// System.Text.Json. JsonDecode(text) gives Dictionary<string, object>, List<object>, string, long
-// (integers that fit), double (other numbers), bool or null; it returns null for null, empty or
-// malformed text instead of throwing. JsonEncode(value) writes dictionaries, lists, strings, numbers
-// and bools.
-using System.Collections.Generic;
+// Stand-in for Unity IAP's MiniJson (the JSON reader/writer it uses on store receipts), handing on to
+// System.Text.Json. JsonDecode reads the receipts' objects of strings and gives null for text that
+// does not parse.
 using System.Linq;
 using System.Text.Json;
 
@@ -13,10 +10,6 @@ namespace UnityEngine.Purchasing
     {
         public static object JsonDecode(string json)
         {
-            if (string.IsNullOrEmpty(json))
-            {
-                return null;
-            }
             try
             {
                 using (var document = JsonDocument.Parse(json))
@@ -40,11 +33,7 @@ namespace UnityEngine.Purchasing
             switch (e.ValueKind)
             {
                 case JsonValueKind.Object: return e.EnumerateObject().ToDictionary(p => p.Name, p => Convert(p.Value));
-                case JsonValueKind.Array: return e.EnumerateArray().Select(Convert).ToList();
                 case JsonValueKind.String: return e.GetString();
-                case JsonValueKind.Number: return e.TryGetInt64(out long l) ? (object)l : e.GetDouble();
-                case JsonValueKind.True: return true;
-                case JsonValueKind.False: return false;
                 default: return null;
             }
         }

@@ -1,66 +1,31 @@
-// Stand-in for Unity IAP's UnityEngine.Purchasing (billing service): configuration builder,
-// store listener/controller, products and the Apple/Google extension points, with only the
-// members that src/ calls.
-//
-// Behaviour of the stand-in store:
-// - UnityPurchasing.Initialize(listener, builder) always succeeds, synchronously: it calls
-//   listener.OnInitialized with a controller holding one Product per distinct AddProduct id, in
-//   the order they were added (a repeated id keeps the first definition). products.all and
-//   products.WithID(id) work on that list; WithID gives null for an unknown id.
-// - Prices: the stand-in store has no real prices. Every product's metadata has
-//   localizedPriceString "" (empty, never null), isoCurrencyCode "" and localizedPrice 0. Store.cs
-//   only shows a price when it is not empty, so the buttons keep their designed text.
-// - storeSpecificId is the id given for GooglePlay.Name in the product's IDs, else the product id.
-// - controller.InitiatePurchase(product) answers UNPAID: listener.OnPurchaseFailed(product,
-//   PurchaseFailureReason.PaymentDeclined); ProductUnavailable for null or a product this
-//   controller does not hold. Only when UnityPurchasing.ApprovePurchases is true (ONLY TESTS SET
-//   THIS; default false, nothing in the game sets it) is the purchase approved: the product gets
-//   a Google Play style receipt and listener.ProcessPurchase is called. The result (Complete or
-//   Pending) is not acted on.
-// - Receipt shape (what IAPManager.GetReceipt/GetSignature and CrossPlatformValidator read):
-//     {"Store":"GooglePlay","TransactionID":"<id>","Payload":"<payload>"}
-//   where <payload> is a JSON string {"json":"<purchase data>","signature":"<opaque>"} and
-//   <purchase data> is a JSON string {"orderId":"<id>","packageName":Application.identifier,
-//   "productId":storeSpecificId,"purchaseTime":<unix ms>,"purchaseState":0,"purchaseToken":"..."}.
-//   <id> is a generated transaction id; the signature is opaque base64 (SHA-256 of the purchase
-//   data) that nothing verifies.
-// - IAppleExtensions.RestoreTransactions(callback) calls callback(true) at once: nothing to restore.
-//   GetExtension<T>() gives that object for IAppleExtensions, null for any other extension.
-// - builder.Configure<IGooglePlayConfiguration>().SetPublicKey(key) only stores the key.
-// All callbacks run synchronously on the calling thread.
+// Stand-in for Unity IAP's UnityEngine.Purchasing (billing service), with only the members src/ calls.
+// Billing answers unpaid: every purchase fails with PaymentDeclined unless a test's own call sets
+// UnityPurchasing.ApprovePurchases; then the product gets a Google Play style receipt (opaque
+// signature) and ProcessPurchase is called.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Security.Cryptography;
-using System.Text;
 
 namespace UnityEngine.Purchasing
 {
     public enum ProductType
     {
         Consumable,
-        NonConsumable,
-        Subscription
+        NonConsumable
     }
 
     public enum PurchaseProcessingResult
     {
-        Complete,
-        Pending
+        Complete
     }
 
     public enum PurchaseFailureReason
     {
-        PaymentDeclined,
-        ProductUnavailable,
-        Unknown
+        PaymentDeclined
     }
 
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown
     }
 
     /// <summary>Store names used as keys in IDs.</summary>
@@ -80,24 +45,14 @@ namespace UnityEngine.Purchasing
 
     public class StandardPurchasingModule : IPurchasingModule
     {
-        private static StandardPurchasingModule instance;
-
-        private StandardPurchasingModule()
-        {
-        }
-
         public static StandardPurchasingModule Instance()
         {
-            if (instance == null)
-            {
-                instance = new StandardPurchasingModule();
-            }
-            return instance;
+            return new StandardPurchasingModule();
         }
     }
 
     /// <summary>Store-specific ids of one product: store name -> id in that store.</summary>
-    public class IDs : IEnumerable<KeyValuePair<string, string>>
+    public class IDs : IEnumerable
     {
         private readonly Dictionary<string, string> byStore = new Dictionary<string, string>();
 
@@ -111,18 +66,12 @@ namespace UnityEngine.Purchasing
 
         internal string ForStore(string store)
         {
-            string id;
-            return byStore.TryGetValue(store, out id) ? id : null;
-        }
-
-        public IEnumerator<KeyValuePair<string, string>> GetEnumerator()
-        {
-            return byStore.GetEnumerator();
+            return byStore[store];
         }
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return GetEnumerator();
+            return byStore.GetEnumerator();
         }
     }
 
@@ -137,24 +86,20 @@ namespace UnityEngine.Purchasing
 
     internal class GooglePlayConfiguration : IGooglePlayConfiguration
     {
-        public string PublicKey { get; private set; }
-
         public void SetPublicKey(string key)
         {
-            PublicKey = key;
         }
     }
 
     public class ConfigurationBuilder
     {
         private readonly List<ProductDefinition> products = new List<ProductDefinition>();
-        private readonly GooglePlayConfiguration googlePlay = new GooglePlayConfiguration();
 
         private ConfigurationBuilder()
         {
         }
 
-        public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest)
+        public static ConfigurationBuilder Instance(IPurchasingModule module)
         {
             return new ConfigurationBuilder();
         }
@@ -166,25 +111,13 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
-            foreach (ProductDefinition existing in products)
-            {
-                if (existing.id == id)
-                {
-                    return this;
-                }
-            }
-            string storeId = storeIDs == null ? null : storeIDs.ForStore(GooglePlay.Name);
-            products.Add(new ProductDefinition(id, storeId ?? id, type));
+            products.Add(new ProductDefinition(id, storeIDs.ForStore(GooglePlay.Name), type));
             return this;
         }
 
         public T Configure<T>() where T : IStoreConfiguration
         {
-            if (googlePlay is T)
-            {
-                return (T)(object)googlePlay;
-            }
-            throw new NotSupportedException("The IAP stand-in has no store configuration " + typeof(T).Name);
+            return (T)(object)new GooglePlayConfiguration();
         }
     }
 
@@ -302,19 +235,12 @@ namespace UnityEngine.Purchasing
     {
         public T GetExtension<T>() where T : IStoreExtension
         {
-            if (this is T)
-            {
-                return (T)(object)this;
-            }
-            return default(T);
+            return (T)(object)this;
         }
 
         public void RestoreTransactions(Action<bool> callback)
         {
-            if (callback != null)
-            {
-                callback(true);
-            }
+            callback(true);
         }
     }
 
@@ -332,11 +258,6 @@ namespace UnityEngine.Purchasing
 
         public void InitiatePurchase(Product product)
         {
-            if (product == null || Array.IndexOf(products.all, product) < 0)
-            {
-                listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable);
-                return;
-            }
             if (!UnityPurchasing.ApprovePurchases)
             {
                 listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
@@ -348,35 +269,20 @@ namespace UnityEngine.Purchasing
 
         private static string MakeReceipt(Product product)
         {
-            string transactionId = "GPA.STANDIN-" + Guid.NewGuid().ToString("N");
-            string purchaseToken = Guid.NewGuid().ToString("N") + Guid.NewGuid().ToString("N");
-            long purchaseTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-
             var purchase = new Dictionary<string, object>
             {
-                { "orderId", transactionId },
+                { "orderId", "GPA.STANDIN-" + Guid.NewGuid().ToString("N") },
                 { "packageName", Application.identifier },
-                { "productId", product.definition.storeSpecificId },
-                { "purchaseTime", purchaseTime },
-                { "purchaseState", 0 },
-                { "purchaseToken", purchaseToken }
+                { "productId", product.definition.storeSpecificId }
             };
-            string purchaseJson = MiniJson.JsonEncode(purchase);
-            string signature;
-            using (SHA256 sha = SHA256.Create())
-            {
-                signature = Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(purchaseJson)));
-            }
-
             var payload = new Dictionary<string, object>
             {
-                { "json", purchaseJson },
-                { "signature", signature }
+                { "json", MiniJson.JsonEncode(purchase) },
+                { "signature", "STANDIN-SIGNATURE" }
             };
             var wrapper = new Dictionary<string, object>
             {
                 { "Store", GooglePlay.Name },
-                { "TransactionID", transactionId },
                 { "Payload", MiniJson.JsonEncode(payload) }
             };
             return MiniJson.JsonEncode(wrapper);

@@ -1,7 +1,5 @@
-// Stand-in for Unity IAP's generated GooglePlayTangle and AppleTangle (the obfuscated store key
-// data that the IAP obfuscator writes into a game). The stand-in holds no key: Data() returns a
-// few opaque zero bytes, a fresh copy each call. Nothing decodes these bytes;
-// CrossPlatformValidator only keeps them.
+// Stand-in for Unity IAP's generated GooglePlayTangle and AppleTangle (the obfuscated store key data):
+// it holds no key, only a few opaque zero bytes that nothing decodes.
 namespace UnityEngine.Purchasing.Security
 {
     public static class GooglePlayTangle
