@@ -1,6 +1,6 @@
-// Stand-in for UnityEngine.Events: UnityEvent and UnityEvent<T> with runtime listeners, and persistent
-// listeners (a target object and a method name, as the inspector wires them) that Instantiate copies with
-// the target remapped into the copy.
+// Stand-in for UnityEngine.Events: UnityEvent and UnityEvent<T> with runtime listeners, and on UnityEvent
+// persistent listeners (a target object and a method name, as the inspector wires them) that Instantiate
+// copies with the target remapped into the copy.
 using System;
 using System.Collections.Generic;
 
@@ -14,13 +14,7 @@ namespace UnityEngine.Events
     {
         public Object target;
         public string methodName;
-        internal void Invoke(object[] args)
-        {
-            if (target == null) return;
-            var m = target.GetType().GetMethod(methodName, Type.EmptyTypes) ;
-            if (m == null) m = target.GetType().GetMethod(methodName);
-            m?.Invoke(target, m.GetParameters().Length == 0 ? null : args);
-        }
+        internal void Invoke() => target.GetType().GetMethod(methodName, Type.EmptyTypes).Invoke(target, null);
     }
 
     [Serializable]
@@ -30,9 +24,9 @@ namespace UnityEngine.Events
         /// <summary>What the inspector wires: the host adds these when it builds a scene or prefab.</summary>
         public void AddPersistentListener(Object target, string methodName) =>
             persistentCalls.Add(new PersistentCall { target = target, methodName = methodName });
-        protected void InvokePersistent(params object[] args)
+        protected void InvokePersistent()
         {
-            foreach (var call in persistentCalls.ToArray()) call.Invoke(args);
+            foreach (var call in persistentCalls.ToArray()) call.Invoke();
         }
     }
 
@@ -41,7 +35,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void RemoveAllListeners() => listeners.Clear();
         public void Invoke()
         {
@@ -50,16 +43,12 @@ namespace UnityEngine.Events
         }
     }
 
-    [Serializable]
-    public abstract class UnityEvent<T0> : UnityEventBase
+    public abstract class UnityEvent<T0>
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke(T0 arg0)
         {
-            InvokePersistent(arg0);
             foreach (var l in listeners.ToArray()) l(arg0);
         }
     }
