@@ -5,7 +5,7 @@ using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
-    public enum TextAnchor { UpperLeft, MiddleLeft, MiddleCenter, MiddleRight }
+    public enum TextAnchor { MiddleLeft, MiddleRight }
 
     public class Graphic : Behaviour
     {
@@ -15,7 +15,7 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public TextAnchor alignment = TextAnchor.MiddleCenter;
+        public TextAnchor alignment;
     }
 
     public class Image : Graphic
