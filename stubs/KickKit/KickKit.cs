@@ -1,9 +1,6 @@
-// Small working replacement for the flick-to-shoot kit (Shoot, GoalDetermine, Area, DifficultyManager):
-// geometry only, no physics engine. The host's swipe kicks the ball in a straight line at a point on
-// the goal plane. Along the path the ball sends OnTriggerEnter to triggers (gems), raises
-// Shoot.EventOnCollisionEnter at the first solid collider and stops there, and when it reaches the goal
-// line (or stops) raises GoalDetermine.EventFinishShoot: a goal when it stayed inside the frame and
-// nothing stopped it.
+// Stand-in for the flick-to-shoot kit (Shoot, GoalDetermine, Area, DifficultyManager): geometry only, no
+// physics. A swipe kicks the ball in a straight line at a point on the goal plane; triggers on the way
+// (gems) get OnTriggerEnter, a solid collider stops it, and it is a goal when it crosses inside the frame.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -124,19 +121,14 @@ public class GoalDetermine : MonoBehaviour
     }
 }
 
-/// <summary>The kit's difficulty: it rises one level with each goal; Reset starts it again.</summary>
+/// <summary>The kit's difficulty: nothing in the game reads it, so Reset has nothing to do.</summary>
 public class DifficultyManager : MonoBehaviour
 {
     public static DifficultyManager share;
-    public int level;
 
     void Awake() { share = this; }
-    void OnEnable() { GoalDetermine.EventFinishShoot += OnFinish; }
-    void OnDisable() { GoalDetermine.EventFinishShoot -= OnFinish; }
-    void OnFinish(bool isGoal, Area area) { if (isGoal) level++; }
 
     public void Reset(bool keepLevel)
     {
-        if (!keepLevel) level = 0;
     }
 }
