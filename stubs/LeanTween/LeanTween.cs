@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum LeanTweenType { notUsed, linear }
+public enum LeanTweenType { linear }
 
 public class LTBezierPath
 {

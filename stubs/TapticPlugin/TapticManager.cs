@@ -1,7 +1,7 @@
 // Stand-in for the haptics plug-in: there is no device here, so an impact is printed.
 namespace TapticPlugin
 {
-    public enum ImpactFeedback { Light, Medium, Heavy }
+    public enum ImpactFeedback { Medium }
 
     public static class TapticManager
     {
