@@ -330,7 +330,6 @@ namespace UnityEngine
             {
                 var tt = (Transform)to;
                 tt.localPosition = ft.localPosition; tt.localRotation = ft.localRotation; tt.localScale = ft.localScale;
-                if (ft is RectTransform fr) ((RectTransform)tt).sizeDelta = fr.sizeDelta;
                 return;
             }
             foreach (var f in Fields(from.GetType())) f.SetValue(to, CopyValue(f.GetValue(from), map));
