@@ -21,7 +21,7 @@ namespace UnityEngine
         static (string name, AsyncOperation op)? pendingScene;
 
         class Invocation { public MonoBehaviour target; public string method; public float due, repeat; }
-        class Routine { public Coroutine handle; public IEnumerator body; public object wait; public float until; }
+        class Routine { public Behaviour owner; public IEnumerator body; public object wait; public float until; }
 
         /// <summary>The host registers how each scene is built; SceneManager loads by this name.</summary>
         public static void RegisterScene(string name, Action builder) => sceneBuilders[name] = builder;
@@ -106,7 +106,7 @@ namespace UnityEngine
             foreach (var g in Subtree(go).ToList())
                 foreach (var b in g.components.OfType<Behaviour>().ToList())
                 {
-                    if (wasActive) { Sleep(b); routines.RemoveAll(r => r.handle.owner == b); }
+                    if (wasActive) { Sleep(b); routines.RemoveAll(r => r.owner == b); }
                     else if (g.activeInHierarchy) Wake(b);
                 }
         }
@@ -153,7 +153,7 @@ namespace UnityEngine
         {
             c.destroyed = true;
             invokes.RemoveAll(i => i.target == c);
-            routines.RemoveAll(r => r.handle.owner == c);
+            routines.RemoveAll(r => r.owner == c);
         }
 
         internal static void DontDestroyOnLoad(Object target)
@@ -203,17 +203,16 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (!owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.gameObject.name + "' is inactive!");
-                return null;
+                return;
             }
-            var r = new Routine { handle = new Coroutine { owner = owner }, body = routine };
+            var r = new Routine { owner = owner, body = routine };
             routines.Add(r);
             Step(r);
-            return r.handle;
         }
 
         static bool Ready(Routine r, bool endOfFrame)

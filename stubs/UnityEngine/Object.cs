@@ -105,18 +105,13 @@ namespace UnityEngine
         public bool isActiveAndEnabled => enabledValue && gameObject.activeInHierarchy;
     }
 
-    public class Coroutine
-    {
-        internal Behaviour owner;
-    }
-
     public class MonoBehaviour : Behaviour
     {
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string methodName) => Engine.StartCoroutine(this, (IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null));
+        public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StartCoroutine(string methodName) => Engine.StartCoroutine(this, (IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null));
         public static void print(object message) => Debug.Log(message);
     }
 
