@@ -291,11 +291,7 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        /// <summary>
-        /// Only tests set this. False (the default): every purchase is declined with
-        /// PurchaseFailureReason.PaymentDeclined. True: purchases are approved with a stand-in
-        /// Google Play receipt and passed to ProcessPurchase.
-        /// </summary>
+        /// <summary>Only tests set this; while it is false every purchase is declined.</summary>
         public static bool ApprovePurchases = false;
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
