@@ -23,7 +23,6 @@ namespace UnityEngine
             time += deltaTime;
             realtimeSinceStartup += dt;
         }
-        internal static void Reset() { deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0; timeScale = 1; }
     }
 
     public enum RuntimePlatform { Android = 11, IPhonePlayer = 8, OSXPlayer = 1 }
@@ -84,14 +83,12 @@ namespace UnityEngine
         public static void Press(KeyCode key) => pressed.Add(key);
         public static bool GetKeyDown(KeyCode key) => pressed.Contains(key);
         internal static void EndFrame() => pressed.Clear();
-        internal static void Reset() => pressed.Clear();
     }
 
-    public class YieldInstruction { }
-    public class WaitForSeconds : YieldInstruction { internal readonly float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-    public class WaitForEndOfFrame : YieldInstruction { }
+    public class WaitForSeconds { internal readonly float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
+    public class WaitForEndOfFrame { }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
@@ -99,9 +96,8 @@ namespace UnityEngine
 
     public class WWW : AsyncOperation
     {
-        public string url { get; }
-        public string error => isDone ? "Cannot resolve destination host" : null;
-        public WWW(string url) { this.url = url; isDone = true; progress = 1f; }
+        public string error => "Cannot resolve destination host";
+        public WWW(string url) { isDone = true; }
     }
 
     public static class RemoteSettings
