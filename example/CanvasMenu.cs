@@ -39,13 +39,13 @@ namespace Example
 
             // The characters: the player (MainMenu.ResetCharacters puts it in its preview pose) and the opponent.
             var player = Build.Character("PlayerCharacter", t);
-            var playerBody = player.GetComponentInChildren<SkinnedMeshRenderer>(true);
+            var playerBody = player.GetComponentsInChildren<SkinnedMeshRenderer>(true)[0];
             player.Add<MenuCharactersHandler>(m => m.isOpponent = false);
             player.Add<DisplayCharacterHandler>(d => { d.StartTime = 2f; d.RepeatingTime = 6f; d.TotalNumberOFClips = 3; });
             player.Add<AdEventReciever>(a => a.mesh = playerBody);
 
             var opponent = Build.Character("OpponentCharacter", t);
-            var opponentBody = opponent.GetComponentInChildren<SkinnedMeshRenderer>(true);
+            var opponentBody = opponent.GetComponentsInChildren<SkinnedMeshRenderer>(true)[0];
             opponent.Add<MenuCharactersHandler>(m => { m.isObstacle = true; m.isMenuCharacter = true; });
             opponent.Add<MenuOpponentCharacterHandler>(m => { m.availableSkins = CanvasKit.Skins; m.OpponentRenderer = opponentBody; });
             opponent.Add<DisplayCharacterHandler>(d => { d.StartTime = 3f; d.RepeatingTime = 6f; d.TotalNumberOFClips = 3; });
