@@ -137,7 +137,7 @@ namespace SimpleJSON
         // is compared by reference.
         private static bool IsNullLike(object aObj)
         {
-            return aObj is null || aObj is JSONNull || aObj is JSONLazyCreator;
+            return aObj is null || aObj is JSONNull;
         }
 
         public static bool operator ==(SimpleJSON.JSONNode a, object b)
@@ -193,9 +193,9 @@ namespace SimpleJSON
     }
 
     /// <summary>
-    /// Placeholder returned for a missing key. It reads as null.
+    /// Placeholder returned for a missing key. It reads, and is written, as null.
     /// </summary>
-    public class JSONLazyCreator : JSONNode
+    public class JSONLazyCreator : JSONNull
     {
         private SimpleJSON.JSONNode m_Node;
         private string m_Key;
@@ -212,18 +212,6 @@ namespace SimpleJSON
             {
                 return SimpleJSON.JSONNodeType.None;
             }
-        }
-
-        // JSONObject stores JSONNull in place of anything == null, so this is written as null if
-        // it is ever serialized directly.
-        public override void Serialize(System.IO.BinaryWriter aWriter)
-        {
-            aWriter.Write((byte)SimpleJSON.JSONNodeType.NullValue);
-        }
-
-        internal override void WriteToStringBuilder(System.Text.StringBuilder aSB, int aIndent, int aIndentInc, SimpleJSON.JSONTextMode aMode)
-        {
-            aSB.Append("null");
         }
     }
 }
