@@ -26,11 +26,16 @@ public class ReferenceManager : MonoBehaviour
 
     void Awake()
     {
-        // Only the first instance is registered, yet every copy still calls DontDestroyOnLoad and
-        // OnReset.
+        // Only the first instance is registered and kept; a copy from a reloaded scene destroys its
+        // whole GameObject, as MonoBehaviourSingletonPersistent does.
         if (instance == null)
         {
             instance = this;
+        }
+        else if (instance != this)
+        {
+            Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(this);
         // The flag is static, so the canvas prefab is instantiated once per app run even when a

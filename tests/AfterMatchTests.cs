@@ -75,6 +75,7 @@ public class AfterMatchTests
         Assert.Null(Object.FindObjectOfType<LoadingScene>());
         Assert.True(Panel("MainMenu").activeSelf);
         Assert.Null(Object.FindObjectOfType<HUDManager>());
+        Assert.Single(Object.FindObjectsOfType(typeof(ReferenceManager)));
     }
 
     [Fact]
