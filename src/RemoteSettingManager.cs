@@ -19,6 +19,11 @@ public class RemoteSettingManager : MonoBehaviour {
     }
 
 
+    void OnDestroy()
+    {
+        RemoteSettings.Updated -= new RemoteSettings.UpdatedEventHandler(GotRemoteSettings);
+    }
+
     void GotRemoteSettings()
     {
 

@@ -151,6 +151,7 @@ namespace UnityEngine
 
         static void DestroyComponent(Component c)
         {
+            if (c is Behaviour b && b.awoken) SendSafe(b, "OnDestroy");
             c.destroyed = true;
             invokes.RemoveAll(i => i.target == c);
             routines.RemoveAll(r => r.owner == c);
