@@ -21,12 +21,13 @@ public class ObstacleScript : MonoBehaviour {
 	public List<GameObject> childsChar = new List<GameObject>();
 
 	private Vector3 lastPos;
+	private UnityAction onGameOver;
 	
 
 
 	void Start(){
-		// Each obstacle removes itself on game over.
-		GameplayReferences.instance.obstaclemanager.OnGameOver.AddListener(() => {
+		// Each obstacle removes itself on game over; OnDestroy takes the listener back.
+		GameplayReferences.instance.obstaclemanager.OnGameOver.AddListener(onGameOver = () => {
 			Destroy(gameObject);
 		});
 		OnBallHit.AddListener((WalkState) =>{
@@ -76,6 +77,10 @@ public class ObstacleScript : MonoBehaviour {
 
 	void OnEnable(){
 
+	}
+
+	void OnDestroy(){
+		GameplayReferences.instance.obstaclemanager.OnGameOver.RemoveListener(onGameOver);
 	}
 
 	
