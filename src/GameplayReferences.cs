@@ -26,11 +26,12 @@ public class GameplayReferences : MonoBehaviour
     public static GameplayReferences instance;
     void Awake()
     {
-        // Only the first instance is stored, but every instance is kept across scene loads.
-        if(instance == null)
+        // Each match scene brings its own hub: one kept from an earlier load gives way to it.
+        if(instance != null && instance != this)
         {
-            instance = this;
+            Destroy(instance.gameObject);
         }
+        instance = this;
         DontDestroyOnLoad(this);
     }
 
