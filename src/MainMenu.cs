@@ -276,6 +276,7 @@ public class MainMenu : MonoBehaviour
 		public void OnBackButton ()
 		{
 				SettingsPanelSettingBtn.SetActive (false);
+				BackButton.SetActive (false);
 				HomeButton.SetActive (true);
 				SettingsButton.SetActive (true);
 				LeftArrow.SetActive (false);

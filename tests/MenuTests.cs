@@ -104,7 +104,7 @@ public class MenuTests
         Assert.Contains(gm.OwnShortColor, gm.shortsColor);
 
         Game.Run("tap MainMenu OnBackButton", "wait 0.6");
-        Assert.False(Menu.LeftArrow.activeSelf);
+        Assert.False(Menu.LeftArrow.activeSelf || Menu.BackButton.activeSelf);
         Assert.True(Menu.OpponentCharacter.activeSelf && Menu.SelectButton.activeSelf);
         Assert.Equal(333f, Menu.PlayerCharacter.transform.localScale.x, 1);
 
