@@ -59,14 +59,15 @@ public class PlayAd : MonoBehaviour
 
     /// <summary>
     /// When the remote URL for currentIndex is "Null", the default used when the key is missing,
-    /// the cross promo is closed.
+    /// nothing is played and the cross promo, where there is one, is closed.
     /// </summary>
     public void PlayVideoCaller()
     {
-        if (ReferenceManager.instance.remoteSettingsManager._RemoteSettings[1].value[ReferenceManager.instance.remoteSettingsManager.currentIndex].Equals("Null") && crossPromoButton != null)
+        if (ReferenceManager.instance.remoteSettingsManager._RemoteSettings[1].value[ReferenceManager.instance.remoteSettingsManager.currentIndex].Equals("Null"))
         {
             stopLoading();
-            crossPromoButton.onClose(false);
+            if (crossPromoButton != null)
+                crossPromoButton.onClose(false);
             return;
         }
 
@@ -85,6 +86,8 @@ public class PlayAd : MonoBehaviour
         if (videoPlayer == null)
         {
             videoPlayer = gameObject.AddComponent<UnityEngine.Video.VideoPlayer>();
+            // A video that can't be prepared ends the wait below and the loading indicator.
+            videoPlayer.errorReceived += (source, message) => { StopAllCoroutines(); stopLoading(); };
         }
 
         videoPlayer.playOnAwake = false;
@@ -109,7 +112,7 @@ public class PlayAd : MonoBehaviour
         videoPlayer.Prepare();
 
         // The texture is only valid once preparation finishes, so the RawImage is assigned after
-        // this wait.
+        // this wait, which errorReceived ends when preparation fails.
         while (!videoPlayer.isPrepared)
         {
             yield return null;

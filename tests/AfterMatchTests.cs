@@ -248,12 +248,17 @@ public class AfterMatchTests
     }
 
     [Fact]
-    public void CrossPromoClosesOnANullAddressAndStaysAwayOnFirstLaunchOrWithAdsRemoved()
+    public void CrossPromoClosesOnANullAddressStopsLoadingOnABadOneAndStaysAwayOnFirstLaunchOrWithAdsRemoved()
     {
         Game.Launch(LaunchedBefore(), Remote("Null"));
         Game.Run("wait 6");
         Assert.Null(Object.FindObjectOfType<PlayAd>());
         Assert.Equal(new[] { true, true }, MenuMeshes());
+        Assert.EndsWith("off", Game.Log.ToString().Split('\n').Last(l => l.StartsWith("Handheld: activity indicator ")).Trim());
+
+        // An address the player can't open ends the loading indicator.
+        Game.Launch(LaunchedBefore(), Remote("trailer.mp4"));
+        Game.Run("wait 6");
         Assert.EndsWith("off", Game.Log.ToString().Split('\n').Last(l => l.StartsWith("Handheld: activity indicator ")).Trim());
 
         foreach (var prefs in new[] { Game.NewPrefs(), LaunchedBefore(adsRemoved: 1) })

@@ -216,6 +216,8 @@ namespace UnityEngine
             Step(r);
         }
 
+        internal static void StopAllCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+
         static bool Ready(Routine r, bool endOfFrame)
         {
             switch (r.wait)

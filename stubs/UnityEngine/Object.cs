@@ -112,6 +112,7 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StartCoroutine(string methodName) => Engine.StartCoroutine(this, (IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null));
+        public void StopAllCoroutines() => Engine.StopAllCoroutines(this);
         public static void print(object message) => Debug.Log(message);
     }
 
