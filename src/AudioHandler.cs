@@ -96,12 +96,16 @@ public class AudioHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// The override holds only until the next ModPitch call, which restores the saved range.
+    /// The override holds only until the next ModPitch call, which restores the range saved before
+    /// the first override.
     /// </summary>
     public void OverrideModPitch(float min,float max)
     {
-        minOri = minRandomPitchVal;
-        maxOri = maxRandomPitchVal;
+        if (!pitchModOverridden)
+        {
+            minOri = minRandomPitchVal;
+            maxOri = maxRandomPitchVal;
+        }
 
         minRandomPitchVal = min;
         maxRandomPitchVal = max;

@@ -88,11 +88,11 @@ public class HudTimer : MonoBehaviour {
 				Invoke("SetLooseScreen",1);
 			}
 
-			// Below 10 seconds the text turns to the alert colour and the countdown loops.
+			// Below 10 seconds the text turns to the alert colour and the countdown loops until the last second.
 			if(_currentTime < 10)
 			{
 				_timerText.color = alertColor;
-				if(PreferenceManager.GetSoundState == 1 && !CountDownSource.isPlaying && GameplayReferences.instance.isTimerRunning == true)
+				if(PreferenceManager.GetSoundState == 1 && !CountDownSource.isPlaying && GameplayReferences.instance.isTimerRunning == true && _currentTime > 1.0f)
 				{
 					
 					CountDownSource.Play();

@@ -119,7 +119,7 @@ public class ScaleSizeAnim : MonoBehaviour
     public void stopTween()
     {
         isRunning = false;
-        LeanTween.cancel(gameObject);
+        LeanTween.cancel(targetTransform.gameObject);
 		// Leaves this object at the down scale so a later startTween grows from a known size.
 		transform.localScale=scaleVectorDown;
     }
