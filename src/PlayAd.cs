@@ -102,7 +102,7 @@ public class PlayAd : MonoBehaviour
         if (shouldShowLoading)
         {
             videoPlayer.audioOutputMode = UnityEngine.Video.VideoAudioOutputMode.AudioSource;
-            videoPlayer.EnableAudioTrack((ushort)0, true);
+            videoPlayer.EnableAudioTrack(0, true);
         }
         else
         {

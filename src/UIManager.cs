@@ -48,7 +48,7 @@ public class UIManager : MonoBehaviour
         GAManager.instance.DesignEvent ("GameLaunch:Splash");
         // The UI camera is cloned and kept across scene loads so the persistent canvas always has
         // a world camera.
-        CameraRefence = Instantiate(UICamera) as Camera;                
+        CameraRefence = Instantiate(UICamera);                
         GetComponent<Canvas>().worldCamera = CameraRefence;
         DontDestroyOnLoad(CameraRefence);
         // Panels are built 1.5 s after Start, and the main menu appears 0.5 s after that, 2 s in
@@ -82,7 +82,7 @@ public class UIManager : MonoBehaviour
     {
         foreach (GameObject init in Panels)
         {
-            GameObject panelRefernce = Instantiate(init, UICanvas.transform) as GameObject;
+            GameObject panelRefernce = Instantiate(init, UICanvas.transform);
             panelRefernce.SetActive(false);
             // Panels are keyed by their prefab tag. Two prefabs with the same tag make Add throw,
             // and every lookup by name needs a panel carrying that tag.
