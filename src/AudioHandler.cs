@@ -186,9 +186,7 @@ public class AudioHandler : MonoBehaviour
                 extra.clip = clip;
                 extra.PlayOneShot(clip);
 
-                var extraPair = new KeyValuePair<AudioSource, UnityEvent>(extra, null);
-
-                extraSfxAndEvents.Add(extraPair);
+                extraSfxAndEvents.Add(new KeyValuePair<AudioSource, UnityEvent>(extra, null));
 
                 hasExtraSfxCached = true;
             }
@@ -220,9 +218,7 @@ public class AudioHandler : MonoBehaviour
                 extra.clip = clip;
                 extra.PlayOneShot(clip);
 
-                var extraPair = new KeyValuePair<AudioSource, UnityEvent>(extra, onDone);
-
-                extraSfxAndEvents.Add(extraPair);
+                extraSfxAndEvents.Add(new KeyValuePair<AudioSource, UnityEvent>(extra, onDone));
 
                 hasExtraSfxCached = true;
             }
@@ -259,9 +255,7 @@ public class AudioHandler : MonoBehaviour
                 extra.clip = clip;
                 extra.Play();
 
-                var extraPair = new KeyValuePair<AudioSource, UnityEvent>(extra, onDone);
-
-                extraSfxAndEvents.Add(extraPair);
+                extraSfxAndEvents.Add(new KeyValuePair<AudioSource, UnityEvent>(extra, onDone));
 
                 hasExtraSfxCached = true;
             }

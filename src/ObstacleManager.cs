@@ -109,8 +109,7 @@ public class ObstacleManager : MonoBehaviour {
 
 	private Vector3 GetRandomPosition(){
 		randomPosition = GetRandomLayer();
-		Vector3 position = new Vector3(randomPosition.position.x,randomPosition.position.y,randomPosition.position.z);
-		return position;
+		return randomPosition.position;
 	}
 
 	private Transform GetRandomLayer(){

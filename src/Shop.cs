@@ -184,8 +184,7 @@ public class Shop : MonoBehaviour
         Vector2 childLocalPosition = child.localPosition;
         // Keeps x and moves content up by the child's offset. Example: viewport y 0 and child y
         // -300 give content y 300.
-        Vector2 result = new Vector2(instance.content.localPosition.x, 0 - (viewportLocalPosition.y + childLocalPosition.y));
-        return result;
+        return new Vector2(instance.content.localPosition.x, 0 - (viewportLocalPosition.y + childLocalPosition.y));
     }
 
 
