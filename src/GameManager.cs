@@ -119,31 +119,31 @@ public class GameManager : MonoBehaviour
 
     public void SetColors()
     {
-        // These indices pick from shortsColor and feed the shorts fields below. The array needs at
-        // least two entries: with one the loop cannot exit, and with none indexing fails.
-        int shirtIndex = Random.Range(0, shortsColor.Length);
-        int shirtIndex2 = Random.Range(0, shortsColor.Length);
-
-        while (shirtIndex == shirtIndex2)
-        {
-            shirtIndex2 = Random.Range(0, shortsColor.Length);
-        }
-
-        // Same rule for ShirtsColor: at least two entries, so home and away always differ.
-        int shortIndex = Random.Range(0, ShirtsColor.Length);
-        int shortIndex2 = Random.Range(0, ShirtsColor.Length);
+        // shortsColor needs at least two entries: with one the loop cannot exit, and with none
+        // indexing fails.
+        int shortIndex = Random.Range(0, shortsColor.Length);
+        int shortIndex2 = Random.Range(0, shortsColor.Length);
 
         while (shortIndex == shortIndex2)
         {
-            shortIndex2 = Random.Range(0, ShirtsColor.Length);
+            shortIndex2 = Random.Range(0, shortsColor.Length);
         }
-        ShortsColorIndex = shirtIndex;
-        OwnShortColor = shortsColor[shirtIndex];
-        AwayShortColor = shortsColor[shirtIndex2];
 
-        ShirtColorIndex = shortIndex;
-        OwnShirtColor = ShirtsColor[shortIndex];
-        AwayShirtColor = ShirtsColor[shortIndex2];
+        // Same rule for ShirtsColor: at least two entries, so home and away always differ.
+        int shirtIndex = Random.Range(0, ShirtsColor.Length);
+        int shirtIndex2 = Random.Range(0, ShirtsColor.Length);
+
+        while (shirtIndex == shirtIndex2)
+        {
+            shirtIndex2 = Random.Range(0, ShirtsColor.Length);
+        }
+        ShortsColorIndex = shortIndex;
+        OwnShortColor = shortsColor[shortIndex];
+        AwayShortColor = shortsColor[shortIndex2];
+
+        ShirtColorIndex = shirtIndex;
+        OwnShirtColor = ShirtsColor[shirtIndex];
+        AwayShirtColor = ShirtsColor[shirtIndex2];
     }
 
     public void SetTextures()
