@@ -288,18 +288,17 @@ public class Shop : MonoBehaviour
 
     void checkRandomButtonState()
     {
-        bool allUnlocked = CheckAllUnlocked();
-        // CheckAllUnlocked is true when any ball is still locked, so the button is enabled exactly
-        // then.
-        BuyRandomButton.GetComponent<Button>().interactable = allUnlocked;
+        bool anyLocked = CheckAnyLocked();
+        // The button is enabled exactly while any ball is still locked.
+        BuyRandomButton.GetComponent<Button>().interactable = anyLocked;
         Color textColor = BuyRandomButton.GetComponentInChildren<Text>().color;
         // Full alpha when usable, 0.3 when not.
-        BuyRandomButton.GetComponentInChildren<Text>().color = allUnlocked == true
+        BuyRandomButton.GetComponentInChildren<Text>().color = anyLocked == true
             ? new Color(textColor.r, textColor.g, textColor.b, 1) :
             new Color(textColor.r, textColor.g, textColor.b, 0.3f);
     }
 
-    private bool checkIfAllUnlockedForStore(int index)
+    private bool checkIfAnyLockedForStore(int index)
     {
         bool check = false;
         for (int i = 0; i < footBallShopHandler.Balls.Count; i++)
@@ -314,7 +313,7 @@ public class Shop : MonoBehaviour
         return check;
     }
 
-    private bool CheckAllUnlocked()
+    private bool CheckAnyLocked()
     {
 
         bool check = false;
