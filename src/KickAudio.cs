@@ -82,11 +82,11 @@ public class KickAudio : MonoBehaviour {
 	private void OnCollisionEnter(Collision other){
         
 		
-		string CollidedObj  = other.gameObject.tag;
+		string collidedTag  = other.gameObject.tag;
 
-		if(CollidedObj.Equals("Player")||CollidedObj.Equals("Obstacle") || CollidedObj.Equals("Net") ||  CollidedObj.Equals("Wall") || CollidedObj.Equals("Pole"))
+		if(collidedTag.Equals("Player")||collidedTag.Equals("Obstacle") || collidedTag.Equals("Net") ||  collidedTag.Equals("Wall") || collidedTag.Equals("Pole"))
 		{
-			if(CollidedObj.Equals("Pole") == true)
+			if(collidedTag.Equals("Pole") == true)
 			{
 				
 				if(PreferenceManager.GetSoundState == 1)
