@@ -57,11 +57,11 @@ public class GemController : MonoBehaviour
         }
 
         isRotating = false;
-        Invoke("SetActive", postScaleDelay);
+        Invoke("StartMovingToTarget", postScaleDelay);
     }
 
 
-    void SetActive()
+    void StartMovingToTarget()
     {
         //get time
         startTime = Time.time;
