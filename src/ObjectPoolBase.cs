@@ -31,11 +31,11 @@ public class ObjectPoolBase : MonoBehaviour {
         pooledObjectsUsage[index] = true;
     }
 
-    public bool IsIndexTaken( int next){
+    public bool IsIndexTaken( int index){
 
 
         // An index outside the pool throws ArgumentOutOfRangeException.
-        if (pooledObjectsUsage[next])
+        if (pooledObjectsUsage[index])
             return true;
         return false;
     }
