@@ -44,25 +44,25 @@ public class IapCallBakManager : MonoBehaviour {
 	   /// <summary>
 	   /// Static fields hold the latest popup callbacks and are replaced on every ShowPopup call.
 	   /// </summary>
-	   static MNPopup.MNPopupAction ro;
-	   static MNPopup.MNPopupAction rp;
+	   static MNPopup.MNPopupAction okAction;
+	   static MNPopup.MNPopupAction dismissAction;
 	   
 		private void ShowPopup (string purchasedItem)
     {
-		MNPopup p1 = new MNPopup ("Purchase Successful ", "You have successfully bought "+purchasedItem);
+		MNPopup popup = new MNPopup ("Purchase Successful ", "You have successfully bought "+purchasedItem);
 	
-		ro = delegate {
+		okAction = delegate {
 			Debug.Log ("action 1 action callback");
 		};
 
-		p1.AddAction ("OK", ro);
+		popup.AddAction ("OK", okAction);
 		
-		rp = delegate {
+		dismissAction = delegate {
 			Debug.Log ("dismiss listener");
 		};
 
-		p1.AddDismissListener (rp);
+		popup.AddDismissListener (dismissAction);
 
-		p1.Show ();
+		popup.Show ();
     }
 }
