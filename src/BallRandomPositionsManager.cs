@@ -35,13 +35,13 @@ public class BallRandomPositionsManager : MonoBehaviour
     /// </summary>
     public int UniqueRandomInt(int min, int max)
     {
-        int temp = Random.Range(min, max);
-        while (usedValues.Contains(temp))
+        int randomInt = Random.Range(min, max);
+        while (usedValues.Contains(randomInt))
         {
-            temp = Random.Range(min, max);
+            randomInt = Random.Range(min, max);
         }
-        usedValues.Add(temp);
-        return temp;
+        usedValues.Add(randomInt);
+        return randomInt;
     }
 
     private void ClearUsedValuesList()

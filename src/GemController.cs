@@ -111,12 +111,12 @@ public class GemController : MonoBehaviour
             // Switched off so the animation no longer drives the transform while this script moves
             // and scales it.
             GetComponent<Animator>().enabled = false;
-            Vector3 temp = transform.position;
-            temp.y += 1f;
+            Vector3 target = transform.position;
+            target.y += 1f;
             // Starts from zero size so ScaleUp grows it from nothing. The target is one unit above
             // the pickup point.
             transform.localScale = Vector3.zero;
-            StartToMove(temp);
+            StartToMove(target);
             ReferenceManager.instance.uiManager.OnEarnGem();
         }
     }

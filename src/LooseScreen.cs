@@ -155,8 +155,8 @@ public class LooseScreen : MonoBehaviour
 				BestTimeTitle.gameObject.SetActive (false);
 				// The time is truncated to whole seconds before the compare. A time of 90.9 counts
 				// as 90 and gets no win animation, so a run needs at least 91.
-				int tempTime = (int)GameplayReferences.instance.hudmanager.GetTotalTime ();
-				if (tempTime > 90) {
+				int currentTime = (int)GameplayReferences.instance.hudmanager.GetTotalTime ();
+				if (currentTime > 90) {
 						isScoreGreater = true;
 						CharAnimHandler.InvokeWinAnimation ();
 						GameplayReferences.instance.gamestatemanager.ActivateWinParticles ();
