@@ -6,7 +6,7 @@ public class FacebookButtonScript : MonoBehaviour
 	public GameObject GemsText;
 	public GameObject GemImage;
 	public GameObject Bar;
-	public int GemsValue = 50;
+	public int GemsValue = Constants.FacbookSharingCurrencyReward;
     [Range(0, 1)]
     public float AlphaValue = 0.5f;
 

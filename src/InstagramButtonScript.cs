@@ -7,7 +7,7 @@ public class InstagramButtonScript : MonoBehaviour
     public GameObject GemsText;
     public GameObject GemImage;
     public GameObject Bar;
-    public int GemsValue = 50;
+    public int GemsValue = Constants.InstagramSharingCurrenryReward;
     [Range(0, 1)]
     public float AlphaValue = 0.5f;
     void Start()

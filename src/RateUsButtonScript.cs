@@ -5,7 +5,7 @@ public class RateUsButtonScript : MonoBehaviour {
 	public GameObject GemsText;
 	public GameObject GemImage;
 	public GameObject Bar;
-    public int GemsValue=50;
+    public int GemsValue=Constants.RateUsCurrencyReward;
 
 	/// <summary>
 	/// Range attribute limits the Inspector slider to 0..1, the valid alpha range for Color.
